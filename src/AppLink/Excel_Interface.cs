@@ -1,0 +1,10 @@
+// Stands in for the larger system's Excel automation class (Excel_Interface, home uncertain): frmMOM.13.cs only constructs it.
+namespace AppLink
+{
+    public class Excel_Interface
+    {
+        public Excel_Interface()
+        {
+        }
+    }
+}
