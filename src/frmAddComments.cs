@@ -192,7 +192,7 @@ namespace MOM
             string[] sSQL = new string[1];
             string[] sSQls = null;
             string sMsg = string.Empty;
-            CEnum.ReturnCodes iRetVal = CEnum.ReturnCodes.FAILURE;
+            WBizLogics.CEnum.ReturnCodes iRetVal = WBizLogics.CEnum.ReturnCodes.FAILURE;
 
             try
             {
@@ -211,7 +211,7 @@ namespace MOM
                         " and  LOGIN_NAME= N'" + oTools.CompileSQL(oTools.LoginName.ToUpper()) + "'";
 
                         iRetVal = CAccessGateway.ExecuteSQL(sSQL, ref sSQls, ref sMsg);
-                        if (iRetVal == CEnum.ReturnCodes.SUCCESS)
+                        if (iRetVal == WBizLogics.CEnum.ReturnCodes.SUCCESS)
                         {
                             MessageBox.Show(MsgManager.GetMessage("M_3674"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             this.Dispose();

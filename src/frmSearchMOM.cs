@@ -687,7 +687,7 @@ namespace MOM
 				oCWEIManager=new CWEIManager(ref oTools);
 				oParent=this;
 				sExprience=string.Empty;
-				if(oCWEIManager.Initialise(Assembly.GetExecutingAssembly().ManifestModule.Name,this.Name, out oParent,out sExprience)!=1)
+				if(oCWEIManager.Initialise(Assembly.GetExecutingAssembly().ManifestModule.Name,this.Name, ref oParent,ref sExprience)!=1)
 				{
 				}
 			}
@@ -716,7 +716,7 @@ namespace MOM
 			try
 			{
 				oForm = this;
-				if (oGuiAPi.CustomiseUI(Assembly.GetExecutingAssembly().GetName().Name, ref oForm, out sErrormsg) != 1) return;
+				if (oGuiAPi.CustomiseUI(Assembly.GetExecutingAssembly().GetName().Name, ref oForm, ref sErrormsg) != 1) return;
 			}
 			catch
 			{
@@ -870,7 +870,7 @@ namespace MOM
 				Document.DocumentTools oDocTools=new Document.DocumentTools(ref oTools);
 				Utilities.DocumentTools oUtilDocTools= new Utilities.DocumentTools(ref oTools);
 
-				iRetval=oDocTools.Get_Documents(out dsDocDetails,out sFunctionName,true);
+				iRetval=oDocTools.Get_Documents(ref dsDocDetails,ref sFunctionName,true);
 				if(iRetval!=1)
 				{
 					MessageBox.Show(sFunctionName,oTools.ApplicationName,MessageBoxButtons.OK,
@@ -889,7 +889,7 @@ namespace MOM
 				{
 					return;
 				}
-				iRetval=oUtilDocTools.Get_Document_Status(Convert.ToInt32(dsDocDetails.Tables[0].Rows[0][0].ToString()),out iDocstatus,out sFunctionName );
+				iRetval=oUtilDocTools.Get_Document_Status(Convert.ToInt32(dsDocDetails.Tables[0].Rows[0][0].ToString()),ref iDocstatus,ref sFunctionName );
 				if(iRetval!=1)
 				{
 					return;
@@ -943,7 +943,7 @@ namespace MOM
 			try
 			{
 				Search.CommomSearch oSearch=new Search.CommomSearch(ref oTools);
-				iRetval=oSearch.Get_GroupUsers(out oDsSearch,out sFunctionName);
+				iRetval=oSearch.Get_GroupUsers(ref oDsSearch,ref sFunctionName);
 				if(iRetval!=1)
 				{
 					return;
@@ -985,7 +985,7 @@ namespace MOM
 			try
 			{
 				Search.CommomSearch oOrder=new Search.CommomSearch(ref oTools);
-				iRetval=oOrder.Get_Order(out dsOrderDetails,false,out sFunctionName,"",false);
+				iRetval=oOrder.Get_Order(ref dsOrderDetails,false,ref sFunctionName,"",false);
 				if(iRetval!=1)
 				{
 					MessageBox.Show(sFunctionName ,oTools.ApplicationName,MessageBoxButtons.OK,
@@ -1035,7 +1035,7 @@ namespace MOM
 			try
 			{
 				Search.CommomSearch oCR = new Search.CommomSearch(ref oTools);
-				iRetval=oCR.Get_DCR(out dsDCRDetails,0,out sFunctionName);
+				iRetval=oCR.Get_DCR(ref dsDCRDetails,0,ref sFunctionName);
 				if(iRetval!=1)
 				{
 					MessageBox.Show(sFunctionName ,oTools.ApplicationName,MessageBoxButtons.OK,
@@ -1097,7 +1097,7 @@ namespace MOM
 			try
 			{
 				Search.CommomSearch oCN = new Search.CommomSearch(ref oTools);
-				iRetval=oCN.Get_DCN(out dsDCNDetails,false,out sFunctionName);
+				iRetval=oCN.Get_DCN(ref dsDCNDetails,false,ref sFunctionName);
 				if(iRetval!=1)
 				{
 					MessageBox.Show(sFunctionName ,oTools.ApplicationName,MessageBoxButtons.OK,
@@ -1160,7 +1160,7 @@ namespace MOM
 			{
 				Search.CommomSearch oCommonSearch = new Search.CommomSearch(ref oTools);
 				
-				iRetval = oCommonSearch.Get_WBSTask(out dsTaskDetails, out sFunctionName);
+				iRetval = oCommonSearch.Get_WBSTask(ref dsTaskDetails, ref sFunctionName);
 
 				if(iRetval!=1)
 				{
@@ -1379,7 +1379,7 @@ namespace MOM
 						}
 					}
 				}
-				iRetval=oTools.GetData(oTools.Native,sSQL,out dsSearch,out sErrMsg);
+				iRetval=oTools.GetData(oTools.Native,sSQL,ref dsSearch,ref sErrMsg);
 				if(iRetval==1)
 				{
 					xtlSearchMom.Refresh();
@@ -1471,7 +1471,7 @@ namespace MOM
 			
 			try
 			{
-				iRetval=oTools.GetData(oTools.Native,sSQL,out oDsInitial,out sErrMsg );
+				iRetval=oTools.GetData(oTools.Native,sSQL,ref oDsInitial,ref sErrMsg );
 				if(iRetval!=1)
 				{
                     string sMsg = "Error while collecting MOM details";
@@ -1787,7 +1787,7 @@ namespace MOM
 			try
 			{
 				Search.CommomSearch oCommonSearch=new Search.CommomSearch(ref oTools);
-				if(oCommonSearch.Get_BoardCode(out oDsSearch,out sFunctionName)<0)throw new Exception(sFunctionName);
+				if(oCommonSearch.Get_BoardCode(ref oDsSearch,ref sFunctionName)<0)throw new Exception(sFunctionName);
 				if(oDsSearch!=null&&oDsSearch.Tables.Count>0&&oDsSearch.Tables[0].Rows.Count>0)
 				{
 					txtboard.Text=oDsSearch.Tables[0].Rows[0]["DESCRIPTION"].ToString();
