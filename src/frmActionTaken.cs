@@ -130,7 +130,7 @@ namespace MOM
         {
             try
             {
-                this.oTools.Localize(this, Enumerators.FormID.frmActionTaken);
+                this.oTools.Localize(this, Shared.Enumerators.FormID.frmActionTaken);
 
                 lblRefValue.Text = ReferenceNumber;
                 rtxAction.Text = sAction;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Shared;
 using System.Reflection;
 using WMsg;
-using WSecurity;
 
 namespace MOM
 {

@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
 
 using DevExpress.XtraEditors.Drawing;
-using Services;
 using WSecurity;
 using System.Globalization;
 using System.Linq;

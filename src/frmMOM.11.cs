@@ -4,7 +4,6 @@ using System.Data;
 
 using Shared;
 using WSecurity;
-using Services;
 using Mail;
 using WMsg;
 

@@ -955,7 +955,7 @@ namespace MOM
             DataSet oDsBoard = null;
             DataTable oMombody;
             MOMTools oTool = new MOMTools(ref oTools);
-            Tools oTools1 = new Tools(ref oTools);
+            WSecurity.Tools oTools1 = new WSecurity.Tools(ref oTools);
             string[] sSQL1 = new string[1];
 
             do

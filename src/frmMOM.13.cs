@@ -13,6 +13,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using WSecurity; 
+using Workflow;
 namespace MOM
 {
     public partial class frmMOM : System.Windows.Forms.Form
@@ -24,24 +25,6 @@ namespace MOM
             DCR = 1
 
         }
-        public enum EDCN_STATUS
-        {
-            ACTION_PENDING = 0,
-            WORK_IN_PROGRESS = 1,
-            APPROVED = 2,
-            REJECTED = 3,
-            UNKNOWN = 4
-        }
-        public enum EDCR_STATUS
-        {
-            ACTION_PENDING = 0,
-            WORK_IN_PROGRESS = 1,
-            SUBMITTED = 4,
-            APPROVED = 2,
-            REJECTED = 3,
-            UNKNOWN = 5
-        }
-
         public static class OperationMode
         {
             public const int None = 0;

@@ -324,7 +324,7 @@ namespace MOM
             string[] sSQL = new string[1];
             DataSet ods = null;
             DataSet odsRes = null;
-            DocumentTools doctool = new Document.DocumentTools(ref oTools);
+            Document.DocumentTools doctool = new Document.DocumentTools(ref oTools);
             Utilities.WBSPublicTools obj = new Utilities.WBSPublicTools(ref oTools);
             Utilities.OrderTools otol = new Utilities.OrderTools(ref oTools);
             //-----------------------------------------------

@@ -10,12 +10,10 @@ using NumberGenerator;
 using DevExpress.XtraTreeList.Nodes;
 using System.Globalization;
 
-using Services;
 using DevExpress.RichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using Mail;
 using DevExpress.XtraRichEdit.Export.Rtf;
-using RouteLookUp.RouteTemplates;
 using Workflow;
 using Utilities;
 
@@ -403,7 +401,7 @@ namespace MOM
                 }
 
 
-                oTools.WriteLog((Enumerators.LogOperations.Add), (Shared.Enumerators.Objects.MOM), iMOM_ID, 0, 0, "MOM Added", ref sError);
+                oTools.WriteLog((Shared.Enumerators.LogOperations.Add), (Shared.Enumerators.Objects.MOM), iMOM_ID, 0, 0, "MOM Added", ref sError);
 
                 if (sOrderNo != "")
                 {

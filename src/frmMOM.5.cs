@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Diagnostics; 
 using Shared;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraEditors;
 using DevExpress.XtraRichEdit;

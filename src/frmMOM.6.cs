@@ -62,7 +62,7 @@ namespace MOM
                 // The leading "*," prefix is part of the string handed to GetData and is kept on
                 // every SELECT in this form.
                 sSQL[0] = "*,Select MOM_ID From MOM_MASTER Where  MOM_REF_NO =  N'" + sMOM_REF_NO + "'";
-                iRetVal = oTools.GetData(oTools.Native, sSQL, out oDS, out sErr);
+                iRetVal = oTools.GetData(oTools.Native, sSQL, ref oDS, ref sErr);
 
                 if (iRetVal != 1)
                 {
@@ -87,7 +87,7 @@ namespace MOM
                 iMOM_ID = Convert.ToInt32(oDS.Tables[0].Rows[0]["MOM_ID"]);
 
                 //Getserver date
-                iRetVal = oTools.GetDate(out sCurDate, out sErr);
+                iRetVal = oTools.GetDate(ref sCurDate, ref sErr);
                 // A return of -1 from GetDate is the only case treated as failure. Any other
                 // return value parses the date.
                 if (iRetVal != -1)
@@ -103,7 +103,7 @@ namespace MOM
                 }
 
                 sSQL[0] = "*,Select BOARD_CODE From MOM_MASTER Where MOM_ID = " + iMOM_ID;
-                iRetVal = oTools.GetData(oTools.Native, sSQL, out otmpDS, out sErr);
+                iRetVal = oTools.GetData(oTools.Native, sSQL, ref otmpDS, ref sErr);
 
                 if (iRetVal == 1)
                 {
@@ -116,7 +116,7 @@ namespace MOM
                 }
 
                 //Fetch the current convenor
-                iRetVal = GetConvener(oTools.CompileSQL(sBOARD_CODE), out oSetConv, out sErr);
+                iRetVal = GetConvener(oTools.CompileSQL(sBOARD_CODE), ref oSetConv, ref sErr);
                 if (iRetVal != 1)
                 {
                     goto TheEnd;
@@ -140,7 +140,7 @@ namespace MOM
                 try
                 {
                     bool bRetVal = true;
-                    bRetVal = oSecure.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Update, out sErr);
+                    bRetVal = oSecure.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Update, ref sErr);
                     if (!bRetVal)
                     {
                         MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_1158") + sErr, 1200258, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -164,7 +164,7 @@ namespace MOM
                 }
 
                 //Fetch the Chairman
-                iRetVal = GetChairman(oTools.CompileSQL(sBOARD_CODE), out oSetChm, out sErr);
+                iRetVal = GetChairman(oTools.CompileSQL(sBOARD_CODE), ref oSetChm, ref sErr);
                 if (iRetVal != 1)
                 {
                     goto TheEnd;
@@ -191,7 +191,7 @@ namespace MOM
                 // CheckStatus returns -1 on error. The other codes handled here are: 2 means
                 // already closed, 0 stops the close, and 3 takes the short path that closes the
                 // minutes without touching action items.
-                iRetVal = objmomtool.CheckStatus(iMOM_ID, out sErr);
+                iRetVal = objmomtool.CheckStatus(iMOM_ID, ref sErr);
                 if (iRetVal == -1) { goto TheEnd; }
 
                 if (iRetVal == 2)
@@ -217,7 +217,7 @@ namespace MOM
                     {
                         // sSQLsFinal has two slots but only slot 0 is filled on this path. Slot 1
                         // stays null when the array is executed.
-                        iRetVal = oTools.ExecuteSQL(oTools.Native, sSQLsFinal, out sTmpSQLs, out sErr);
+                        iRetVal = oTools.ExecuteSQL(oTools.Native, sSQLsFinal, ref sTmpSQLs, ref sErr);
                         if (iRetVal == 1)
                         {
                             MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2003"), 1200262, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -243,7 +243,7 @@ namespace MOM
                  " FROM MOM_AI_ACTIONEE INNER JOIN " +
                  "MOM_DETAILS ON MOM_AI_ACTIONEE.MOM_ID = MOM_DETAILS.MOM_ID AND MOM_AI_ACTIONEE.ITEM_ID = MOM_DETAILS.ITEM_ID " +
                  "WHERE (MOM_AI_ACTIONEE.STATUS = 0) AND (MOM_AI_ACTIONEE.MOM_ID = " + iMOM_ID + ")";
-                iRetVal = oTools.GetData(oTools.Native, sSQLsActio1, out otmpDS1, out sErr);
+                iRetVal = oTools.GetData(oTools.Native, sSQLsActio1, ref otmpDS1, ref sErr);
                 if (iRetVal != 1)
                 {
                     goto TheEnd;
@@ -268,7 +268,7 @@ namespace MOM
                     {
                         // Open action items go through the workflow close before the master row is
                         // updated.
-                        iRetVal = oWork.CloseMOM(iMOM_ID, "MOM", "Closing", out sErr);
+                        iRetVal = oWork.CloseMOM(iMOM_ID, "MOM", "Closing", ref sErr);
                         if (iRetVal != 1)
                         {
                             // A workflow failure with an empty sErr does not stop the method. The
@@ -287,7 +287,7 @@ namespace MOM
                     sSQLsFinal[1] = "update MOM_DETAILS set MOM_DETAILS.STATUS = 1,done_by =  N'" + oTools.CompileSQL(oTools.LoginName) + "',COMPLETED_ON =  N'" + sCurDate + "' WHERE MOM_ID = " + iMOM_ID + " AND ITEM_TYPE = 1 AND STATUS = 0 ";
 
 
-                    iRetVal = oTools.ExecuteSQL(oTools.Native, sSQLsFinal, out sTmpSQLs, out sErr);
+                    iRetVal = oTools.ExecuteSQL(oTools.Native, sSQLsFinal, ref sTmpSQLs, ref sErr);
                     if (iRetVal != 1)
                     {
                         MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_1074"), 1200265, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -387,7 +387,7 @@ namespace MOM
 
                 sSQL[0] = "*,Select MOM_ID From MOM_MASTER Where MOM_REF_NO =  N'" + sMOM_REF_NO + "'";
 
-                iRetVal = oTools.GetData(oTools.Native, sSQL, out oDS, out sErr);
+                iRetVal = oTools.GetData(oTools.Native, sSQL, ref oDS, ref sErr);
 
                 if (iRetVal != 1)
                 {
@@ -425,7 +425,7 @@ namespace MOM
                     goto TheEnd;
                 }
                 sSQL[0] = "*,Select BOARD_CODE From MOM_MASTER Where MOM_ID = " + iMOM_ID;
-                iRetVal = oTools.GetData(oTools.Native, sSQL, out otmpDS, out sErr);
+                iRetVal = oTools.GetData(oTools.Native, sSQL, ref otmpDS, ref sErr);
 
                 if (iRetVal == 1)
                 {
@@ -435,7 +435,7 @@ namespace MOM
                     }
                 }
 
-                iRetVal = objmomtool.CheckStatus(iMOM_ID, out sErr);
+                iRetVal = objmomtool.CheckStatus(iMOM_ID, ref sErr);
                 if (iRetVal == -1) { goto TheEnd; }
 
                 // Codes 3 and 1 are both treated as approved, and code 2 as closed. Any other code
@@ -456,7 +456,7 @@ namespace MOM
                     goto TheEnd;
                 }
 
-                iRetVal = GetConvener(oTools.CompileSQL(sBOARD_CODE), out oSetCnvr, out sErr);
+                iRetVal = GetConvener(oTools.CompileSQL(sBOARD_CODE), ref oSetCnvr, ref sErr);
                 if (iRetVal != 1)
                 {
                     goto TheEnd;
@@ -479,7 +479,7 @@ namespace MOM
                 try
                 {
                     bool bRetVal = true;
-                    bRetVal = oSecure.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Delete, out sErr);
+                    bRetVal = oSecure.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Delete, ref sErr);
                     if (!bRetVal)
                     {
                         MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_1507") + sErr, 1200278, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -510,7 +510,7 @@ namespace MOM
 
                     sSQL[0] = "Delete from MOM_MASTER where MOM_ID = " + iMOM_ID;
                     // Only MOM_MASTER is deleted here. Any related rows are left to the database.
-                    iRetVal = oTools.ExecuteSQL(oTools.Native, sSQL, out sSQLs, out sErr);
+                    iRetVal = oTools.ExecuteSQL(oTools.Native, sSQL, ref sSQLs, ref sErr);
                     if (iRetVal != 1)
                     {
                         sErr = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_5769"), 1200280, true);
@@ -539,7 +539,7 @@ namespace MOM
                     oTools.WriteLog(Shared.Enumerators.LogOperations.DELETE,
                             Shared.Enumerators.Objects.MOM,
                             iMOM_ID, 0, 0,
-                            "MOM Deleted", out sErr);
+                            "MOM Deleted", ref sErr);
 
                     // The success message is placed in sErr so that TheEnd shows it. It uses the
                     // reference number still in the textbox, before ClearMainMOM empties the form.
@@ -574,7 +574,7 @@ namespace MOM
                 + @" MOM_MASTER  WHERE MOM_ID=" + iMom_Id;
 
 
-                iRetVal = oTools.ExecuteSQL(oTools.Native, sSQL, out sOut, out sErr);
+                iRetVal = oTools.ExecuteSQL(oTools.Native, sSQL, ref sOut, ref sErr);
                 // When ExecuteSQL does not return 1, the error is thrown here so it is logged and
                 // reported through the catch. The caller then receives false.
                 if (iRetVal != 1) throw new Exception(sErr);
@@ -605,7 +605,7 @@ namespace MOM
             {
                 // This removes the archive copy for the id. It deletes nothing from MOM_MASTER.
                 sSQL[0] = "DELETE FROM MOM_MASTER_DEL WHERE MOM_ID=" + iMOM_Id;
-                iRetVal = oTools.ExecuteSQL(oTools.Native, sSQL, out sOut, out sErr);
+                iRetVal = oTools.ExecuteSQL(oTools.Native, sSQL, ref sOut, ref sErr);
                 if (iRetVal != 1) throw new Exception(sErr);
 
                 return;

@@ -1,20 +1,11 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using NucleusUI;
 using Shared;
-using DataLogics;
 using System.Drawing.Drawing2D;
-using NucleusFW.Shared;
 using DevExpress.XtraGrid.Views;
-using NucleusDevExpressControls;
 using DevExpress.XtraEditors;
-using CWBO;
-using CETM;
 using Workflow;
-using MOM.CustomFormsFunctions.MOM;
-using Functions.Configure;
-using MOM.CustomFormsFunctions.RAP;
 using DevExpress.XtraBars;
 using WMsg;
 using DevExpress.XtraEditors.Controls;
@@ -99,7 +90,7 @@ namespace MOM
                 sTableName[0] = "*,Select MOM_ID From MOM_MASTER Where MOM_REF_NO =  N'" +
                     sref + "'";
 
-                iRetValue = oTools.GetData(oTools.Native, sTableName, out dsMOMTemp, out sErr);
+                iRetValue = oTools.GetData(oTools.Native, sTableName, ref dsMOMTemp, ref sErr);
 
                 if (iRetValue != SUCCESS)
                 {
@@ -142,7 +133,7 @@ namespace MOM
 
                 SSqlString1[0] = "*,Select BOARD_CODE From MOM_MASTER Where MOM_ID = " +
                                                 iMOM_ID;
-                iRetValue = oTools.GetData(oTools.Native, SSqlString1, out dsheldby, out sErr);
+                iRetValue = oTools.GetData(oTools.Native, SSqlString1, ref dsheldby, ref sErr);
                 if (iRetValue == SUCCESS)
                 {
                     if ((dsheldby != null) && (dsheldby.Tables.Count > 0) && (dsheldby.Tables[0].Rows.Count > 0))
@@ -311,7 +302,7 @@ namespace MOM
                 string sChairManComment = string.Empty;
                 sSQLString[0] = "*, SELECT COMMENTS FROM MOM_MUSTER WHERE MOM_ID=" + iMOM_ID + " AND LOGIN_NAME = N'" + oTools.CompileSQL(txtConvener.Tag.ToString().Trim()) + "'";
                 sSQLString[1] = "*, SELECT COMMENTS FROM MOM_MUSTER WHERE MOM_ID=" + iMOM_ID + " AND LOGIN_NAME = N'" + oTools.CompileSQL(txtChairman.Tag.ToString().Trim()) + "'";
-                iRetValue = oTools.GetData(oTools.Native, sSQLString, out dsget, out sErr);
+                iRetValue = oTools.GetData(oTools.Native, sSQLString, ref dsget, ref sErr);
                 if (iRetValue == SUCCESS)
                 {
                     if ((dsget != null) && (dsget.Tables.Count > 0) && (dsget.Tables[0].Rows.Count > 0))
@@ -374,7 +365,7 @@ namespace MOM
                         sSqlString[5] = "" +
                          "UPDATE MOM_MUSTER SET COMMENTS= N'" + oTools.CompileSQL(sChairManComment) + "' WHERE MOM_ID=" + iMOM_ID + " AND LOGIN_NAME= N'" + oTools.CompileSQL(txtChairman.Tag.ToString().Trim()) + "'" + "";
                     }
-                    iRetValue = oTools.ExecuteSQL(oTools.Native, sSqlString, out sUpdate2, out sErr);
+                    iRetValue = oTools.ExecuteSQL(oTools.Native, sSqlString, ref sUpdate2, ref sErr);
 
                     if (iRetValue != SUCCESS)
                     {
@@ -562,8 +553,8 @@ namespace MOM
             string sBoardCode = "";
             DevExpress.XtraGrid.Views.Grid.GridView gv = null;
             DataRow dr;
-            DataSet dsMOMDtls;
-            DataSet ds;
+            DataSet dsMOMDtls = null;
+            DataSet ds = null;
             DataSet dsActionItems;
             System.Data.DataTable dtActionItems;
             MOMTools oMOMTools = new MOMTools(ref oTools);
@@ -588,7 +579,7 @@ namespace MOM
                 //::query to get MOM_ID::
                 ssql1[0] = "*,Select MOM_ID From MOM_MASTER Where MOM_REF_NO =  N'" + sMOMRef + "'";
 
-                iRetValue = oTools.GetData(oTools.Native, ssql1, out dsMOMDtls, out sErrMsg);
+                iRetValue = oTools.GetData(oTools.Native, ssql1, ref dsMOMDtls, ref sErrMsg);
                 if (iRetValue != SUCCESS)
                 {
                     goto Done;
@@ -613,7 +604,7 @@ namespace MOM
                 ssql1[0] = "*,Select BOARD_CODE From MOM_MASTER Where MOM_ID = " +
                                                 iMOMId;
 
-                iRetValue = oTools.GetData(oTools.Native, ssql1, out dsMOMDtls, out sErrMsg);
+                iRetValue = oTools.GetData(oTools.Native, ssql1, ref dsMOMDtls, ref sErrMsg);
 
                 if (iRetValue != SUCCESS)
                 {
@@ -651,7 +642,7 @@ namespace MOM
 
 
                 ssql[0] = "*,Select MOM_ID from MOM_MASTER Where MOM_REF_NO =  N'" + sMOMRef + "'";
-                iRetValue = oTools.GetData(oTools.Native, ssql, out ds, out sErrMsg);
+                iRetValue = oTools.GetData(oTools.Native, ssql, ref ds, ref sErrMsg);
                 if (iRetValue != SUCCESS)
                 {
                     sErrMsg = oTools.GetMessage(MsgManager.GetMessage("M_5784"), 1200447, true);

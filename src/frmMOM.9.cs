@@ -4,21 +4,16 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using WSM = WorkFlow.Modular.Util.WorkBase.Common;
-using WSM_S = WorkFlow.Modular.Util.WorkBase.Objects;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using Common.BLL;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 
-using dbServis = MOM.dbWrapper;
 
 using Utilities;
-using MOM.BAL;
 using System.Drawing.Printing;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using System.Drawing.Drawing2D;
@@ -27,13 +22,8 @@ using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;
 using DevExpress.ExpressApp.HtmlPropertyEditor.Win;
 using System.Reflection.Emit;
-using MOM.DALManager;
 using DevExpress.XtraGrid.Blending;
 using MOM.Properties;
-using MOM.BusinessObject;
-using MOM.Controller;
-using MOM.ExcelExport;
-using MOM.BAL.ExportToExcel;
 
 namespace MOM
 {
@@ -230,6 +220,8 @@ namespace MOM
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
             this.panel6 = new System.Windows.Forms.Panel();
             this.navBarItem1 = new DevExpress.XtraNavBar.NavBarItem();
+            this.nbiApporveMOM = new DevExpress.XtraNavBar.NavBarItem();
+            this.nbiCloseMOM = new DevExpress.XtraNavBar.NavBarItem();
             this.panel4.SuspendLayout();
             this.panel5.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gridMOM)).BeginInit();
@@ -1490,7 +1482,9 @@ namespace MOM
             this.nbiAddChairComment,
             this.nbiChairComment,
             this.nbiGenerateTemplate,
-            this.nbiBulkImport});
+            this.nbiBulkImport,
+            this.nbiApporveMOM,
+            this.nbiCloseMOM});
             this.navBarControl1.Name = "navBarControl1";
             this.navBarControl1.OptionsNavPane.ExpandedWidth = ((int)(resources.GetObject("resource.ExpandedWidth")));
             this.navBarControl1.View = new DevExpress.XtraNavBar.ViewInfo.XPExplorerBarViewInfoRegistrator();
@@ -1503,7 +1497,9 @@ namespace MOM
             this.navBarGroup1.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
             new DevExpress.XtraNavBar.NavBarItemLink(this.nbiCirculateMOM),
             new DevExpress.XtraNavBar.NavBarItemLink(this.nbiRelease),
-            new DevExpress.XtraNavBar.NavBarItemLink(this.nbiSendForApproval)});
+            new DevExpress.XtraNavBar.NavBarItemLink(this.nbiSendForApproval),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.nbiApporveMOM),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.nbiCloseMOM)});
             this.navBarGroup1.Name = "navBarGroup1";
             // 
             // nbiCirculateMOM
@@ -1525,6 +1521,18 @@ namespace MOM
             this.nbiSendForApproval.Name = "nbiSendForApproval";
             this.nbiSendForApproval.SmallImage = global::MOM.Properties.Resources.continue_icon16x16;
             this.nbiSendForApproval.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.nbiSendForApproval_LinkClicked);
+            // 
+            // nbiApporveMOM
+            // 
+            resources.ApplyResources(this.nbiApporveMOM, "nbiApporveMOM");
+            this.nbiApporveMOM.Name = "nbiApporveMOM";
+            this.nbiApporveMOM.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.nbiApporveMOM_LinkClicked);
+            // 
+            // nbiCloseMOM
+            // 
+            resources.ApplyResources(this.nbiCloseMOM, "nbiCloseMOM");
+            this.nbiCloseMOM.Name = "nbiCloseMOM";
+            this.nbiCloseMOM.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.nbiCloseMOM_LinkClicked);
             // 
             // navBarGroup2
             // 

@@ -1686,7 +1686,7 @@ namespace MOM
 
                     if (oMomTools == null)
                         oMomTools = new MOMTools(ref oTools);
-                    oMomTools.CloseActionItem(iMOMId, iAINo, iRunId, iRoutingId, iroutingsubId, -1);
+                    oMomTools.CloseActionItem(iMOMId, iAINo, iRoutingId, iroutingsubId, iRunId, -1);
 
                     DisplayMOMWorkspaceDetails();
                 }

@@ -12,6 +12,10 @@ namespace MOM
         public NavBarControl navBar = new NavBarControl();
         public Panel pnlMain = new Panel();
         public ToolStripMenuItem mnuMOM = new ToolStripMenuItem("&MOM");
+        public ToolStripMenuItem mnuWorkspace = new ToolStripMenuItem("&Workspace");
+        public ToolStripMenuItem mnuMinutes = new ToolStripMenuItem("&Minutes of Meeting");
+        public ToolStripMenuItem mnuForObject = new ToolStripMenuItem("Minutes for an &object...");
+        public frmMOMWorkspace oWorkspace;
         private ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
 
         public frmShell(ref Shared.Tools roTools)
@@ -42,6 +46,10 @@ namespace MOM
             navBar.Width = 200;
             pnlMain.Dock = DockStyle.Fill;
 
+            mnuMOM.DropDownItems.AddRange(new ToolStripItem[] { mnuWorkspace, mnuMinutes, mnuForObject });
+            mnuWorkspace.Click += new EventHandler(mnuWorkspace_Click);
+            mnuMinutes.Click += new EventHandler(mnuMinutes_Click);
+            mnuForObject.Click += new EventHandler(mnuForObject_Click);
             MenuStrip oMenu = new MenuStrip();
             oMenu.Items.Add(mnuMOM);
             StatusStrip oStatus = new StatusStrip();
@@ -65,11 +73,85 @@ namespace MOM
             };
         }
 
+        /// <summary>The MOM workspace in the main area, hooked into the navigation bar (not an MDI child: it opens frmMOM modally).</summary>
+        private void mnuWorkspace_Click(object sender, EventArgs e)
+        {
+            if (oWorkspace == null || oWorkspace.IsDisposed)
+            {
+                oWorkspace = new frmMOMWorkspace(ref oTools, ref navBar);
+                oWorkspace.AddMenuItem();
+                oWorkspace.TopLevel = false;
+                oWorkspace.FormBorderStyle = FormBorderStyle.None;
+                oWorkspace.Dock = DockStyle.Fill;
+                pnlMain.Controls.Add(oWorkspace);
+            }
+            oWorkspace.Show();
+            oWorkspace.BringToFront();
+        }
+
+        private void mnuMinutes_Click(object sender, EventArgs e)
+        {
+            new frmMOM(ref oTools).Show();
+        }
+
+        /// <summary>Lists the minutes held for an object, as the other modules of the system call it.</summary>
+        private void mnuForObject_Click(object sender, EventArgs e)
+        {
+            using (frmObjectSelect oSelect = new frmObjectSelect())
+            {
+                if (oSelect.ShowDialog(this) != DialogResult.OK)
+                    return;
+                string sErr = string.Empty;
+                if (new ManageMOM(ref oTools).Show((int)oSelect.nudId.Value, (int)oSelect.nudRev.Value, (ManageMOM.MOMObject)oSelect.cboType.SelectedItem, ref sErr) != 1)
+                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
         /// <summary>Brings the shell back to the front when a module window closes.</summary>
         public int ShowExplorer(ref string rsErr)
         {
             Activate();
             return 1;
+        }
+    }
+
+    /// <summary>Asks the object whose minutes to list: its type, id and revision (-1: every revision).</summary>
+    public class frmObjectSelect : Form
+    {
+        public ComboBox cboType = new ComboBox();
+        public NumericUpDown nudId = new NumericUpDown();
+        public NumericUpDown nudRev = new NumericUpDown();
+        public Button btnOk = new Button();
+
+        public frmObjectSelect()
+        {
+            Text = "Minutes for an object";
+            ClientSize = new Size(300, 140);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            cboType.DropDownStyle = ComboBoxStyle.DropDownList;
+            foreach (ManageMOM.MOMObject oType in Enum.GetValues(typeof(ManageMOM.MOMObject)))
+                cboType.Items.Add(oType);
+            cboType.SelectedIndex = 0;
+            nudId.Maximum = int.MaxValue;
+            nudRev.Minimum = -1;
+            nudRev.Maximum = int.MaxValue;
+            nudRev.Value = -1;
+            string[] asLabels = { "Object type :", "Object id :", "Revision :" };
+            Control[] aoInputs = { cboType, nudId, nudRev };
+            for (int i = 0; i < 3; i++)
+            {
+                Label oLabel = new Label();
+                oLabel.Text = asLabels[i];
+                oLabel.SetBounds(12, 15 + i * 30, 90, 20);
+                aoInputs[i].SetBounds(110, 12 + i * 30, 175, 22);
+                Controls.Add(oLabel);
+                Controls.Add(aoInputs[i]);
+            }
+            btnOk.Text = "OK";
+            btnOk.DialogResult = DialogResult.OK;
+            btnOk.SetBounds(210, 105, 75, 26);
+            Controls.Add(btnOk);
+            AcceptButton = btnOk;
         }
     }
 }

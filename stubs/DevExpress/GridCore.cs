@@ -21,7 +21,6 @@ namespace DevExpress
         bool CanEdit { get; }
         bool CanSort { get; }
         string FormatString { get; }
-        void SetShownIndex(int iIndex);
     }
 
     /// <summary>
@@ -65,16 +64,21 @@ namespace DevExpress
             Dgv.EditMode = DataGridViewEditMode.EditProgrammatically;
             Dgv.DataError += (s, e) => { e.ThrowException = false; };
             Dgv.CellFormatting += Dgv_CellFormatting;
+            Dgv.CellPainting += Dgv_CellPainting;
             Dgv.CurrentCellChanged += (s, e) => TrackFocus();
             Dgv.SelectionChanged += (s, e) => { if (!bSyncing) { TrackFocus(); SelectionChanged?.Invoke(); } };
             Dgv.CellMouseDown += Dgv_CellMouseDown;
             Dgv.CellMouseClick += Dgv_CellMouseClick;
             Dgv.KeyDown += Dgv_KeyDown;
-            Dgv.CellBeginEdit += (s, e) => { bInTextEdit = true; };
+            Dgv.CellBeginEdit += (s, e) =>
+            {
+                IDxColumn c = Dgv.Columns[e.ColumnIndex].Tag as IDxColumn;
+                if (!CanEditCell(c) || c.ColumnEdit is RepositoryItemCheckEdit || c.ColumnEdit is RepositoryItemComboBox) e.Cancel = true;
+                else bInTextEdit = true;
+            };
             Dgv.CellEndEdit += (s, e) => { bInTextEdit = false; };
             Dgv.CellValueChanged += Dgv_CellValueChanged;
             Dgv.ColumnWidthChanged += (s, e) => { IDxColumn c = e.Column.Tag as IDxColumn; if (!bSyncing && c != null) c.StoreWidth(e.Column.Width); };
-            Dgv.ColumnDisplayIndexChanged += (s, e) => { if (!bSyncing) StoreShownOrder(); };
             Dgv.Enter += (s, e) => GotFocus?.Invoke();
             Dgv.MouseDown += (s, e) => RaiseMouse("MouseDown", e);
             Dgv.MouseUp += (s, e) => RaiseMouse("MouseUp", e);
@@ -122,7 +126,6 @@ namespace DevExpress
                 oView = oNewView;
                 BuildColumns(oColumns);
                 if (oView != null) Dgv.DataSource = oView;
-                SyncColumns();
                 iFocused = RowCount > 0 ? 0 : -1;
                 Dgv.ClearSelection();
                 if (iFocused >= 0) MoveCurrentCell(iFocused);
@@ -131,67 +134,77 @@ namespace DevExpress
             if (iFocused >= 0 || iPrev != iFocused) FocusedRowChanged?.Invoke(iPrev, iFocused);
         }
 
-        /// <summary>Rebuilds the DataGridView columns from the column objects.</summary>
+        /// <summary>Rebuilds the DataGridView columns from the column objects: shown ones in display order, then hidden ones.</summary>
         public void BuildColumns(IList<IDxColumn> oColumns)
         {
             bool bOld = bSyncing;
             bSyncing = true;
             try
             {
+                oAllColumns = new List<IDxColumn>(oColumns);
+                HideCombo();
                 Dgv.Columns.Clear();
-                foreach (IDxColumn oCol in oColumns)
+                foreach (IDxColumn oCol in DisplayOrder())
                 {
                     DataGridViewColumn oDgvCol;
-                    if (oCol.ColumnEdit is RepositoryItemCheckEdit)
-                        oDgvCol = new DataGridViewCheckBoxColumn();
-                    else
-                    {
-                        DataGridViewTextBoxColumn oText = new DataGridViewTextBoxColumn();
-                        RepositoryItemMemoExEdit oMemo = oCol.ColumnEdit as RepositoryItemMemoExEdit;
-                        if (oMemo != null && oMemo.MaxLength > 0) oText.MaxInputLength = oMemo.MaxLength;
-                        if (oView != null && oCol.FieldName != null && oView.Table.Columns.Contains(oCol.FieldName))
-                            oText.DataPropertyName = oCol.FieldName;
-                        oDgvCol = oText;
-                    }
+                    DataGridViewTextBoxColumn oText = new DataGridViewTextBoxColumn();
+                    RepositoryItemMemoExEdit oMemo = oCol.ColumnEdit as RepositoryItemMemoExEdit;
+                    if (oMemo != null && oMemo.MaxLength > 0) oText.MaxInputLength = oMemo.MaxLength;
+                    if (!(oCol.ColumnEdit is RepositoryItemCheckEdit) && oView != null && oCol.FieldName != null && oView.Table.Columns.Contains(oCol.FieldName))
+                        oText.DataPropertyName = oCol.FieldName;
+                    oDgvCol = oText;
                     oDgvCol.Tag = oCol;
                     oDgvCol.Name = "dx" + Dgv.Columns.Count;
                     Dgv.Columns.Add(oDgvCol);
                 }
+                if (iFocused >= 0 && iFocused < Dgv.Rows.Count) MoveCurrentCell(iFocused);
             }
             finally { bSyncing = bOld; }
             SyncColumns();
         }
 
-        /// <summary>Copies caption, visibility, width, order and editability to the DataGridView columns.</summary>
+        private List<IDxColumn> oAllColumns = new List<IDxColumn>();
+
+        /// <summary>Shown columns by their order key (then collection order), then the hidden ones.</summary>
+        private List<IDxColumn> DisplayOrder()
+        {
+            List<IDxColumn> oShown = oAllColumns.FindAll(c => c.IsShown);
+            List<IDxColumn> oHidden = oAllColumns.FindAll(c => !c.IsShown);
+            oShown.Sort((a, b) =>
+            {
+                int i = a.OrderKey.CompareTo(b.OrderKey);
+                return i != 0 ? i : oAllColumns.IndexOf(a).CompareTo(oAllColumns.IndexOf(b));
+            });
+            oShown.AddRange(oHidden);
+            return oShown;
+        }
+
+        /// <summary>Copies caption, visibility, width and editability to the DataGridView columns; rebuilds them when the order changed.</summary>
         public void SyncColumns()
         {
+            List<IDxColumn> oWanted = DisplayOrder().FindAll(c => c.IsShown);
+            List<IDxColumn> oHave = new List<IDxColumn>();
+            foreach (DataGridViewColumn c in Dgv.Columns) if (((IDxColumn)c.Tag).IsShown) oHave.Add((IDxColumn)c.Tag);
+            bool bOrdered = oWanted.Count == oHave.Count;
+            for (int i = 0; bOrdered && i < oWanted.Count; i++) bOrdered = oWanted[i] == oHave[i];
+            if (!bOrdered && Dgv.Columns.Count == oAllColumns.Count) { BuildColumns(oAllColumns); return; }
             bool bOld = bSyncing;
             bSyncing = true;
             try
             {
-                List<DataGridViewColumn> oShown = new List<DataGridViewColumn>();
                 foreach (DataGridViewColumn oDgvCol in Dgv.Columns)
                 {
                     IDxColumn oCol = (IDxColumn)oDgvCol.Tag;
                     oDgvCol.HeaderText = oCol.HeaderText;
                     if (Dgv.AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.Fill && oDgvCol.Width != oCol.Width && oCol.Width > 0) oDgvCol.Width = oCol.Width;
                     oDgvCol.ReadOnly = !(oCol.CanEdit && ViewEditable()) || oCol.ColumnEdit is RepositoryItemCheckEdit || oCol.ColumnEdit is RepositoryItemComboBox || (oCol.ColumnEdit != null && oCol.ColumnEdit.ReadOnly);
-                    oDgvCol.SortMode = (oCol.CanSort && oDgvCol.DataPropertyName.Length > 0 && !(oDgvCol is DataGridViewCheckBoxColumn)) ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
-                    if (oCol.IsShown) oShown.Add(oDgvCol);
-                }
-                oShown.Sort((a, b) =>
-                {
-                    int i = ((IDxColumn)a.Tag).OrderKey.CompareTo(((IDxColumn)b.Tag).OrderKey);
-                    return i != 0 ? i : a.Index.CompareTo(b.Index);
-                });
-                int iPos = 0;
-                foreach (DataGridViewColumn oDgvCol in oShown) { oDgvCol.Visible = true; oDgvCol.DisplayIndex = iPos++; }
-                foreach (DataGridViewColumn oDgvCol in Dgv.Columns)
-                    if (!((IDxColumn)oDgvCol.Tag).IsShown)
+                    oDgvCol.SortMode = (oCol.CanSort && oDgvCol.DataPropertyName.Length > 0) ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
+                    if (oDgvCol.Visible != oCol.IsShown)
                     {
-                        if (Dgv.CurrentCell != null && Dgv.CurrentCell.ColumnIndex == oDgvCol.Index) MoveCurrentCellOff(oDgvCol.Index);
-                        oDgvCol.Visible = false;
+                        if (!oCol.IsShown && Dgv.CurrentCell != null && Dgv.CurrentCell.ColumnIndex == oDgvCol.Index) MoveCurrentCellOff(oDgvCol.Index);
+                        oDgvCol.Visible = oCol.IsShown;
                     }
+                }
             }
             finally { bSyncing = bOld; }
         }
@@ -204,14 +217,6 @@ namespace DevExpress
             try { Dgv.CurrentCell = null; } catch (Exception) { }
         }
 
-        private void StoreShownOrder()
-        {
-            List<DataGridViewColumn> oShown = new List<DataGridViewColumn>();
-            foreach (DataGridViewColumn c in Dgv.Columns) if (c.Visible) oShown.Add(c);
-            oShown.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
-            for (int i = 0; i < oShown.Count; i++) ((IDxColumn)oShown[i].Tag).SetShownIndex(i);
-        }
-
         public DataGridViewColumn DgvColumnOf(IDxColumn oCol)
         {
             foreach (DataGridViewColumn c in Dgv.Columns) if (c.Tag == oCol) return c;
@@ -221,10 +226,9 @@ namespace DevExpress
         /// <summary>The shown columns in display order.</summary>
         public List<IDxColumn> ShownColumns()
         {
-            List<DataGridViewColumn> oShown = new List<DataGridViewColumn>();
-            foreach (DataGridViewColumn c in Dgv.Columns) if (c.Visible) oShown.Add(c);
-            oShown.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
-            return oShown.ConvertAll(c => (IDxColumn)c.Tag);
+            List<IDxColumn> oShown = new List<IDxColumn>();
+            foreach (DataGridViewColumn c in Dgv.Columns) if (c.Visible) oShown.Add((IDxColumn)c.Tag);
+            return oShown;
         }
 
         /// <summary>The text a cell shows.</summary>
@@ -243,11 +247,33 @@ namespace DevExpress
             object oValue = GetValue(e.RowIndex, oCol.FieldName);
             RepositoryItemCheckEdit oCheck = oCol.ColumnEdit as RepositoryItemCheckEdit;
             if (oCheck != null)
-                e.Value = oCheck.IsChecked(oValue);
+                e.Value = "";
             else
                 e.Value = GetDisplayText(e.RowIndex, oCol);
             e.FormattingApplied = true;
             FormatCell?.Invoke(e.RowIndex, oCol, oValue, e);
+        }
+
+        /// <summary>Check cells are drawn as a check box showing whether the value is ValueChecked.</summary>
+        private void Dgv_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            IDxColumn oCol = Dgv.Columns[e.ColumnIndex].Tag as IDxColumn;
+            RepositoryItemCheckEdit oCheck = oCol == null ? null : oCol.ColumnEdit as RepositoryItemCheckEdit;
+            if (oCheck == null) return;
+            bool bSelected = (e.State & DataGridViewElementStates.Selected) != 0;
+            using (SolidBrush oBack = new SolidBrush(bSelected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
+                e.Graphics.FillRectangle(oBack, e.CellBounds);
+            using (Pen oGrid = new Pen(Dgv.GridColor))
+            {
+                e.Graphics.DrawLine(oGrid, e.CellBounds.Left, e.CellBounds.Bottom - 1, e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
+                e.Graphics.DrawLine(oGrid, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
+            }
+            int iSize = Math.Min(13, Math.Min(e.CellBounds.Width, e.CellBounds.Height) - 2);
+            Rectangle oBox = new Rectangle(e.CellBounds.X + (e.CellBounds.Width - iSize) / 2, e.CellBounds.Y + (e.CellBounds.Height - iSize) / 2, iSize, iSize);
+            bool bChecked = oCheck.IsChecked(GetValue(e.RowIndex, oCol.FieldName));
+            ControlPaint.DrawCheckBox(e.Graphics, oBox, (bChecked ? ButtonState.Checked : ButtonState.Normal) | ButtonState.Flat);
+            e.Handled = true;
         }
 
         // ---- focus and selection ----

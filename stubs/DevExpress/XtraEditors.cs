@@ -50,7 +50,6 @@ namespace DevExpress.XtraEditors.Controls
     {
         public OpenLinkEventArgs(object link) { EditValue = link; }
         public object EditValue { get; set; }
-        public bool Handled { get; set; }
     }
 
     public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);

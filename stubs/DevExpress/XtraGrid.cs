@@ -43,10 +43,8 @@ namespace DevExpress.XtraGrid
         {
             SummaryType = summaryType;
             FieldName = fieldName;
-            ShowInGroupColumnFooter = showInGroupColumnFooter;
             DisplayFormat = displayFormat;
         }
-        public GridColumn ShowInGroupColumnFooter { get; set; }
     }
 
     public class GridGroupSummaryItemCollection : DxCollection<GridSummaryItem> { }
@@ -55,7 +53,6 @@ namespace DevExpress.XtraGrid
     public class GridLevelNode
     {
         public string RelationName { get; set; }
-        public BaseView LevelTemplate { get; set; }
         public GridLevelNodeCollection Nodes { get; } = new GridLevelNodeCollection();
     }
 
@@ -313,7 +310,6 @@ namespace DevExpress.XtraGrid.Columns
         bool IDxColumn.CanEdit { get { return OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly; } }
         bool IDxColumn.CanSort { get { return OptionsColumn.AllowSort != DefaultBoolean.False && (View == null || View.AllowSortByUser); } }
         string IDxColumn.FormatString { get { return DisplayFormat.FormatString; } }
-        void IDxColumn.SetShownIndex(int i) { iVisibleIndex = i; }
     }
 
     public class GridColumnCollection : DxCollection<GridColumn>
@@ -608,8 +604,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridHitInfo CalcHitInfo(Point pt)
         {
             DataGridView.HitTestInfo oHit = Core.HitTest(Core.FromOuter(pt));
-            GridColumn oCol = oHit.ColumnIndex >= 0 ? Core.Dgv.Columns[oHit.ColumnIndex].Tag as GridColumn : null;
-            return new GridHitInfo(pt, oHit.RowIndex >= 0 ? oHit.RowIndex : GridControl.InvalidRowHandle, oCol);
+            return new GridHitInfo(pt, oHit.RowIndex >= 0 ? oHit.RowIndex : GridControl.InvalidRowHandle);
         }
 
         internal void Bind(DataView oView)
@@ -622,7 +617,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             DataGridView oDgv = Core.Dgv;
             oDgv.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
-            oDgv.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
             oDgv.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
             if (OptionsView.RowAutoHeight)
             {
@@ -794,15 +788,12 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     public class GridHitInfo
     {
-        internal GridHitInfo(Point hitPoint, int rowHandle, GridColumn column)
+        internal GridHitInfo(Point hitPoint, int rowHandle)
         {
             HitPoint = hitPoint;
             RowHandle = rowHandle;
-            Column = column;
         }
         public Point HitPoint { get; }
         public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public bool InRow { get { return RowHandle >= 0; } }
     }
 }

@@ -225,14 +225,17 @@ namespace DevExpress.XtraNavBar
                     oLabel.Text = oItem.ShownText;
                     oLabel.Enabled = oItem.Enabled;
                     oLabel.Name = "lnk" + oItem.Name;
-                    if (oItem.SmallImage != null)
+                    int iIndent = oItem.SmallImage == null ? 0 : oItem.SmallImage.Width + 4;
+                    if (iIndent > 0)
                     {
-                        oLabel.Image = oItem.SmallImage;
-                        oLabel.ImageAlign = ContentAlignment.MiddleLeft;
-                        oLabel.Padding = new Padding(oItem.SmallImage.Width + 4, 0, 0, 0);
+                        // Mono draws a LinkLabel's text over its padding: the image gets its own box.
+                        PictureBox oPicture = new PictureBox();
+                        oPicture.Image = oItem.SmallImage;
+                        oPicture.SetBounds(8, iTop + 2, oItem.SmallImage.Width, oItem.SmallImage.Height);
+                        Show(oPicture);
                     }
                     oLabel.TextAlign = ContentAlignment.MiddleLeft;
-                    oLabel.SetBounds(8, iTop, iWidth - 10, 20);
+                    oLabel.SetBounds(8 + iIndent, iTop, iWidth - 10 - iIndent, 20);
                     oLabel.LinkClicked += (s, e) => oThisLink.Item.PerformClick(oThisLink);
                     oItem.oLabels.Add(oLabel);
                     Show(oLabel);

@@ -74,7 +74,6 @@ namespace DevExpress.XtraTreeList.Columns
         bool IDxColumn.CanEdit { get { return OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly; } }
         bool IDxColumn.CanSort { get { return false; } }
         string IDxColumn.FormatString { get { return Format.FormatString; } }
-        void IDxColumn.SetShownIndex(int i) { iVisibleIndex = i; }
     }
 }
 
@@ -94,7 +93,6 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         public int Id { get; }
-        public TreeList TreeList { get { return oTree; } }
 
         public object this[object columnID]
         {
@@ -193,15 +191,13 @@ namespace DevExpress.XtraTreeList
 
     public class TreeListHitInfo
     {
-        internal TreeListHitInfo(HitInfoType type, TreeListColumn column, TreeListNode node)
+        internal TreeListHitInfo(HitInfoType type, TreeListColumn column)
         {
             HitInfoType = type;
             Column = column;
-            Node = node;
         }
         public HitInfoType HitInfoType { get; }
         public TreeListColumn Column { get; }
-        public TreeListNode Node { get; }
     }
 
     public class TreeListAppearanceCollection
@@ -432,7 +428,7 @@ namespace DevExpress.XtraTreeList
             HitInfoType eType = HitInfoType.Empty;
             if (oHit.Type == DataGridViewHitTestType.Cell) eType = HitInfoType.Cell;
             else if (oHit.Type == DataGridViewHitTestType.ColumnHeader) eType = HitInfoType.Column;
-            return new TreeListHitInfo(eType, oCol, oHit.RowIndex >= 0 ? NodeAt(oHit.RowIndex) : null);
+            return new TreeListHitInfo(eType, oCol);
         }
 
         private void RaiseControlEvent(string sKind, EventArgs e)
