@@ -8,9 +8,9 @@
 -- * Keys are plain integers; no identity, sequence or trigger. The code computes max(id)+1 itself
 --   (MOM_ID, ITEM_ID); the parts written for the larger system do the same (FILE_ID, RUN_ID,
 --   DOC_ID_ASSO, TEMPLATE_ID ...).
--- * Dates are timestamp (no time zone). The server runs with DateStyle 'ISO, MDY': the code's
+-- * Dates are timestamp (no time zone). The server runs with DateStyle 'ISO, DMY': the code's
 --   'yyyy/MM/dd', 'yyyy/MM/dd HH:mm' and 'yyyy-MM-dd HH:mm:ss' strings parse under any DateStyle,
---   and MDY also reads the en-US / invariant-culture text that may come from Excel cells.
+--   and DMY reads the day-first text of the program's locale (the Culture setting, en-GB).
 -- * Text matching: the default collation is deterministic (C.UTF-8), so '=' is case-sensitive
 --   (login names are stored and compared in upper case). LIKE against an N'...' literal is
 --   case-insensitive (operator ~~(text, bpchar) below), as on SQL Server's usual collation;

@@ -37,7 +37,7 @@ namespace MOM
         private System.Windows.Forms.Button btnSelectActione;
         private System.Windows.Forms.Button btnSelectActionReq;
 
-        private Shared.Tools oTools = null;
+        private Shared.Tools oTools = Shared.Tools.oSession;
         private System.Data.DataSet oDs = new System.Data.DataSet();
         private System.ComponentModel.IContainer components = null;
 
@@ -140,24 +140,22 @@ namespace MOM
 
         private void btnSelectActionReq_Click(object sender, System.EventArgs e)
         { 
-            // The search dialog is not given oDs, so the check below sees only what an earlier
-            // user selection left in it.
-            frmActionPointsSearch oFrmActionPointsSearch = new frmActionPointsSearch(ref oTools);
+            oDs.Tables.Clear();
+            frmActionPointsSearch oFrmActionPointsSearch = new frmActionPointsSearch(ref oTools, ref oDs);
             oFrmActionPointsSearch.ShowDialog();
 
             
             try
             {
                
-                // If the DataSet has no tables, Tables[0] throws; the error is logged and message
-                // M_2127 is shown.
+                // Cancel leaves the DataSet without tables.
                 if (oDs != null)
                 {
-                    if (oDs.Tables != null)
+                    if (oDs.Tables.Count > 0)
                     {
                         if (oDs.Tables[0].Rows.Count > 0)
                         {
-                            txtActionReq.Text = oDs.Tables[0].Columns["ACTION_POINT_DESC"].ToString();
+                            txtActionReq.Text = oDs.Tables[0].Rows[0]["ACTION_POINT_DESC"].ToString();
                         }
                     }
                 }
@@ -175,6 +173,7 @@ namespace MOM
         {            
             // oDs is passed by ref, so frmUserList can fill or replace it. It is read only after
             // the dialog closes.
+            oDs.Tables.Clear();
             frmUserList oFrmUserList = new frmUserList(ref oTools,ref oDs);
             oFrmUserList.ShowDialog();
 
@@ -184,11 +183,11 @@ namespace MOM
 
                 if (oDs != null)
                 {
-                    if (oDs.Tables != null)
+                    if (oDs.Tables.Count > 0)
                     {
                         if (oDs.Tables[0].Rows.Count > 0)
                         {
-                            txtActionee.Text = oDs.Tables[0].Columns["ACTION_POINT_DESC"].ToString();
+                            txtActionee.Text = oDs.Tables[0].Rows[0]["LOGIN_NAME"].ToString();
                         }
                     }
                 }

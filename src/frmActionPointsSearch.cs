@@ -4,16 +4,23 @@ using System.Data;
 
 namespace MOM
 {
-	/// <summary>Single pick over ACTION_POINT_MASTER (ACTION_POINT_DESC).</summary>
+	/// <summary>
+	/// Single pick over ACTION_POINT_MASTER (ACTION_POINT_DESC). OK puts the chosen row into
+	/// roDs.Tables[0] (the caller reads the same DataSet after ShowDialog).
+	/// </summary>
 	public class frmActionPointsSearch : Search.frmPickList
 	{
 		private Shared.Tools oTools;
+		private DataSet oDs;
 
-		public frmActionPointsSearch(ref Shared.Tools roTools)
+		public frmActionPointsSearch(ref Shared.Tools roTools, ref DataSet roDs)
 		{
 			DataTable oDt = null;
 			string sErr = "";
 			oTools = roTools;
+			if (roDs == null)
+				roDs = new DataSet();
+			oDs = roDs;
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmActionPointsSearch));
 			this.Name = "frmActionPointsSearch";
 			try
@@ -29,6 +36,12 @@ namespace MOM
 			}
 			SetList("", oDt, false, null);
 			resources.ApplyResources(this, "$this");
+		}
+
+		protected override void OnChosen(DataTable oDtChosen)
+		{
+			oDs.Tables.Clear();
+			oDs.Tables.Add(oDtChosen);
 		}
 	}
 }

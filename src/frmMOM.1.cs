@@ -228,6 +228,9 @@ namespace MOM
                 WSecurity.CSecurity oSecurity = new WSecurity.CSecurity(ref oTools);
                 bCanCreateMOM = oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Add, ref sErr);
                 btnNew.Enabled = bCanCreateMOM;
+                cmbMeetingFor.Items.AddRange(new object[] { "PROJECT", "TASK", "DOCUMENT", "CR", "CN", "OTHERS" });
+                // Refresh writes the meeting date as text in this format.
+                dtpMeetingDate.CustomFormat = oTools.sLocalDateFormat;
 
                 if (iMOM_ID > 0)
                 {

@@ -431,7 +431,7 @@ namespace MOM
 
                         if (oDs.Tables[4].Rows[0]["START_TIME"].ToString().Length > 0)
                         {
-                            norStartDateTime.Text = Convert.ToDateTime(oDs.Tables[4].Rows[0]["START_TIME"].ToString()).ToString(oTools.sLocalDateFormat + " hh:mm:ss");
+                            norStartDateTime.Value = Convert.ToDateTime(oDs.Tables[4].Rows[0]["START_TIME"].ToString());
                         }
                         else
                             norStartDateTime.Checked = false;
@@ -607,7 +607,7 @@ namespace MOM
 
                     txtMOMRefNo.Text = oDs.Tables["MOM"].Rows[0]["MOM_REF_NO"].ToString() ?? "";
 
-                    dtpMeetingDate.Text = oDs.Tables["MOM"].Rows[0]["MEETING_DATE"].ToString() ?? "";
+                    dtpMeetingDate.Value = Convert.ToDateTime(oDs.Tables["MOM"].Rows[0]["MEETING_DATE"]);
 
                     srtType = oDs.Tables["MOM"].Rows[0]["OBJECT_TYPE"].ToString();
 

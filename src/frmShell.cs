@@ -122,12 +122,14 @@ namespace MOM
         public NumericUpDown nudId = new NumericUpDown();
         public NumericUpDown nudRev = new NumericUpDown();
         public Button btnOk = new Button();
+        public Button btnCancel = new Button();
 
         public frmObjectSelect()
         {
             Text = "Minutes for an object";
             ClientSize = new Size(300, 140);
             FormBorderStyle = FormBorderStyle.FixedDialog;
+            StartPosition = FormStartPosition.CenterParent;
             cboType.DropDownStyle = ComboBoxStyle.DropDownList;
             foreach (ManageMOM.MOMObject oType in Enum.GetValues(typeof(ManageMOM.MOMObject)))
                 cboType.Items.Add(oType);
@@ -149,9 +151,14 @@ namespace MOM
             }
             btnOk.Text = "OK";
             btnOk.DialogResult = DialogResult.OK;
-            btnOk.SetBounds(210, 105, 75, 26);
+            btnOk.SetBounds(129, 105, 75, 26);
+            btnCancel.Text = "Cancel";
+            btnCancel.DialogResult = DialogResult.Cancel;
+            btnCancel.SetBounds(210, 105, 75, 26);
             Controls.Add(btnOk);
+            Controls.Add(btnCancel);
             AcceptButton = btnOk;
+            CancelButton = btnCancel;
         }
     }
 }

@@ -59,11 +59,25 @@ namespace Search
 				oRow[CHECK_COLUMN] = asChecked != null && Array.IndexOf(asChecked, oRow[0].ToString()) >= 0;
 			oDtList.AcceptChanges();
 			oGrid.DataSource = oDtList.DefaultView;
+			SetColumns();
+		}
+
+		/// <summary>The check column shows only in multiple mode; the others are read-only.</summary>
+		private void SetColumns()
+		{
+			if (!oGrid.Columns.Contains(CHECK_COLUMN))
+				return;
 			oGrid.Columns[CHECK_COLUMN].Visible = bMulti;
 			oGrid.Columns[CHECK_COLUMN].DisplayIndex = 0;
 			oGrid.Columns[CHECK_COLUMN].HeaderText = "";
 			foreach (DataGridViewColumn oCol in oGrid.Columns)
 				oCol.ReadOnly = oCol.Name != CHECK_COLUMN;
+		}
+
+		// Mono builds the columns again when the grid is shown.
+		private void oGrid_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+		{
+			SetColumns();
 		}
 
 		private void InitializeComponent()
@@ -87,6 +101,8 @@ namespace Search
 			this.oGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 			this.oGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 			this.oGrid.CellDoubleClick += new DataGridViewCellEventHandler(this.oGrid_CellDoubleClick);
+			this.oGrid.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.oGrid_DataBindingComplete);
+			this.oGrid.KeyDown += new KeyEventHandler(this.oGrid_KeyDown);
 
 			this.btnOK.Text = "OK";
 			this.btnOK.Name = "btnOK";
@@ -135,6 +151,15 @@ namespace Search
 		{
 			if (!bMulti && e.RowIndex >= 0)
 				btnOK_Click(sender, e);
+		}
+
+		// Enter in the grid chooses, as OK (the grid would otherwise move to the next row).
+		private void oGrid_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode != Keys.Enter)
+				return;
+			e.Handled = true;
+			btnOK_Click(sender, e);
 		}
 
 		private void btnOK_Click(object sender, EventArgs e)

@@ -2,9 +2,11 @@
 using System;
 using System.Configuration;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Npgsql;
 
@@ -23,7 +25,7 @@ namespace Shared
         public string ApplicationName;
         public string LoginName;
         public object Native = "Native";
-        public string sLocalDateFormat = "dd/MM/yyyy";
+        public string sLocalDateFormat;
         public string sLocalTimeFormat = "HH:mm";
         public string LocalUserAppDataPath;
         public bool bExplorerLoded;
@@ -46,6 +48,10 @@ namespace Shared
         public Tools(string sLoginName)
         {
             oSession = this;
+            // The host's locale: dates the forms write as text read back the same way.
+            CultureInfo oCulture = new CultureInfo(GetSetting("Culture"));
+            Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = oCulture;
+            sLocalDateFormat = oCulture.DateTimeFormat.ShortDatePattern;
             LoginName = sLoginName.ToUpper();
             ApplicationName = GetSetting("ApplicationName");
             LocalUserAppDataPath = GetFolder("LocalUserAppDataPath");

@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Net.Mail;
+using System.Windows.Forms;
 
 namespace Utilities
 {
@@ -15,9 +16,11 @@ namespace Utilities
             oTools = roTools;
         }
 
-        /// <summary>One message to every LOGIN_NAME of voRecipients, with the vault files of voAttachments; rsErr names whoever could not be sent to.</summary>
+        /// <summary>One message to every LOGIN_NAME of voRecipients, with the vault files of voAttachments. A login without an
+        /// e-mail address is left out and named to the user; rsErr is set only when the sending fails.</summary>
         public int SendMail(string vsFromLogin, DataSet voRecipients, string vsSubject, string vsBody, DataSet voAttachments, int vi, string vsObjectType, int viObjectId, Shared.Enumerators.Mail.ExternalMailList voKind, ref string rsErr)
         {
+            string sNoAddress = string.Empty;
             rsErr = string.Empty;
             try
             {
@@ -28,7 +31,7 @@ namespace Utilities
                     oMail.Body = vsBody;
                     foreach (DataRow oRow in voRecipients.Tables[0].Rows)
                     {
-                        string sAddress = Address(Convert.ToString(oRow["LOGIN_NAME"]), ref rsErr);
+                        string sAddress = Address(Convert.ToString(oRow["LOGIN_NAME"]), ref sNoAddress);
                         if (sAddress != null && !oMail.To.Contains(new MailAddress(sAddress)))
                             oMail.To.Add(sAddress);
                     }
@@ -45,13 +48,16 @@ namespace Utilities
                                 oMail.Attachments.Add(oFile);
                             }
                         }
+                    if (sNoAddress.Length > 0)
+                        MessageBox.Show(sNoAddress + "The mail \"" + vsSubject.Trim() + "\" was not sent to them.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     if (oMail.To.Count > 0)
                         Client().Send(oMail);
                 }
-                return rsErr.Length == 0 ? 1 : -1;
+                return 1;
             }
             catch (Exception ex)
             {
+                oTools.ErrorLog(ex.ToString(), ex.Message, "SendMail", "MailTools", "MOM");
                 rsErr = ex.Message;
                 return -1;
             }
@@ -61,12 +67,16 @@ namespace Utilities
         public int SendMail(DataSet voRecipients, string vsFromLogin, string vsModule, int viObjectId, Shared.Enumerators.Mail.ExternalMailList voKind, ref string rsErr)
         {
             int iRetVal = 1;
+            string sErr = string.Empty;
             foreach (DataRow oRow in voRecipients.Tables[0].Rows)
             {
                 DataSet oDs = voRecipients.Clone();
                 oDs.Tables[0].ImportRow(oRow);
-                if (SendMail(vsFromLogin, oDs, Convert.ToString(oRow["SUBJECT"]).Trim(), Convert.ToString(oRow["MESSAGE"]), null, 0, vsModule, viObjectId, voKind, ref rsErr) != 1)
+                if (SendMail(vsFromLogin, oDs, Convert.ToString(oRow["SUBJECT"]).Trim(), Convert.ToString(oRow["MESSAGE"]), null, 0, vsModule, viObjectId, voKind, ref sErr) != 1)
+                {
+                    rsErr += sErr;
                     iRetVal = -1;
+                }
             }
             return iRetVal;
         }
@@ -76,15 +86,15 @@ namespace Utilities
             return SendMail(voRecipients, vsFromLogin, vsModule, viObjectId, voKind, ref rsErr);
         }
 
-        /// <summary>The login's e-mail address; null (and the login named in rsErr) when it has none.</summary>
-        private string Address(string vsLogin, ref string rsErr)
+        /// <summary>The login's e-mail address; null (and the login named in rsNoAddress) when it has none.</summary>
+        private string Address(string vsLogin, ref string rsNoAddress)
         {
             DataTable oDt = null;
             string sErr = string.Empty;
             oTools.GetDataParam("select EMAIL_ID from USER_MSTR where upper(LOGIN_NAME) = upper(@p0)", new object[] { vsLogin.Trim() }, ref oDt, ref sErr);
             if (oDt != null && oDt.Rows.Count > 0 && Convert.ToString(oDt.Rows[0][0]).Trim().Length > 0)
                 return oDt.Rows[0][0].ToString().Trim();
-            rsErr += "No e-mail address for " + vsLogin.Trim() + ". ";
+            rsNoAddress += "No e-mail address for " + vsLogin.Trim() + ". ";
             return null;
         }
 

@@ -257,7 +257,8 @@ namespace DevExpress.XtraTreeList
         private readonly List<TreeListNode> oNodes;
         internal TreeListMultiSelection(List<TreeListNode> nodes) { oNodes = nodes; }
         public int Count { get { return oNodes.Count; } }
-        public TreeListNode this[int index] { get { return oNodes[index]; } }
+        /// <summary>Null when there is no such node (the forms test Selection[0] for null).</summary>
+        public TreeListNode this[int index] { get { return index >= 0 && index < oNodes.Count ? oNodes[index] : null; } }
         public IEnumerator<TreeListNode> GetEnumerator() { return oNodes.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return oNodes.GetEnumerator(); }
     }
