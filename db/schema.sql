@@ -107,7 +107,7 @@ CREATE TABLE mom_master (
   start_time             varchar(50),           -- text: '' when unset, else 'yyyy/MM/dd HH:mm' or picker text
   end_time               varchar(50),           -- text from a DateTimePicker
   duration               varchar(50),           -- text
-  is_circulated          integer,               -- 0 no, 1 circulated, 2 circulated after approval
+  is_circulated          integer DEFAULT 0,     -- 0 no, 1 circulated, 2 circulated after approval (0 when an insert names none)
   circulated_by          varchar(50),
   circulated_on          timestamp,
   approved_on            timestamp,
@@ -146,7 +146,7 @@ CREATE TABLE mom_details (
   action_type_id         integer,               -- MOM_ACTION_TYPE_MASTER id (N'' gives 0)
   remarks                text,
   conv_comments          text,
-  status                 integer,               -- 0 open, 1 closed, 2 held / carried over, 3 action taken
+  status                 integer DEFAULT 0,     -- 0 open, 1 closed, 2 held / carried over, 3 action taken (0 when an insert names none)
   done_by                varchar(50),
   item_header            varchar(50),
   act_req                text,                  -- action required

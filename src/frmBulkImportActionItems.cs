@@ -268,13 +268,13 @@ namespace MOM
                     {
 
                         MessageBox.Show(MsgManager.GetMessage("M_96"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        this.Hide();
+                        this.Close();
                     }
                 }
                 else
                 {
                     MessageBox.Show(MsgManager.GetMessage("M_96"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    this.Hide();
+                    this.Close();
                 }
 
 
@@ -292,7 +292,7 @@ namespace MOM
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.Close();
         }
 
         #endregion

@@ -511,7 +511,7 @@ namespace MOM
                 // so the caller has to match them by ITEM_ID.
                 opDsActionee = oDsActioneeDetails;
 
-                this.Hide();
+                this.Close();
             }
             catch (Exception ex)
             {

@@ -548,13 +548,25 @@ namespace MOM
         private void LoadMOM(int viMomId)
         {
             iTagMOMId = viMomId;
+            // Refresh lists only the login's own action items unless this flag is 1. Opened on its
+            // own (not from the workspace) and without "My Own Action Points", every point is listed.
+            if (CalledFromWorkspace != 1 && !chkMyOwn.Checked)
+                iFromMail_Item_Not_In_WorkSpace = 1;
             Refresh(viMomId);
 
             txtBoard.Tag = txtBoard.Text.Trim();
             sCurrentBoard = txtBoard.Text.Trim();
-            object oCreatedOn = oTools.GetScalarParam("SELECT CREATED_ON FROM MOM_MASTER WHERE MOM_ID = @p0", new object[] { viMomId });
-            if (oCreatedOn != null)
-                sCreatedDate = Convert.ToDateTime(oCreatedOn).ToString("yyyy/MM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US"));
+            DataTable oDt = null;
+            string sErr = string.Empty;
+            if (oTools.GetDataParam("SELECT CREATED_ON, START_TIME, END_TIME FROM MOM_MASTER WHERE MOM_ID = @p0", new object[] { viMomId }, ref oDt, ref sErr) == SUCCESS && oDt.Rows.Count > 0)
+            {
+                if (oDt.Rows[0]["CREATED_ON"] != DBNull.Value)
+                    sCreatedDate = Convert.ToDateTime(oDt.Rows[0]["CREATED_ON"]).ToString("yyyy/MM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US"));
+                // Refresh sets the stored times; Mono's DateTimePicker, unlike Windows', does not tick
+                // its box when given a value, and an unticked time is not saved again on Edit.
+                norStartDateTime.Checked = oDt.Rows[0]["START_TIME"].ToString() != "";
+                norEndTime.Checked = oDt.Rows[0]["END_TIME"].ToString() != "";
+            }
             bIsCon_ChairMan = string.Equals(Convert.ToString(txtChairman.Tag), oTools.LoginName, StringComparison.OrdinalIgnoreCase)
                 || string.Equals(Convert.ToString(txtConvener.Tag), oTools.LoginName, StringComparison.OrdinalIgnoreCase);
 
@@ -1020,6 +1032,7 @@ namespace MOM
                     throw new Exception(sErr);
 
                 DataTable oDtActionees = oDsActionee.Tables[0].Clone();
+                oDtActionees.TableName = "ACTIONEES";
 
                 if (oTools.DBTransaction("B", ref sErr) != SUCCESS)
                     throw new Exception(sErr);

@@ -92,9 +92,7 @@ namespace MOM
                 // return value parses the date.
                 if (iRetVal != -1)
                 {
-                    // The "hh" in this format is a 12-hour hour with no AM/PM marker, so 14:05 and
-                    // 02:05 are both written as 02:05.
-                    sCurDate = Convert.ToDateTime(sCurDate).ToString("yyyy/MM/dd hh:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
+                    sCurDate = Convert.ToDateTime(sCurDate).ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
 
                 }
                 else

@@ -7,7 +7,7 @@ using Shared;
 namespace MOM
 {
     /// <summary>
-    /// Adds, edits (CallForEdit 1 or 3) or shows read-only (CallForEdit 2) one point of a meeting:
+    /// Adds (CallForEdit 0), edits (1), or shows read-only (2 display, 3 view) one point of a meeting:
     /// an action item with its actionees, or an information item.
     /// </summary>
     public partial class frmMOMPointsAdd : Form
@@ -50,7 +50,7 @@ namespace MOM
 
         public DateTime MeetingDate { get { return dtMeetingDate; } set { dtMeetingDate = value; } }
 
-        /// <summary>0 add, 1 and 3 edit, 2 display.</summary>
+        /// <summary>0 add, 1 edit, 2 display and 3 view (both read-only).</summary>
         public int CallForEdit { get { return iCallForEdit; } set { iCallForEdit = value; } }
 
         /// <summary>Carries the id of the meeting whose point was saved to FillGrid subscribers.</summary>
@@ -104,7 +104,7 @@ namespace MOM
                 lstActionees.DataSource = oDtActionees;
                 EnableByItemType();
 
-                if (iCallForEdit == 2)
+                if (iCallForEdit == 2 || iCallForEdit == 3)
                 {
                     this.Text = "Point Details";
                     cmbItemType.Enabled = false;
@@ -174,7 +174,7 @@ namespace MOM
         /// <summary>Information items have no action fields and no actionees.</summary>
         private void EnableByItemType()
         {
-            bool bAction = cmbItemType.SelectedIndex == 0 && iCallForEdit != 2;
+            bool bAction = cmbItemType.SelectedIndex == 0 && iCallForEdit != 2 && iCallForEdit != 3;
             txtActionRequired.Enabled = bAction;
             cmbActionType.Enabled = bAction;
             dtpTargetDate.Enabled = bAction;

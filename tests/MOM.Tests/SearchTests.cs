@@ -77,6 +77,7 @@ namespace MOM.Tests
                 Assert.Equal(sRefNo, UI.Get<TextBox>(oMOM, "txtMOMRefNo").Text);
                 Assert.Equal("Zebra crossing survey", UI.Get<TextBox>(oMOM, "txtSubject").Text);
                 Assert.Equal("BRD2", Convert.ToString(UI.Get<TextBox>(oMOM, "txtBoard").Tag));
+                Assert.Equal("Li Chen", UI.Get<TextBox>(oMOM, "txtConvener").Text);
             }
         }
 
@@ -136,6 +137,7 @@ namespace MOM.Tests
                 UI.Call(oMOM, "btnSave_Click", null, EventArgs.Empty);
                 Assert.Equal("BRD1", Convert.ToString(oTools.GetScalarParam("SELECT BOARD_CODE FROM MOM_MASTER WHERE MOM_REF_NO = @p0", new object[] { UI.Get<TextBox>(oMOM, "txtMOMRefNo").Text })));
                 Assert.Equal(iNext + 1, Convert.ToInt32(oTools.GetScalarParam(sSerial, new object[0])));
+                Assert.Equal("CREATED", UI.Get<TextBox>(oMOM, "txtStatus").Text);
             }
         }
 

@@ -23,6 +23,7 @@ namespace MOM.Tests
         /// <summary>A fresh session as the login, with nothing queued.</summary>
         public static Shared.Tools Session(string sLogin)
         {
+            Release();
             Messages.Clear();
             oAnswers.Clear();
             oHandlers.Clear();
@@ -33,6 +34,18 @@ namespace MOM.Tests
             oTimer.Tick += delegate { Tick(); };
             oTimer.Start();
             return new Shared.Tools(sLogin);
+        }
+
+        /// <summary>
+        /// Disposes the dialogs handled so far: the jobs never dispose their dialogs, and Mono
+        /// finalizes an undisposed one by laying out its (disposed) owner, which fails once the
+        /// test domain unloads.
+        /// </summary>
+        public static void Release()
+        {
+            foreach (Form oForm in oSeen)
+                oForm.Dispose();
+            oSeen.Clear();
         }
 
         public static void Answer(params DialogResult[] aoAnswers)
