@@ -173,7 +173,7 @@ namespace MOM
         {
             try
             {
-                this.Dispose();
+                this.Close();
             }
             catch (Exception ex)
             {
@@ -214,7 +214,7 @@ namespace MOM
                         if (iRetVal == WBizLogics.CEnum.ReturnCodes.SUCCESS)
                         {
                             MessageBox.Show(MsgManager.GetMessage("M_3674"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                            this.Dispose();
+                            this.Close();
                         }
                         else
                         {

@@ -1935,12 +1935,12 @@ private void ricPermanant_CheckStateChanged(object sender, EventArgs e)
             strLoginName = xtlPermanent.Selection[0]["LOGIN_NAME"].ToString();
             DataRow[] sRow;
             // The grid may be bound to a copy, so the change is also written into oDs by login.
-            // 'U' makes UpdateMuster send an UPDATE for this login.
+            // 'U' makes UpdateMuster send an UPDATE for this login; an added row stays 'A' (INSERT).
             sRow = this.oDs.Tables[0].Select("LOGIN_NAME='" + strLoginName + "'");
             foreach (DataRow dr in sRow)
             {
                 dr["STATUS"] = intStatus;
-                dr["ROW_STATUS"] = "U";
+                if (dr["ROW_STATUS"].ToString() != "A") dr["ROW_STATUS"] = "U";
                 this.oDs.AcceptChanges();
             }
         }
@@ -1990,7 +1990,7 @@ private void ricInvitees_CheckStateChanged(object sender, EventArgs e)
             foreach (DataRow dr in sRow)
             {
                 dr["STATUS"] = intStatus;
-                dr["ROW_STATUS"] = "U";
+                if (dr["ROW_STATUS"].ToString() != "A") dr["ROW_STATUS"] = "U";
                 this.oDs.AcceptChanges();
             }
         }
@@ -2038,7 +2038,7 @@ private void ricSplInvitees_CheckStateChanged(object sender, EventArgs e)
             foreach (DataRow dr in sRow)
             {
                 dr["STATUS"] = intStatus;
-                dr["ROW_STATUS"] = "U";
+                if (dr["ROW_STATUS"].ToString() != "A") dr["ROW_STATUS"] = "U";
                 this.oDs.AcceptChanges();
             }
         }
@@ -2361,7 +2361,7 @@ private void xtlSPecialInvitees_MouseDown(object sender, System.Windows.Forms.Mo
 #endregion
 /// <summary>
 /// Sets STATUS of every permanent member to the box's state and rebinds the grid to a live view of
-/// oDs. ROW_STATUS is left as it is, and UpdateMuster writes STATUS only for rows marked 'U'. The
+/// oDs. Stored rows ('O') become 'U' so that UpdateMuster writes their STATUS. The
 /// designer sets Checked before attaching this handler, so it does not run during construction,
 /// when oDs is still null.
 /// </summary>
@@ -2383,7 +2383,10 @@ private void chkSelectAllPM_CheckedChanged(object sender, EventArgs e)
             // A USER_TYPE that is not a number throws here; the catch logs it and the grid is not
             // rebound.
             if (Convert.ToInt32(oRowm["USER_TYPE"].ToString()) == 0)
+            {
                 oRowm["STATUS"] = iStatus;
+                if (oRowm["ROW_STATUS"].ToString() == "O") oRowm["ROW_STATUS"] = "U";
+            }
         }
         this.oDs.AcceptChanges();
 
@@ -2418,7 +2421,10 @@ private void chkSelectAllInvities_CheckedChanged(object sender, EventArgs e)
         foreach (System.Data.DataRow oRowm in this.oDs.Tables[0].Rows)
         {
             if (Convert.ToInt32(oRowm["USER_TYPE"].ToString()) == 1)
+            {
                 oRowm["STATUS"] = iStatus;
+                if (oRowm["ROW_STATUS"].ToString() == "O") oRowm["ROW_STATUS"] = "U";
+            }
         }
         this.oDs.AcceptChanges();
         System.Data.DataView dvInvitees = new DataView(oDs.Tables[0], "USER_TYPE = 1 and ROW_STATUS <>'D'", "LOGIN_NAME", DataViewRowState.CurrentRows);
@@ -2454,7 +2460,10 @@ private void chkSelectAllSInvitees_CheckedChanged(object sender, EventArgs e)
         foreach (System.Data.DataRow oRowm in this.oDs.Tables[0].Rows)
         {
             if (Convert.ToInt32(oRowm["USER_TYPE"].ToString()) == 2)
+            {
                 oRowm["STATUS"] = iStatus;
+                if (oRowm["ROW_STATUS"].ToString() == "O") oRowm["ROW_STATUS"] = "U";
+            }
         }
         this.oDs.AcceptChanges();
         System.Data.DataView dvSpecialInvitees = new DataView(oDs.Tables[0], "USER_TYPE = 2 and ROW_STATUS <>'D'", "LOGIN_NAME", DataViewRowState.CurrentRows);
@@ -2666,9 +2675,9 @@ private void btnCirculate_Click(object sender, EventArgs e)
                 {
                     MessageBox.Show(WMsg.MsgManager.GetMessage("M_2002"), oTools.ApplicationName,
              MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    // On a successful update the form disposes itself. If the update fails, no
+                    // On a successful update the form closes itself. If the update fails, no
                     // message is shown.
-                    Dispose();
+                    Close();
                 }
             }
 

@@ -563,7 +563,9 @@ namespace DevExpress
 
         private void Dgv_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (!bInTextEdit || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            // Not while the code moves the current cell: that commits the edit again (a CellValueChanged
+            // handler setting FocusedColumn would recurse until the stack overflows).
+            if (bSyncing || !bInTextEdit || e.RowIndex < 0 || e.ColumnIndex < 0) return;
             IDxColumn oCol = Dgv.Columns[e.ColumnIndex].Tag as IDxColumn;
             if (oCol != null) CellValueChanged?.Invoke(e.RowIndex, oCol, GetValue(e.RowIndex, oCol.FieldName));
         }
