@@ -361,46 +361,34 @@ namespace Utilities
 		/// <summary>DOC_MSTR.STATUS of the document.</summary>
 		public int Get_Document_Status(int viDocId, ref int riStatus, ref string rsErr)
 		{
-			DataTable oDt = null;
-			try
-			{
-				if (oTools.GetDataParam("SELECT COALESCE(STATUS, 0) AS STATUS FROM DOC_MSTR WHERE IDOC_ID = @p0", new object[] { viDocId }, ref oDt, ref rsErr) != 1)
-					return -1;
-				if (oDt.Rows.Count == 0)
-				{
-					rsErr = "The document " + viDocId + " does not exist.";
-					return -1;
-				}
-				riStatus = Convert.ToInt32(oDt.Rows[0]["STATUS"]);
-				return 1;
-			}
-			catch (Exception ex)
-			{
-				oTools.ErrorLog(ex.ToString(), ex.Message, "Get_Document_Status", "DocumentTools", "MOM");
-				rsErr = ex.Message;
-				return -1;
-			}
+			return GetDocumentValue(viDocId, "STATUS", ref riStatus, ref rsErr);
 		}
 
 		/// <summary>DOC_MSTR.ORDER_ID of the document (0 when it has none).</summary>
 		public int Get_Documets_WorkOrderID(int viDocId, ref int riOrderId, ref string rsErr)
 		{
+			return GetDocumentValue(viDocId, "ORDER_ID", ref riOrderId, ref rsErr);
+		}
+
+		/// <summary>One integer column of the document's DOC_MSTR row (0 when empty).</summary>
+		private int GetDocumentValue(int viDocId, string vsColumn, ref int riValue, ref string rsErr)
+		{
 			DataTable oDt = null;
 			try
 			{
-				if (oTools.GetDataParam("SELECT COALESCE(ORDER_ID, 0) AS ORDER_ID FROM DOC_MSTR WHERE IDOC_ID = @p0", new object[] { viDocId }, ref oDt, ref rsErr) != 1)
+				if (oTools.GetDataParam("SELECT COALESCE(" + vsColumn + ", 0) AS VALUE FROM DOC_MSTR WHERE IDOC_ID = @p0", new object[] { viDocId }, ref oDt, ref rsErr) != 1)
 					return -1;
 				if (oDt.Rows.Count == 0)
 				{
 					rsErr = "The document " + viDocId + " does not exist.";
 					return -1;
 				}
-				riOrderId = Convert.ToInt32(oDt.Rows[0]["ORDER_ID"]);
+				riValue = Convert.ToInt32(oDt.Rows[0]["VALUE"]);
 				return 1;
 			}
 			catch (Exception ex)
 			{
-				oTools.ErrorLog(ex.ToString(), ex.Message, "Get_Documets_WorkOrderID", "DocumentTools", "MOM");
+				oTools.ErrorLog(ex.ToString(), ex.Message, "GetDocumentValue", "DocumentTools", "MOM");
 				rsErr = ex.Message;
 				return -1;
 			}
