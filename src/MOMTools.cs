@@ -308,7 +308,8 @@ namespace MOM
 
         /// <summary>
         /// Closes the action item (MOM_DETAILS STATUS 1, its actionees STATUS 1), then completes
-        /// its workflow step unless viFlag is 1 (no routing was found). Errors are shown.
+        /// the login's workflow step unless viFlag is 1 (no routing was found) and closes the
+        /// other pending steps of the item. Errors are shown.
         /// </summary>
         public void CloseActionItem(int viMomId, int viItemId, int viRoutingId, int viRoutingSubId, int viRunId, int viFlag)
         {
@@ -334,13 +335,13 @@ namespace MOM
                     throw new Exception(sErr);
 
                 // The point is closed first: if the workflow step fails, the item stays in the
-                // workspace and closing it again retries the step.
-                if (viFlag != 1 && viRunId > 0)
-                {
-                    Workflow.cWorkFlow oWorkFlow = new Workflow.cWorkFlow(ref oTools);
-                    if (oWorkFlow.CompleteRouting(viRunId, viRoutingId, viRoutingSubId, "Action item closed.", ref sErr) != 1)
-                        throw new Exception(sErr);
-                }
+                // workspace and closing it again retries the step. The login's step is completed,
+                // the other actionees' pending steps of the point are closed.
+                Workflow.cWorkFlow oWorkFlow = new Workflow.cWorkFlow(ref oTools);
+                if (viFlag != 1 && viRunId > 0 && oWorkFlow.CompleteRouting(viRunId, viRoutingId, viRoutingSubId, "Action item closed.", ref sErr) != 1)
+                    throw new Exception(sErr);
+                if (oWorkFlow.CloseObject(viItemId, "MOM", "Action item closed.", ref sErr) != 1)
+                    throw new Exception(sErr);
             }
             catch (Exception ex)
             {

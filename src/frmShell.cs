@@ -69,7 +69,7 @@ namespace MOM
             oTools.WorkspaceRefreshed += delegate (Shared.Tools.RefreshWS oWhat, int iMail, int iTask)
             {
                 if (oWhat == Shared.Tools.RefreshWS.MOM)
-                    lblStatus.Text = "MOM workspace: " + iTask + " pending";
+                    lblStatus.Text = "MOM workspace: " + (iMail + iTask) + " pending";
             };
         }
 

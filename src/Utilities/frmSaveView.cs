@@ -13,11 +13,6 @@ namespace Utilities
 	/// </summary>
 	public class frmSaveView : Form
 	{
-		/// <summary>When set (by tests), the dialog takes the view name from it instead of the user (null = cancel) and closes.</summary>
-		public static Func<string> TestViewName;
-		/// <summary>The "public" choice used with TestViewName.</summary>
-		public static bool TestIsPublic;
-
 		private Shared.Tools oTools;
 		private int iActiveView;
 		private int iViewType;
@@ -97,18 +92,6 @@ namespace Utilities
 			this.ShowInTaskbar = false;
 			this.Name = "frmSaveView";
 			this.Text = "Save View";
-			this.Load += new EventHandler(this.frmSaveView_Load);
-		}
-
-		private void frmSaveView_Load(object sender, EventArgs e)
-		{
-			string sErr = string.Empty;
-			if (TestViewName == null)
-				return;
-			string sName = TestViewName();
-			if (sName != null && SaveView(sName.Trim(), TestIsPublic, ref sErr) != 1)
-				oTools.ErrorLog(sErr, sErr, "frmSaveView_Load", this.Name, "MOM");
-			this.BeginInvoke(new MethodInvoker(this.Close));
 		}
 
 		private void btnOK_Click(object sender, EventArgs e)

@@ -26,12 +26,14 @@ namespace Workflow
                     "select @p0, @p1, @p2, (select max(MOM_ID) from MOM_DETAILS where ITEM_ID = @p1), 0, @p3, @p4, @p5, localtimestamp",
                     new object[] { iRunId, viObjectId, vsModule, vsInstruction, viPriority, oTools.LoginName }, ref iRows, ref rsErr) != 1)
                     return -1;
+                // The routing ids are unique over all runs: the workspace finds its rows by ROUTING_ID and ROUTING_SUB_ID alone.
+                int iRoutingId = Convert.ToInt32(oTools.GetScalarParam("select coalesce(max(ROUTING_ID), 0) + 1 from WF_RUN_ROUTING_HISTORY", null));
                 int iSubId = 1;
                 foreach (DataRow oRow in voActionees.Tables[0].Rows)
                 {
                     if (oTools.ExecuteParam("insert into WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_BY, SENT_TO, SENT_TO_STAGE_ID, SENT_ON, STATUS, IS_READ, FOLDER_ID) " +
-                        "values (@p0, 1, @p1, @p2, @p3, 1, localtimestamp, 0, 0, 0)",
-                        new object[] { iRunId, iSubId++, oTools.LoginName, oRow["LOGIN_NAME"].ToString().Trim().ToUpper() }, ref iRows, ref rsErr) != 1)
+                        "values (@p0, @p4, @p1, @p2, @p3, 1, localtimestamp, 0, 0, 0)",
+                        new object[] { iRunId, iSubId++, oTools.LoginName, oRow["LOGIN_NAME"].ToString().Trim().ToUpper(), iRoutingId }, ref iRows, ref rsErr) != 1)
                         return -1;
                 }
                 return 1;
@@ -51,6 +53,16 @@ namespace Workflow
                 "where STATUS = 0 and RUN_ID in (select RUN_ID from WF_RUN where PARENT_OBJECT_ID = @p0 and OBJECT_TYPE = @p1); " +
                 "update WF_RUN set STATUS = 2 where STATUS = 0 and PARENT_OBJECT_ID = @p0 and OBJECT_TYPE = @p1",
                 new object[] { viMomId, vsModule, vsAction }, ref iRows, ref rsErr);
+        }
+
+        /// <summary>Closes every pending routing of the object's runs (an action item closed for everyone).</summary>
+        public int CloseObject(int viObjectId, string vsModule, string vsAction, ref string rsErr)
+        {
+            int iRows = 0;
+            return oTools.ExecuteParam("update WF_RUN_ROUTING_HISTORY set STATUS = 2, COMPLETED_ON = localtimestamp, ROUTING_COMMENTS = @p2 " +
+                "where STATUS = 0 and RUN_ID in (select RUN_ID from WF_RUN where OBJECT_ID = @p0 and OBJECT_TYPE = @p1); " +
+                "update WF_RUN set STATUS = 1 where STATUS = 0 and OBJECT_ID = @p0 and OBJECT_TYPE = @p1",
+                new object[] { viObjectId, vsModule, vsAction }, ref iRows, ref rsErr);
         }
 
         /// <summary>The login's pending routing of the object; 1 when there is one.</summary>

@@ -95,7 +95,8 @@ namespace MOM.Tests
                     DialogResult oAnswer = oAnswers.Count > 0 ? oAnswers.Dequeue() : DialogResult.Yes;
                     // A box with only OK takes any answer as OK.
                     Button[] aoButtons = oForm.Controls.OfType<Button>().ToArray();
-                    (aoButtons.FirstOrDefault(b => b.DialogResult == oAnswer) ?? aoButtons.First()).PerformClick();
+                    (aoButtons.FirstOrDefault(b => b.DialogResult == oAnswer) ?? aoButtons.FirstOrDefault(b => b.Text.Replace("&", "") == oAnswer.ToString())
+                        ?? aoButtons.First()).PerformClick();
                 }
                 else if (oHandlers.ContainsKey(oForm.GetType()))
                 {
