@@ -1,6 +1,7 @@
 // Stands in for DevExpress WinForms controls: the DataGridView engine shared by the grid views and the tree list.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -21,6 +22,49 @@ namespace DevExpress
         bool CanEdit { get; }
         bool CanSort { get; }
         string FormatString { get; }
+    }
+
+    /// <summary>What grid and tree list columns share: the field, caption, width, visibility, order and editor.</summary>
+    public abstract class DxColumn : Component, IDxColumn
+    {
+        private string sFieldName = "";
+        private string sCaption = "";
+        private bool bVisible = true;
+        private int iVisibleIndex = -1;
+        private int iWidth = 75;
+        private RepositoryItem oColumnEdit;
+
+        public string Name { get; set; }
+        public string FieldName { get { return sFieldName; } set { sFieldName = value ?? ""; Changed(true); } }
+        public string Caption { get { return sCaption; } set { sCaption = value ?? ""; Changed(false); } }
+        public RepositoryItem ColumnEdit { get { return oColumnEdit; } set { oColumnEdit = value; Changed(true); } }
+        public int Width { get { return iWidth; } set { iWidth = value; Changed(false); } }
+        public bool Visible { get { return bVisible; } set { bVisible = value; Changed(false); } }
+        public int VisibleIndex
+        {
+            get { return bVisible ? Math.Max(iVisibleIndex, 0) : -1; }
+            set
+            {
+                bVisible = value >= 0;
+                if (value >= 0) iVisibleIndex = value;
+                Changed(false);
+            }
+        }
+
+        protected abstract void Changed(bool bStructure);
+        /// <summary>The column's index among its owner's columns (0 without an owner).</summary>
+        protected abstract int Position { get; }
+        protected abstract bool CanEdit { get; }
+        protected abstract bool CanSort { get; }
+        protected abstract string FormatString { get; }
+
+        string IDxColumn.HeaderText { get { return sCaption.Length > 0 ? sCaption : sFieldName; } }
+        bool IDxColumn.IsShown { get { return bVisible; } }
+        int IDxColumn.OrderKey { get { return iVisibleIndex >= 0 ? iVisibleIndex : 10000 + Position; } }
+        void IDxColumn.StoreWidth(int i) { iWidth = i; }
+        bool IDxColumn.CanEdit { get { return CanEdit; } }
+        bool IDxColumn.CanSort { get { return CanSort; } }
+        string IDxColumn.FormatString { get { return FormatString; } }
     }
 
     /// <summary>

@@ -266,50 +266,24 @@ namespace DevExpress.XtraGrid.Columns
     }
 
     /// <summary>A grid column bound to FieldName. Without a Caption the header shows the FieldName; it is shown unless Visible=false or VisibleIndex=-1.</summary>
-    public class GridColumn : Component, IDxColumn
+    public class GridColumn : DxColumn
     {
-        private string sFieldName = "";
-        private string sCaption = "";
-        private bool bVisible = true;
-        private int iVisibleIndex = -1;
-        private int iWidth = 75;
-        private RepositoryItem oColumnEdit;
         internal ColumnView View;
 
         public GridColumn() { OptionsColumn.Changed = () => Changed(false); }
 
-        public string Name { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public ColumnGroupInterval GroupInterval { get; set; }
         public int MinWidth { get; set; }
-        public string FieldName { get { return sFieldName; } set { sFieldName = value ?? ""; Changed(true); } }
-        public string Caption { get { return sCaption; } set { sCaption = value ?? ""; Changed(false); } }
-        public RepositoryItem ColumnEdit { get { return oColumnEdit; } set { oColumnEdit = value; Changed(true); } }
-        public int Width { get { return iWidth; } set { iWidth = value; Changed(false); } }
-        public bool Visible { get { return bVisible; } set { bVisible = value; Changed(false); } }
-        public int VisibleIndex
-        {
-            get { return bVisible ? Math.Max(iVisibleIndex, 0) : -1; }
-            set
-            {
-                bVisible = value >= 0;
-                if (value >= 0) iVisibleIndex = value;
-                Changed(false);
-            }
-        }
 
-        private void Changed(bool bStructure) { if (View != null) View.ColumnChanged(bStructure); }
-
-        string IDxColumn.HeaderText { get { return sCaption.Length > 0 ? sCaption : sFieldName; } }
-        bool IDxColumn.IsShown { get { return bVisible; } }
-        int IDxColumn.OrderKey { get { return iVisibleIndex >= 0 ? iVisibleIndex : 10000 + (View == null ? 0 : View.Columns.IndexOf(this)); } }
-        void IDxColumn.StoreWidth(int i) { iWidth = i; }
-        bool IDxColumn.CanEdit { get { return OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly; } }
-        bool IDxColumn.CanSort { get { return OptionsColumn.AllowSort != DefaultBoolean.False && (View == null || View.AllowSortByUser); } }
-        string IDxColumn.FormatString { get { return DisplayFormat.FormatString; } }
+        protected override void Changed(bool bStructure) { if (View != null) View.ColumnChanged(bStructure); }
+        protected override int Position { get { return View == null ? 0 : View.Columns.IndexOf(this); } }
+        protected override bool CanEdit { get { return OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly; } }
+        protected override bool CanSort { get { return OptionsColumn.AllowSort != DefaultBoolean.False && (View == null || View.AllowSortByUser); } }
+        protected override string FormatString { get { return DisplayFormat.FormatString; } }
     }
 
     public class GridColumnCollection : DxCollection<GridColumn>

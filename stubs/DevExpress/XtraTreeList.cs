@@ -33,47 +33,21 @@ namespace DevExpress.XtraTreeList.Columns
     }
 
     /// <summary>A tree list column bound to FieldName. Without a Caption the header shows the FieldName; it is shown unless Visible=false or VisibleIndex=-1.</summary>
-    public class TreeListColumn : Component, IDxColumn
+    public class TreeListColumn : DxColumn
     {
-        private string sFieldName = "";
-        private string sCaption = "";
-        private bool bVisible = true;
-        private int iVisibleIndex = -1;
-        private int iWidth = 75;
-        private RepositoryItem oColumnEdit;
         internal TreeList TreeList;
 
         public TreeListColumn() { OptionsColumn.Changed = () => Changed(false); }
 
-        public string Name { get; set; }
         public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
         public FormatInfo Format { get; } = new FormatInfo();
         public DevExpress.XtraTreeList.Data.UnboundColumnType UnboundType { get; set; }
-        public string FieldName { get { return sFieldName; } set { sFieldName = value ?? ""; Changed(true); } }
-        public string Caption { get { return sCaption; } set { sCaption = value ?? ""; Changed(false); } }
-        public RepositoryItem ColumnEdit { get { return oColumnEdit; } set { oColumnEdit = value; Changed(true); } }
-        public int Width { get { return iWidth; } set { iWidth = value; Changed(false); } }
-        public bool Visible { get { return bVisible; } set { bVisible = value; Changed(false); } }
-        public int VisibleIndex
-        {
-            get { return bVisible ? Math.Max(iVisibleIndex, 0) : -1; }
-            set
-            {
-                bVisible = value >= 0;
-                if (value >= 0) iVisibleIndex = value;
-                Changed(false);
-            }
-        }
 
-        private void Changed(bool bStructure) { if (TreeList != null) TreeList.ColumnChanged(bStructure); }
-
-        string IDxColumn.HeaderText { get { return sCaption.Length > 0 ? sCaption : sFieldName; } }
-        bool IDxColumn.IsShown { get { return bVisible; } }
-        int IDxColumn.OrderKey { get { return iVisibleIndex >= 0 ? iVisibleIndex : 10000 + (TreeList == null ? 0 : TreeList.Columns.IndexOf(this)); } }
-        void IDxColumn.StoreWidth(int i) { iWidth = i; }
-        bool IDxColumn.CanEdit { get { return OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly; } }
-        bool IDxColumn.CanSort { get { return false; } }
-        string IDxColumn.FormatString { get { return Format.FormatString; } }
+        protected override void Changed(bool bStructure) { if (TreeList != null) TreeList.ColumnChanged(bStructure); }
+        protected override int Position { get { return TreeList == null ? 0 : TreeList.Columns.IndexOf(this); } }
+        protected override bool CanEdit { get { return OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly; } }
+        protected override bool CanSort { get { return false; } }
+        protected override string FormatString { get { return Format.FormatString; } }
     }
 }
 
