@@ -44,13 +44,6 @@ namespace MOM.Tests
             Assert.True(oTools.ExecuteParam(sSql, aoValues, ref iRows, ref sErr) == 1, sErr);
         }
 
-        private static DataTable Query(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            DataTable oDt = null;
-            string sErr = "";
-            Assert.True(oTools.GetDataParam(sSql, aoValues, ref oDt, ref sErr) == 1, sErr);
-            return oDt;
-        }
 
         /// <summary>frmMOM as the shell opens it, with the MOM typed in the reference box and Enter.</summary>
         private static frmMOM OpenMom(Shared.Tools oTools, string sRef)
@@ -116,7 +109,7 @@ namespace MOM.Tests
                 });
                 UI.Call(oMom, "nbiAttendees_LinkClicked", null, null);
             }
-            DataTable oDt = Query(oTools, "SELECT LOGIN_NAME, USER_TYPE, STATUS FROM MOM_MUSTER WHERE MOM_ID = @p0 ORDER BY LOGIN_NAME", iMomId);
+            DataTable oDt = UI.Rows(oTools, "SELECT LOGIN_NAME, USER_TYPE, STATUS FROM MOM_MUSTER WHERE MOM_ID = @p0 ORDER BY LOGIN_NAME", iMomId);
             Assert.Equal("AKUMAR:0:1 JSMITH:0:0 LCHEN:0:0 MBROWN:0:0 PNOVAK:1:1 TNOMAIL:1:0",
                 string.Join(" ", oDt.Rows.Cast<DataRow>().Select(r => r["LOGIN_NAME"] + ":" + r["USER_TYPE"] + ":" + r["STATUS"])));
         }
@@ -154,7 +147,7 @@ namespace MOM.Tests
                 UI.Call(oMom, "nbiViewComm_LinkClicked", null, null);
             }
             Assert.True(bOtherReadOnly && !bOwnReadOnly && !bViewSave && bViewReadOnly);
-            DataTable oDt = Query(oTools, "SELECT LOGIN_NAME, COMMENTS FROM MOM_MUSTER WHERE MOM_ID = @p0 AND COMMENTS <> '' ORDER BY LOGIN_NAME", iMomId);
+            DataTable oDt = UI.Rows(oTools, "SELECT LOGIN_NAME, COMMENTS FROM MOM_MUSTER WHERE MOM_ID = @p0 AND COMMENTS <> '' ORDER BY LOGIN_NAME", iMomId);
             Assert.Equal("AKUMAR:Agreed MBROWN:Noted", string.Join(" ", oDt.Rows.Cast<DataRow>().Select(r => r["LOGIN_NAME"] + ":" + r["COMMENTS"])));
         }
 
@@ -207,7 +200,7 @@ namespace MOM.Tests
                     UI.Get<NumericUpDown>(f, "nbrInterval").Value = 3;
                     UI.Get<NumericUpDown>(f, "nbrNumberOfAlerts").Value = 2;
                     UI.Call(f, "btnSave_Click", null, EventArgs.Empty);
-                    iAfterAdd = Query(oTools, "SELECT 1 FROM MOM_ESCAL WHERE MOM_ID = @p0 AND ITEM_ID = @p1 AND LOGIN_NAME = 'LCHEN' AND ALERT_INTERVAL = 3 AND NO_OF_ALERTS = 2", iMomId, iItemId).Rows.Count;
+                    iAfterAdd = UI.Rows(oTools, "SELECT 1 FROM MOM_ESCAL WHERE MOM_ID = @p0 AND ITEM_ID = @p1 AND LOGIN_NAME = 'LCHEN' AND ALERT_INTERVAL = 3 AND NO_OF_ALERTS = 2", iMomId, iItemId).Rows.Count;
                     Click(UI.Get<TreeList>(f, "xtlEscallation"), "LCHEN");
                     UI.Call(f, "btnRemove_Click", null, EventArgs.Empty);
                     f.Close();
@@ -215,7 +208,7 @@ namespace MOM.Tests
                 UI.Call(oMom, "nbiEscallations_LinkClicked", null, null);
             }
             Assert.Equal(1, iAfterAdd);
-            Assert.Empty(Query(oTools, "SELECT 1 FROM MOM_ESCAL WHERE MOM_ID = @p0", iMomId).Rows);
+            Assert.Empty(UI.Rows(oTools, "SELECT 1 FROM MOM_ESCAL WHERE MOM_ID = @p0", iMomId).Rows);
         }
 
         [Fact]
@@ -235,7 +228,7 @@ namespace MOM.Tests
                 });
                 UI.Call(oMom, "nbiHold_LinkClicked", null, null);
             }
-            DataRow oRow = Query(oTools, "SELECT STATUS, HELD_BY, HOLD_COMMENTS FROM MOM_DETAILS WHERE ITEM_ID = @p0", iItemId).Rows[0];
+            DataRow oRow = UI.Rows(oTools, "SELECT STATUS, HELD_BY, HOLD_COMMENTS FROM MOM_DETAILS WHERE ITEM_ID = @p0", iItemId).Rows[0];
             Assert.Equal("2 JSMITH Waiting for the supplier", oRow["STATUS"] + " " + oRow["HELD_BY"] + " " + oRow["HOLD_COMMENTS"]);
         }
 
@@ -262,7 +255,7 @@ namespace MOM.Tests
                 });
                 UI.Call(oMom, "nbiUpdateActionItem_LinkClicked", null, null);
             }
-            DataTable oDt = Query(oTools, "SELECT u.ACTIONEE, u.ROLE, u.ACTION_TAKEN, u.STATUS, a.STATUS AS A_STATUS FROM MOM_AI_UPDATE_ACTION_ITEM u JOIN MOM_AI_ACTIONEE a ON a.MOM_ID = u.MOM_ID AND a.ITEM_ID = u.ITEM_ID AND a.ACTIONEE = u.ACTIONEE WHERE u.ITEM_ID = @p0 ORDER BY u.ACTIONEE", iItemId);
+            DataTable oDt = UI.Rows(oTools, "SELECT u.ACTIONEE, u.ROLE, u.ACTION_TAKEN, u.STATUS, a.STATUS AS A_STATUS FROM MOM_AI_UPDATE_ACTION_ITEM u JOIN MOM_AI_ACTIONEE a ON a.MOM_ID = u.MOM_ID AND a.ITEM_ID = u.ITEM_ID AND a.ACTIONEE = u.ACTIONEE WHERE u.ITEM_ID = @p0 ORDER BY u.ACTIONEE", iItemId);
             Assert.True(bOtherReadOnly);
             Assert.Equal("AKUMAR:A:Drawing sent:3:3 LCHEN:A::0:0", string.Join(" ", oDt.Rows.Cast<DataRow>().Select(r => r["ACTIONEE"] + ":" + r["ROLE"] + ":" + r["ACTION_TAKEN"] + ":" + r["STATUS"] + ":" + r["A_STATUS"])));
         }

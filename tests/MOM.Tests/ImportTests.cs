@@ -24,13 +24,6 @@ namespace MOM.Tests
             return Convert.ToInt32(oTools.GetScalarParam(sSql, aoValues));
         }
 
-        private static DataTable Rows(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            DataTable oDt = null;
-            string sErr = "";
-            Assert.True(oTools.GetDataParam(sSql, aoValues, ref oDt, ref sErr) == 1, sErr);
-            return oDt;
-        }
 
         private static void Exec(Shared.Tools oTools, string sSql, params object[] aoValues)
         {
@@ -132,7 +125,7 @@ namespace MOM.Tests
             foreach (int iItem in new[] { iClose, iKeep })
             {
                 DataSet oDsActionees = new DataSet();
-                oDsActionees.Tables.Add(Rows(oTools, "SELECT ACTIONEE AS LOGIN_NAME FROM MOM_AI_ACTIONEE WHERE ITEM_ID = @p0", iItem));
+                oDsActionees.Tables.Add(UI.Rows(oTools, "SELECT ACTIONEE AS LOGIN_NAME FROM MOM_AI_ACTIONEE WHERE ITEM_ID = @p0", iItem));
                 Assert.Equal(1, new Workflow.cWorkFlow(ref oTools).Assign(iItem, "MOM", 0, 0, 0, 0, 0, 0, 0, oDsActionees, "", 0, ref sErr, false));
             }
             int iTarget = NewMOM(oTools, "T-IMP-31B", 0);
@@ -159,9 +152,9 @@ namespace MOM.Tests
             Assert.True(oMom.Enabled);
             oMom.Close();
 
-            DataTable oNew = Rows(oTools, "SELECT D.ITEM_DESCRIPTION, D.STATUS, STRING_AGG(A.ACTIONEE, ',' ORDER BY A.ACTIONEE) AS ACTIONEES FROM MOM_DETAILS D JOIN MOM_AI_ACTIONEE A ON A.ITEM_ID = D.ITEM_ID AND A.MOM_ID = D.MOM_ID WHERE D.MOM_ID = @p0 GROUP BY D.ITEM_DESCRIPTION, D.STATUS ORDER BY 1", iTarget);
+            DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_DESCRIPTION, D.STATUS, STRING_AGG(A.ACTIONEE, ',' ORDER BY A.ACTIONEE) AS ACTIONEES FROM MOM_DETAILS D JOIN MOM_AI_ACTIONEE A ON A.ITEM_ID = D.ITEM_ID AND A.MOM_ID = D.MOM_ID WHERE D.MOM_ID = @p0 GROUP BY D.ITEM_DESCRIPTION, D.STATUS ORDER BY 1", iTarget);
             Assert.Equal(new[] { "Pump specification|0|AKUMAR", "Valve list|0|AKUMAR,LCHEN" }, oNew.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2]).ToArray());
-            DataTable oSource = Rows(oTools, "SELECT ITEM_ID, STATUS, ACTION_TAKEN FROM MOM_DETAILS WHERE MOM_ID = @p0 ORDER BY ITEM_ID", iSource);
+            DataTable oSource = UI.Rows(oTools, "SELECT ITEM_ID, STATUS, ACTION_TAKEN FROM MOM_DETAILS WHERE MOM_ID = @p0 ORDER BY ITEM_ID", iSource);
             Assert.Equal(1, Convert.ToInt32(oSource.Rows[0]["STATUS"]));
             Assert.Contains("T-IMP-31B", Convert.ToString(oSource.Rows[0]["ACTION_TAKEN"]));
             Assert.Equal(0, Convert.ToInt32(oSource.Rows[1]["STATUS"]));
@@ -191,7 +184,7 @@ namespace MOM.Tests
             UI.Call(oMom, "mnuPrevious_Click", null, EventArgs.Empty);
             oMom.Close();
 
-            DataTable oNew = Rows(oTools, "SELECT ITEM_DESCRIPTION, OTHER_MOM_REF, STATUS FROM MOM_DETAILS WHERE MOM_ID = @p0 ORDER BY ITEM_DESCRIPTION", iCurrent);
+            DataTable oNew = UI.Rows(oTools, "SELECT ITEM_DESCRIPTION, OTHER_MOM_REF, STATUS FROM MOM_DETAILS WHERE MOM_ID = @p0 ORDER BY ITEM_DESCRIPTION", iCurrent);
             Assert.Equal(new[] { "Information point|" + iPrevious + "|0", "Open point|" + iPrevious + "|0" }, oNew.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2]).ToArray());
             Assert.Equal(2, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 2", iPrevious));
         }
@@ -251,7 +244,7 @@ namespace MOM.Tests
             UI.Call(oMom, "mnuExcel_Click", null, EventArgs.Empty);
             oMom.Close();
 
-            DataTable oNew = Rows(oTools, "SELECT D.ITEM_TYPE, D.STATUS, D.ITEM_HEADER, D.ITEM_DESCRIPTION, D.ACTION_TYPE_ID, D.ACT_REQ, (SELECT STRING_AGG(ACTIONEE, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY D.ITEM_HEADER", iMomId);
+            DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_TYPE, D.STATUS, D.ITEM_HEADER, D.ITEM_DESCRIPTION, D.ACTION_TYPE_ID, D.ACT_REQ, (SELECT STRING_AGG(ACTIONEE, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY D.ITEM_HEADER", iMomId);
             Assert.Equal(new[] { "1|0|H1|Order the pumps|3|Send the order|AKUMAR,LCHEN", "0|0|H2|Budget approved|||" },
                 oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
         }
@@ -356,7 +349,7 @@ namespace MOM.Tests
             oMom.Close();
 
             Assert.Contains("atleast one actionee", sRefused);
-            DataTable oNew = Rows(oTools, "SELECT D.ITEM_TYPE, D.STATUS, D.ITEM_HEADER, D.ACTION_TYPE_ID, D.ACTION_RULE, (SELECT STRING_AGG(ACTIONEE, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY D.ITEM_HEADER", iMomId);
+            DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_TYPE, D.STATUS, D.ITEM_HEADER, D.ACTION_TYPE_ID, D.ACTION_RULE, (SELECT STRING_AGG(ACTIONEE, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY D.ITEM_HEADER", iMomId);
             Assert.Equal(new[] { "1|0|A1|1|1|AKUMAR,LCHEN", "0|0|I1||0|" }, oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
         }
 

@@ -37,13 +37,6 @@ namespace MOM.Tests
             return oForm;
         }
 
-        internal static DataTable Rows(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            DataTable oDt = null;
-            string sErr = string.Empty;
-            Assert.True(oTools.GetDataParam(sSql, aoValues, ref oDt, ref sErr) == 1, sErr);
-            return oDt;
-        }
 
         [Fact]
         public void J11_CreateMOMForBoardWithGeneratedConsecutiveNumbers()
@@ -58,11 +51,11 @@ namespace MOM.Tests
             Assert.Contains("The MOM was saved successfully.", UI.Messages);
             Assert.StartsWith("MOM-", sFirst);
             Assert.Equal(int.Parse(sFirst.Substring(4)) + 1, int.Parse(sSecond.Substring(4)));
-            DataTable oDt = Rows(oTools, "SELECT MOM_ID, BOARD_CODE, OBJECT_TYPE, CONVENER, CHAIRMAN, REMARKS, STATUS FROM MOM_MASTER WHERE MOM_REF_NO = @p0", sFirst);
+            DataTable oDt = UI.Rows(oTools, "SELECT MOM_ID, BOARD_CODE, OBJECT_TYPE, CONVENER, CHAIRMAN, REMARKS, STATUS FROM MOM_MASTER WHERE MOM_REF_NO = @p0", sFirst);
             Assert.Equal(new object[] { "BRD1", "OTHERS", "JSMITH", "MBROWN", "J11 first", 0 },
                 new[] { oDt.Rows[0]["BOARD_CODE"], oDt.Rows[0]["OBJECT_TYPE"], oDt.Rows[0]["CONVENER"], oDt.Rows[0]["CHAIRMAN"], oDt.Rows[0]["REMARKS"], oDt.Rows[0]["STATUS"] });
-            Assert.Equal(4, Rows(oTools, "SELECT * FROM MOM_MUSTER WHERE MOM_ID = @p0", oDt.Rows[0]["MOM_ID"]).Rows.Count);
-            Assert.Equal(1, Rows(oTools, "SELECT * FROM NGEN_GENERATED_NUMBERS WHERE GENERATED_NO = @p0 AND STATUS = 1 AND OBJECT_ID = @p1", sFirst, oDt.Rows[0]["MOM_ID"]).Rows.Count);
+            Assert.Equal(4, UI.Rows(oTools, "SELECT * FROM MOM_MUSTER WHERE MOM_ID = @p0", oDt.Rows[0]["MOM_ID"]).Rows.Count);
+            Assert.Equal(1, UI.Rows(oTools, "SELECT * FROM NGEN_GENERATED_NUMBERS WHERE GENERATED_NO = @p0 AND STATUS = 1 AND OBJECT_ID = @p1", sFirst, oDt.Rows[0]["MOM_ID"]).Rows.Count);
         }
 
         /// <summary>A second frmMOM opens the meeting by typing its reference number and Enter.</summary>
@@ -111,7 +104,7 @@ namespace MOM.Tests
                 UI.Call(oForm, "btnEdit_Click", null, EventArgs.Empty);
                 UI.Call(oForm, "btnSave_Click", null, EventArgs.Empty);
             }
-            DataTable oDt = Rows(oTools, "SELECT REMARKS, VENUE, START_TIME, END_TIME, DURATION FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-13'");
+            DataTable oDt = UI.Rows(oTools, "SELECT REMARKS, VENUE, START_TIME, END_TIME, DURATION FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-13'");
             Assert.Equal(new object[] { "J13 after", "Room 4", "09:00", "10:30", "01:30" }, oDt.Rows[0].ItemArray);
         }
 
@@ -125,9 +118,9 @@ namespace MOM.Tests
                 sRefNo = UI.Get<TextBox>(oForm, "txtMOMRefNo").Text;
                 UI.Call(oForm, "btnRemove_Click", null, EventArgs.Empty);
             }
-            Assert.Empty(Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = @p0", sRefNo).Rows);
-            Assert.Equal("J14 subject", Rows(oTools, "SELECT REMARKS FROM MOM_MASTER_DEL WHERE MOM_REF_NO = @p0", sRefNo).Rows[0][0]);
-            Assert.Equal(2, Rows(oTools, "SELECT STATUS FROM NGEN_GENERATED_NUMBERS WHERE GENERATED_NO = @p0", sRefNo).Rows[0][0]);
+            Assert.Empty(UI.Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = @p0", sRefNo).Rows);
+            Assert.Equal("J14 subject", UI.Rows(oTools, "SELECT REMARKS FROM MOM_MASTER_DEL WHERE MOM_REF_NO = @p0", sRefNo).Rows[0][0]);
+            Assert.Equal(2, UI.Rows(oTools, "SELECT STATUS FROM NGEN_GENERATED_NUMBERS WHERE GENERATED_NO = @p0", sRefNo).Rows[0][0]);
         }
 
         /// <summary>Selects the point with the description in the points grid, as a click on its row.</summary>
@@ -161,7 +154,7 @@ namespace MOM.Tests
             Shared.Tools oTools = UI.Session("JSMITH");
             using (frmMOM oForm = NewMOM(oTools, "T-MOM-23", "J23 subject"))
             {
-                int iMomId = Convert.ToInt32(Rows(oTools, "SELECT MOM_ID FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-23'").Rows[0][0]);
+                int iMomId = Convert.ToInt32(UI.Rows(oTools, "SELECT MOM_ID FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-23'").Rows[0][0]);
                 // Save leaves the points locked; Edit opens them.
                 Assert.False(UI.Get<DevExpress.XtraNavBar.NavBarItem>(oForm, "nbiAddActionItem").Enabled);
                 UI.Call(oForm, "btnEdit_Click", null, EventArgs.Empty);
@@ -171,19 +164,19 @@ namespace MOM.Tests
                 UI.On<frmMOMPointsAdd>(f => FillPoint(f, "J23 point two", "LCHEN"));
                 UI.Call(oForm, "nbiAddActionItem_LinkClicked", null, null);
                 Assert.Equal(new object[] { "J23 point one", "J23 point two" },
-                    Rows(oTools, "SELECT ITEM_DESCRIPTION FROM MOM_DETAILS WHERE MOM_ID = @p0 AND ITEM_TYPE = 1 ORDER BY ITEM_ID", iMomId).Rows.Cast<DataRow>().Select(r => r[0]));
+                    UI.Rows(oTools, "SELECT ITEM_DESCRIPTION FROM MOM_DETAILS WHERE MOM_ID = @p0 AND ITEM_TYPE = 1 ORDER BY ITEM_ID", iMomId).Rows.Cast<DataRow>().Select(r => r[0]));
 
                 SelectPoint(oForm, "J23 point one");
                 UI.On<frmMOMPointsAdd>(f => FillPoint(f, "J23 point one edited", "AKUMAR", "LCHEN"));
                 UI.Call(oForm, "nbiEditActionItem_LinkClicked", null, null);
                 Assert.Equal(new object[] { "AKUMAR", "LCHEN" },
-                    Rows(oTools, "SELECT a.ACTIONEE FROM MOM_AI_ACTIONEE a JOIN MOM_DETAILS d ON d.ITEM_ID = a.ITEM_ID WHERE d.ITEM_DESCRIPTION = 'J23 point one edited' ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0]));
+                    UI.Rows(oTools, "SELECT a.ACTIONEE FROM MOM_AI_ACTIONEE a JOIN MOM_DETAILS d ON d.ITEM_ID = a.ITEM_ID WHERE d.ITEM_DESCRIPTION = 'J23 point one edited' ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0]));
 
                 SelectPoint(oForm, "J23 point two");
                 UI.Call(oForm, "mnuDeleteItem_Click", null, EventArgs.Empty);
                 Assert.Equal(new object[] { "J23 point one edited" },
-                    Rows(oTools, "SELECT ITEM_DESCRIPTION FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId).Rows.Cast<DataRow>().Select(r => r[0]));
-                Assert.Equal(2, Rows(oTools, "SELECT * FROM MOM_AI_ACTIONEE WHERE MOM_ID = @p0", iMomId).Rows.Count);
+                    UI.Rows(oTools, "SELECT ITEM_DESCRIPTION FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId).Rows.Cast<DataRow>().Select(r => r[0]));
+                Assert.Equal(2, UI.Rows(oTools, "SELECT * FROM MOM_AI_ACTIONEE WHERE MOM_ID = @p0", iMomId).Rows.Count);
             }
         }
 
@@ -194,11 +187,11 @@ namespace MOM.Tests
             using (frmMOM oForm = NewMOM(oTools, "T-MOM-20", "J20 subject"))
             {
                 UI.Call(oForm, "nbiApporveMOM_LinkClicked", null, null);
-                Assert.Equal(new object[] { 3, "JSMITH" }, Rows(oTools, "SELECT STATUS, APPROVED_BY FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-20'").Rows[0].ItemArray);
+                Assert.Equal(new object[] { 3, "JSMITH" }, UI.Rows(oTools, "SELECT STATUS, APPROVED_BY FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-20'").Rows[0].ItemArray);
                 Assert.Equal("APPROVED", UI.Get<TextBox>(oForm, "txtStatus").Text);
 
                 UI.Call(oForm, "nbiCloseMOM_LinkClicked", null, null);
-                Assert.Equal(new object[] { 2, "JSMITH", "MBROWN" }, Rows(oTools, "SELECT STATUS, CLOSED_BY, CLOSED_CHAIRMAN FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-20'").Rows[0].ItemArray);
+                Assert.Equal(new object[] { 2, "JSMITH", "MBROWN" }, UI.Rows(oTools, "SELECT STATUS, CLOSED_BY, CLOSED_CHAIRMAN FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-20'").Rows[0].ItemArray);
                 Assert.Equal("CLOSED", UI.Get<TextBox>(oForm, "txtStatus").Text);
             }
         }
@@ -209,7 +202,7 @@ namespace MOM.Tests
             Shared.Tools oTools = UI.Session("JSMITH");
             NewMOM(oTools, "T-MOM-S", "").Dispose();
             Assert.Contains("Please enter the subject.", UI.Messages);
-            Assert.Empty(Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-S'").Rows);
+            Assert.Empty(UI.Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-S'").Rows);
         }
 
         [Fact]
@@ -230,14 +223,14 @@ namespace MOM.Tests
                 UI.Get<TextBox>(oForm, "txtSubject").Text = "No board";
                 UI.Call(oForm, "btnSave_Click", null, EventArgs.Empty);
             }
-            Assert.Single(Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-R' AND BOARD_CODE = ''").Rows);
+            Assert.Single(UI.Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-R' AND BOARD_CODE = ''").Rows);
 
             oTools = UI.Session("PNOVAK");
             using (frmMOM oForm = OpenMOM(oTools, "T-MOM-R"))
             {
                 UI.Call(oForm, "btnRemove_Click", null, EventArgs.Empty);
                 Assert.Contains(UI.Messages, m => m.StartsWith("You do not have rights to delete"));
-                Assert.Single(Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-R'").Rows);
+                Assert.Single(UI.Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-R'").Rows);
 
                 UI.Messages.Clear();
                 Assert.False(UI.Get<ToolStripButton>(oForm, "btnNew").Enabled);
@@ -250,7 +243,7 @@ namespace MOM.Tests
                 UI.Get<TextBox>(oForm, "txtSubject").Text = "Not allowed";
                 UI.Call(oForm, "btnSave_Click", null, EventArgs.Empty);
                 Assert.Contains(UI.Messages, m => m.StartsWith("You do not have rights to create a MOM."));
-                Assert.Empty(Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-P'").Rows);
+                Assert.Empty(UI.Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-P'").Rows);
             }
         }
 
@@ -264,7 +257,7 @@ namespace MOM.Tests
                 UI.Call(oForm, "nbiAddActionItem_LinkClicked", null, null);
             }
             Assert.Contains("Add at least one actionee to the action item.", UI.Messages);
-            Assert.Empty(Rows(oTools, "SELECT * FROM MOM_DETAILS WHERE ITEM_DESCRIPTION = 'No actionee'").Rows);
+            Assert.Empty(UI.Rows(oTools, "SELECT * FROM MOM_DETAILS WHERE ITEM_DESCRIPTION = 'No actionee'").Rows);
         }
     }
 }

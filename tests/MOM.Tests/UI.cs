@@ -69,6 +69,15 @@ namespace MOM.Tests
             };
         }
 
+        /// <summary>The rows of a parameterised query (@p0, @p1 ...); the test fails on an SQL error.</summary>
+        public static DataTable Rows(Shared.Tools oTools, string sSql, params object[] aoValues)
+        {
+            DataTable oDt = null;
+            string sErr = string.Empty;
+            Xunit.Assert.True(oTools.GetDataParam(sSql, aoValues, ref oDt, ref sErr) == 1, sErr);
+            return oDt;
+        }
+
         public static object Call(object oTarget, string sMethod, params object[] aoArgs)
         {
             MethodInfo oMethod = oTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

@@ -68,13 +68,6 @@ namespace MOM.Tests
             return sPath;
         }
 
-        private static DataTable Rows(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            DataTable oDt = null;
-            string sErr = string.Empty;
-            Assert.True(oTools.GetDataParam(sSql, aoValues, ref oDt, ref sErr) == 1, sErr);
-            return oDt;
-        }
 
         [Fact]
         public void TwoFilesAreAttachedToAnActionItemListedAndOneRemoved()
@@ -100,7 +93,7 @@ namespace MOM.Tests
                 UI.Call(oMOM, "nbiActionItemAttachment_LinkClicked", null, null);
 
             Assert.Equal(2, iListed);
-            DataTable oDt = Rows(oTools, "SELECT A.ORIGINAL_FILE_NAME, F.STORED_NAME FROM ACTION_ITEM_ATTACHMENTS A JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE A.MOM_ID = @p0 AND A.ITEM_ID = @p1", iMomId, iItemId);
+            DataTable oDt = UI.Rows(oTools, "SELECT A.ORIGINAL_FILE_NAME, F.STORED_NAME FROM ACTION_ITEM_ATTACHMENTS A JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE A.MOM_ID = @p0 AND A.ITEM_ID = @p1", iMomId, iItemId);
             Assert.Equal(sSecond, Assert.Single(oDt.Rows.Cast<DataRow>())["ORIGINAL_FILE_NAME"]);
             Assert.Equal(20, new FileInfo(Path.Combine(Shared.Tools.GetFolder("VaultFolder"), oDt.Rows[0]["STORED_NAME"].ToString())).Length);
             Assert.Contains("The attachment was removed successfully.", UI.Messages);
@@ -112,7 +105,7 @@ namespace MOM.Tests
             Shared.Tools oTools = UI.Session("JSMITH");
             int iItemId = 0;
             int iMomId = NewMOM(oTools, "T-VAULT-2", ref iItemId);
-            int iFiles = Rows(oTools, "SELECT FILE_ID FROM FILE_INDEX").Rows.Count;
+            int iFiles = UI.Rows(oTools, "SELECT FILE_ID FROM FILE_INDEX").Rows.Count;
             using (frmActionItemAttachments oForm = new frmActionItemAttachments(ref oTools, 1) { MOM_ID = iMomId, ItemId = iItemId })
             {
                 oForm.Show();
@@ -129,8 +122,8 @@ namespace MOM.Tests
             }
 
             Assert.Equal(new[] { "This action item is closed. Its attachments cannot be changed.", "Please select an attachment to remove.", "Files of type .EXE may not be attached.", "The file is larger than the allowed 10240 KB." }, UI.Messages);
-            Assert.Empty(Rows(oTools, "SELECT FILE_ID FROM ACTION_ITEM_ATTACHMENTS WHERE ITEM_ID = @p0", iItemId).Rows);
-            Assert.Equal(iFiles, Rows(oTools, "SELECT FILE_ID FROM FILE_INDEX").Rows.Count);
+            Assert.Empty(UI.Rows(oTools, "SELECT FILE_ID FROM ACTION_ITEM_ATTACHMENTS WHERE ITEM_ID = @p0", iItemId).Rows);
+            Assert.Equal(iFiles, UI.Rows(oTools, "SELECT FILE_ID FROM FILE_INDEX").Rows.Count);
         }
 
         [Fact]
@@ -161,7 +154,7 @@ namespace MOM.Tests
 
             Assert.Equal(2, iListed);
             Assert.True(File.Exists(sViewed));
-            DataTable oDt = Rows(oTools, "SELECT IDOC_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_TYPE = 4 AND LINK_OBJECT_ID = @p0", iMomId);
+            DataTable oDt = UI.Rows(oTools, "SELECT IDOC_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_TYPE = 4 AND LINK_OBJECT_ID = @p0", iMomId);
             Assert.Equal(2, Convert.ToInt32(Assert.Single(oDt.Rows.Cast<DataRow>())["IDOC_ID"]));
             Assert.Contains("The attachment was removed successfully.", UI.Messages);
         }
@@ -180,7 +173,7 @@ namespace MOM.Tests
             }
 
             Assert.Equal(new[] { "Only the convener of the board can add attachments." }, UI.Messages);
-            Assert.Empty(Rows(oTools, "SELECT IDOC_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0", iMomId).Rows);
+            Assert.Empty(UI.Rows(oTools, "SELECT IDOC_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0", iMomId).Rows);
         }
     }
 }

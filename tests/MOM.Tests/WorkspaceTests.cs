@@ -46,13 +46,6 @@ namespace MOM.Tests
             Assert.True(oTools.ExecuteParam(sSql, aoValues, ref iRows, ref sErr) == 1, sErr);
         }
 
-        private static DataTable Rows(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            DataTable oDt = null;
-            string sErr = string.Empty;
-            Assert.True(oTools.GetDataParam(sSql, aoValues, ref oDt, ref sErr) == 1, sErr);
-            return oDt;
-        }
 
         /// <summary>The workspace as the shell opens it (MOM menu, Workspace) for the login.</summary>
         private static frmMOMWorkspace Workspace(string sLogin, out frmShell oShell)
@@ -111,7 +104,7 @@ namespace MOM.Tests
         /// <summary>"login:STATUS" of every routing step of the item, by login.</summary>
         private static string Steps(Shared.Tools oTools, int iItemId)
         {
-            return string.Join(" ", Rows(oTools, "select h.SENT_TO, h.STATUS from WF_RUN r join WF_RUN_ROUTING_HISTORY h on h.RUN_ID = r.RUN_ID "
+            return string.Join(" ", UI.Rows(oTools, "select h.SENT_TO, h.STATUS from WF_RUN r join WF_RUN_ROUTING_HISTORY h on h.RUN_ID = r.RUN_ID "
                 + "where r.OBJECT_ID = @p0 and r.OBJECT_TYPE = 'MOM' order by 1", iItemId).Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]));
         }
 
@@ -217,7 +210,7 @@ namespace MOM.Tests
                 });
                 Select(oWs, aiItems[1]);
                 Nav(oShell, "nbiUpdateActionTakenWS").PerformClick();
-                DataTable oDt = Rows(oShell.oTools, "select STATUS, ACTION_TAKEN from MOM_AI_ACTIONEE where ITEM_ID = @p0 and ACTIONEE = 'LCHEN'", aiItems[1]);
+                DataTable oDt = UI.Rows(oShell.oTools, "select STATUS, ACTION_TAKEN from MOM_AI_ACTIONEE where ITEM_ID = @p0 and ACTIONEE = 'LCHEN'", aiItems[1]);
                 Assert.Equal("3 Drawing sent", oDt.Rows[0][0] + " " + oDt.Rows[0][1]);
                 Assert.Contains("Successfully updated your comments.", UI.Messages);
             }
@@ -239,7 +232,7 @@ namespace MOM.Tests
                 });
                 Select(oWs, aiItems[0]);
                 Nav(oShell, "nbiHoldWS").PerformClick();
-                DataTable oDt = Rows(oShell.oTools, "select STATUS, HELD_BY, HOLD_COMMENTS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]);
+                DataTable oDt = UI.Rows(oShell.oTools, "select STATUS, HELD_BY, HOLD_COMMENTS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]);
                 Assert.Equal("2 AKUMAR Waiting for the vendor", oDt.Rows[0][0] + " " + oDt.Rows[0][1] + " " + oDt.Rows[0][2]);
                 Assert.Equal("Resume", Nav(oShell, "nbiHoldWS").Caption);
 
