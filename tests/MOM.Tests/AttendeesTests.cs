@@ -44,7 +44,6 @@ namespace MOM.Tests
             Assert.True(oTools.ExecuteParam(sSql, aoValues, ref iRows, ref sErr) == 1, sErr);
         }
 
-
         /// <summary>frmMOM as the shell opens it, with the MOM typed in the reference box and Enter.</summary>
         private static frmMOM OpenMom(Shared.Tools oTools, string sRef)
         {

@@ -24,7 +24,6 @@ namespace MOM.Tests
             return Convert.ToInt32(oTools.GetScalarParam(sSql, aoValues));
         }
 
-
         private static void Exec(Shared.Tools oTools, string sSql, params object[] aoValues)
         {
             int iRows = 0;

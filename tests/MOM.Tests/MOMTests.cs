@@ -37,7 +37,6 @@ namespace MOM.Tests
             return oForm;
         }
 
-
         [Fact]
         public void J11_CreateMOMForBoardWithGeneratedConsecutiveNumbers()
         {

@@ -68,7 +68,6 @@ namespace MOM.Tests
             return sPath;
         }
 
-
         [Fact]
         public void TwoFilesAreAttachedToAnActionItemListedAndOneRemoved()
         {

@@ -46,7 +46,6 @@ namespace MOM.Tests
             Assert.True(oTools.ExecuteParam(sSql, aoValues, ref iRows, ref sErr) == 1, sErr);
         }
 
-
         /// <summary>The workspace as the shell opens it (MOM menu, Workspace) for the login.</summary>
         private static frmMOMWorkspace Workspace(string sLogin, out frmShell oShell)
         {
