@@ -67,6 +67,20 @@ namespace DevExpress
         string IDxColumn.FormatString { get { return FormatString; } }
     }
 
+    /// <summary>A view's or tree list's columns, also found by FieldName.</summary>
+    public abstract class DxColumnCollection<T> : DxCollection<T> where T : DxColumn
+    {
+        /// <summary>The column with this FieldName, or null.</summary>
+        public T this[string fieldName]
+        {
+            get
+            {
+                foreach (T c in oItems) if (string.Equals(c.FieldName, fieldName, StringComparison.OrdinalIgnoreCase)) return c;
+                return null;
+            }
+        }
+    }
+
     /// <summary>
     /// One DataGridView bound to a DataView (row handle = row index in the view): columns from IDxColumn,
     /// display text from the repository items, check/combo editing, focus and selection tracking,

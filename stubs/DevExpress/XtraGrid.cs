@@ -286,19 +286,10 @@ namespace DevExpress.XtraGrid.Columns
         protected override string FormatString { get { return DisplayFormat.FormatString; } }
     }
 
-    public class GridColumnCollection : DxCollection<GridColumn>
+    public class GridColumnCollection : DxColumnCollection<GridColumn>
     {
         private readonly ColumnView oView;
         internal GridColumnCollection(ColumnView view) { oView = view; }
-        /// <summary>The column with this FieldName, or null.</summary>
-        public GridColumn this[string fieldName]
-        {
-            get
-            {
-                foreach (GridColumn c in oItems) if (string.Equals(c.FieldName, fieldName, StringComparison.OrdinalIgnoreCase)) return c;
-                return null;
-            }
-        }
         internal override void OnAdded(GridColumn item) { item.View = oView; }
     }
 

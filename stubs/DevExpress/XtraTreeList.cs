@@ -209,19 +209,10 @@ namespace DevExpress.XtraTreeList
         public bool ShowFocusedFrame { get; set; } = true;
     }
 
-    public class TreeListColumnCollection : DxCollection<TreeListColumn>
+    public class TreeListColumnCollection : DxColumnCollection<TreeListColumn>
     {
         private readonly TreeList oTree;
         internal TreeListColumnCollection(TreeList tree) { oTree = tree; }
-        /// <summary>The column with this FieldName, or null.</summary>
-        public TreeListColumn this[string fieldName]
-        {
-            get
-            {
-                foreach (TreeListColumn c in oItems) if (string.Equals(c.FieldName, fieldName, StringComparison.OrdinalIgnoreCase)) return c;
-                return null;
-            }
-        }
         internal override void OnAdded(TreeListColumn item) { item.TreeList = oTree; }
     }
 

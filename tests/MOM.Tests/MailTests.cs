@@ -75,12 +75,7 @@ namespace MOM.Tests
             oTools.ExecuteParam("INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, ASSO_INT_REV_NO, FILE_ID, IDOC_ID, LINK_OBJECT_ID, LINK_OBJECT_TYPE, ASSOCIATION_TYPE) "
                 + "SELECT COALESCE(MAX(DOC_ID_ASSO), 0) + 1, 0, 1, 1, @p0, 4, 1 FROM DOC_INFO_ASSO", new object[] { iMomId }, ref iRows, ref sErr);
             ClearMail();
-            UI.On<frmAttendees>(f => { UI.Call(f, "btnCirculate_Click", null, EventArgs.Empty); f.Close(); });
-            using (frmMOM oMOM = new frmMOM(ref oTools, iMomId))
-            {
-                oMOM.Show();
-                UI.Call(oMOM, "nbiCirculateMOM_LinkClicked", null, null);
-            }
+            Circulate(oTools, iMomId);
             Eml[] aoMails = Mails();
             Assert.Single(aoMails);
             Assert.Equal("akumar@example.com,jsmith@example.com,mbrown@example.com", aoMails[0].To);
@@ -169,18 +164,24 @@ namespace MOM.Tests
             Assert.Equal(4, aoMails.Length);
         }
 
-        [Fact]
-        public void AnAttendeeWithoutAnAddressIsReportedAndLeftOut()
+        /// <summary>frmMOM's Circulate, answered in frmAttendees with its Circulate button.</summary>
+        private static void Circulate(Shared.Tools oTools, int iMomId)
         {
-            Shared.Tools oTools = UI.Session("JSMITH");
-            int iMomId = NewMom(oTools, new[] { "JSMITH", "MBROWN", "TNOMAIL" });
-            ClearMail();
             UI.On<frmAttendees>(f => { UI.Call(f, "btnCirculate_Click", null, EventArgs.Empty); f.Close(); });
             using (frmMOM oMOM = new frmMOM(ref oTools, iMomId))
             {
                 oMOM.Show();
                 UI.Call(oMOM, "nbiCirculateMOM_LinkClicked", null, null);
             }
+        }
+
+        [Fact]
+        public void AnAttendeeWithoutAnAddressIsReportedAndLeftOut()
+        {
+            Shared.Tools oTools = UI.Session("JSMITH");
+            int iMomId = NewMom(oTools, new[] { "JSMITH", "MBROWN", "TNOMAIL" });
+            ClearMail();
+            Circulate(oTools, iMomId);
             Eml[] aoMails = Mails();
             Assert.Single(aoMails);
             Assert.Equal("jsmith@example.com,mbrown@example.com", aoMails[0].To);
