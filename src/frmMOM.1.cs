@@ -614,6 +614,9 @@ namespace MOM
             nbiExportToExcel.Enabled = true;
             exportToExcelToolStripMenuItem.Enabled = true;
             EnableButtons(oTools.CompileSQL(txtMOMRefNo.Text.Trim()));
+            // Attendees comment on circulated minutes; frmAddComments limits what each login writes.
+            if (txtStatus.Text == "CIRCULATED")
+                nbiAddComments.Enabled = nbiViewComm.Enabled = true;
         }
 
         /// <summary>
@@ -757,6 +760,17 @@ namespace MOM
                 return null;
             }
             return oView.GetDataRow(oView.GetSelectedRows()[0]);
+        }
+
+        /// <summary>
+        /// An Information point has no action to close or hold: the message is shown and true returned.
+        /// </summary>
+        private bool IsInformation(DataRow voRow, string vsMsgKey)
+        {
+            if (voRow["ITEM_TYPE"].ToString().ToUpper() != "INFORMATION")
+                return false;
+            MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage(vsMsgKey), 1200456, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return true;
         }
 
         private string GetLayoutFile(string vsName)
@@ -1094,7 +1108,7 @@ namespace MOM
             try
             {
                 DataRow oRow = GetSelectedItem();
-                if (oRow == null)
+                if (oRow == null || IsInformation(oRow, "M_1090"))
                     return;
                 int.TryParse(oRow["STATUS"].ToString(), out iStatus);
                 if (new MOMTools(ref oTools).Hold_link(Convert.ToInt32(oRow["ITEM_ID"]), Convert.ToInt32(oRow["MOM_ID"]), iStatus, txtMOMRefNo.Text.Trim()) > 0)
@@ -1178,7 +1192,7 @@ namespace MOM
             try
             {
                 DataRow oRow = GetSelectedItem();
-                if (oRow == null)
+                if (oRow == null || IsInformation(oRow, "M_1089"))
                     return;
                 int iItemId = Convert.ToInt32(oRow["ITEM_ID"]);
                 int iRetVal = new Workflow.cWorkFlow(ref oTools).GetRunId_RoutingId_RoutingsubId(iItemId, "MOM", ref iRoutingId, ref iRoutingSubId, ref iRunId, ref sErr);
@@ -1308,6 +1322,8 @@ namespace MOM
                     ClosetoolStripMenuItem.Enabled = false;
                     ViewToolStripItem.Enabled = false;
                 }
+                else
+                    ViewToolStripItem.Enabled = true;
             }
             catch (Exception ex)
             {

@@ -535,6 +535,8 @@ namespace MOM
                 attendeesToolStripMenuItem.Enabled = true;
                 editToolStripMenuItem.Enabled = true;
                 escallationsToolStripMenuItem.Enabled = true;
+                importFromExcelToolStripMenuItem.Enabled = true;
+                importOpenPointsFromPreviousMOMToolStripMenuItem.Enabled = true;
                 dtpMeetingDate.Select();
                 cmbMeetingFor.SelectedIndex = 0;
                 if (this.bisEdit == true)

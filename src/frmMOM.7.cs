@@ -441,6 +441,8 @@ namespace MOM
                                 btnEdit.Enabled = true;
                                 nbiAttendees.Enabled = true;
                                 nbiImportFromExcel.Enabled = true;
+                                importFromExcelToolStripMenuItem.Enabled = true;
+                                importOpenPointsFromPreviousMOMToolStripMenuItem.Enabled = true;
                                 nbiEscallations.Enabled = true;
                                 EscalationtoolStripMenuItem.Enabled = true;
                                 nbiAddActionItem.Enabled = false;

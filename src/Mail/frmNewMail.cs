@@ -70,6 +70,11 @@ namespace Mail
                 foreach (string sLogin in txtTo.Text.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
                     if (sLogin.Trim().Length > 0)
                         oDs.Tables[0].Rows.Add(sLogin.Trim());
+                if (oDs.Tables[0].Rows.Count == 0)
+                {
+                    MessageBox.Show(WMsg.MsgManager.GetMessage("M_2014"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
                 if (new Utilities.MailTools(ref oTools).SendMail(oTools.LoginName, oDs, txtSubject.Text, txtBody.Text, null, 0, "MOM", iMomId, Shared.Enumerators.Mail.ExternalMailList.MOM, ref sErr) != 1)
                 {
                     MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -17,7 +17,7 @@ namespace Utilities
         }
 
         /// <summary>One message to every LOGIN_NAME of voRecipients, with the vault files of voAttachments. A login without an
-        /// e-mail address is left out and named to the user; rsErr is set only when the sending fails.</summary>
+        /// e-mail address is left out and named to the user; rsErr is set when the sending fails or no recipient has an address.</summary>
         public int SendMail(string vsFromLogin, DataSet voRecipients, string vsSubject, string vsBody, DataSet voAttachments, int vi, string vsObjectType, int viObjectId, Shared.Enumerators.Mail.ExternalMailList voKind, ref string rsErr)
         {
             string sNoAddress = string.Empty;
@@ -50,8 +50,12 @@ namespace Utilities
                         }
                     if (sNoAddress.Length > 0)
                         MessageBox.Show(sNoAddress + "The mail \"" + vsSubject.Trim() + "\" was not sent to them.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    if (oMail.To.Count > 0)
-                        Client().Send(oMail);
+                    if (oMail.To.Count == 0)
+                    {
+                        rsErr = "The mail \"" + vsSubject.Trim() + "\" has no recipient with an e-mail address and was not sent.";
+                        return -1;
+                    }
+                    Client().Send(oMail);
                 }
                 return 1;
             }

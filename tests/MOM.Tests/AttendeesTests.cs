@@ -121,9 +121,11 @@ namespace MOM.Tests
             string sRef = Ref("J17");
             int iMomId = NewMom(oTools, sRef, 0, out iItemId);
             Exec(oTools, "UPDATE MOM_MUSTER SET COMMENTS = 'Noted' WHERE MOM_ID = @p0 AND LOGIN_NAME = 'MBROWN'", iMomId);
+            Exec(oTools, "UPDATE MOM_MASTER SET IS_CIRCULATED = 1, CIRCULATED_BY = 'JSMITH', CIRCULATED_ON = now() WHERE MOM_ID = @p0", iMomId);
             bool bOtherReadOnly = false, bOwnReadOnly = true, bViewSave = true, bViewReadOnly = false;
             using (frmMOM oMom = OpenMom(oTools, sRef))
             {
+                Assert.True(UI.Get<DevExpress.XtraNavBar.NavBarItem>(oMom, "nbiAddComments").Enabled && UI.Get<DevExpress.XtraNavBar.NavBarItem>(oMom, "nbiViewComm").Enabled);
                 UI.On<frmAddComments>(f =>
                 {
                     TreeList oList = UI.Get<TreeList>(f, "xtlMOMCircuComm");
@@ -260,7 +262,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void EscalationIsRefusedForAnInformationItemAndForAMemberWhoIsNotConvenerOrChair()
+        public void EscalationCloseAndHoldAreRefusedForAnInformationItemAndEscalationForAMemberWhoIsNotConvenerOrChair()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             int iInfoId, iItemId;
@@ -269,12 +271,16 @@ namespace MOM.Tests
             NewMom(oTools, sRef, 1, out iItemId, "AKUMAR");
             bool bOpened = false;
             UI.On<frmMOMEscalation>(f => { bOpened = true; f.Close(); });
+            UI.On<frmActionTaken>(f => { bOpened = true; f.Close(); });
             using (frmMOM oMom = OpenMom(oTools, sInfoRef))
             {
                 SelectPoint(oMom, iInfoId);
                 UI.Call(oMom, "nbiEscallations_LinkClicked", null, null);
+                UI.Call(oMom, "mnuCloseItem_Click", null, EventArgs.Empty);
+                UI.Call(oMom, "nbiHold_LinkClicked", null, null);
             }
-            Assert.Contains("Information items cannot be escalated.", UI.Messages);
+            Assert.Equal(new[] { "Information items cannot be escalated.", "Information items cannot be closed.", "Information items cannot be put on hold." }, UI.Messages);
+            Assert.Equal(0, UI.Rows(oTools, "SELECT STATUS FROM MOM_DETAILS WHERE ITEM_ID = @p0", iInfoId).Rows[0][0]);
 
             oTools = UI.Session("AKUMAR");
             UI.On<frmMOMEscalation>(f => { bOpened = true; f.Close(); });

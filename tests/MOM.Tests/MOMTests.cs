@@ -171,7 +171,15 @@ namespace MOM.Tests
                 Assert.Equal(new object[] { "AKUMAR", "LCHEN" },
                     UI.Rows(oTools, "SELECT a.ACTIONEE FROM MOM_AI_ACTIONEE a JOIN MOM_DETAILS d ON d.ITEM_ID = a.ITEM_ID WHERE d.ITEM_DESCRIPTION = 'J23 point one edited' ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0]));
 
+                // View, on the point's menu, opens it read-only.
                 SelectPoint(oForm, "J23 point two");
+                UI.Call(oForm, "cmuActItem_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Assert.True(UI.Get<ToolStripMenuItem>(oForm, "ViewToolStripItem").Enabled);
+                bool bReadOnly = false;
+                UI.On<frmMOMPointsAdd>(f => { bReadOnly = UI.Get<TextBox>(f, "txtDescription").ReadOnly; f.Close(); });
+                UI.Call(oForm, "toolStripMenuItem6_Click", null, EventArgs.Empty);
+                Assert.True(bReadOnly);
+
                 UI.Call(oForm, "mnuDeleteItem_Click", null, EventArgs.Empty);
                 Assert.Equal(new object[] { "J23 point one edited" },
                     UI.Rows(oTools, "SELECT ITEM_DESCRIPTION FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId).Rows.Cast<DataRow>().Select(r => r[0]));
@@ -192,6 +200,34 @@ namespace MOM.Tests
                 UI.Call(oForm, "nbiCloseMOM_LinkClicked", null, null);
                 Assert.Equal(new object[] { 2, "JSMITH", "MBROWN" }, UI.Rows(oTools, "SELECT STATUS, CLOSED_BY, CLOSED_CHAIRMAN FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-20'").Rows[0].ItemArray);
                 Assert.Equal("CLOSED", UI.Get<TextBox>(oForm, "txtStatus").Text);
+            }
+        }
+
+        [Fact]
+        public void TheImportOptionsFollowTheMOMShown()
+        {
+            Shared.Tools oTools = UI.Session("JSMITH");
+            int iRows = 0;
+            string sErr = string.Empty;
+            NewMOM(oTools, "T-MOM-O1", "Draft").Dispose();
+            NewMOM(oTools, "T-MOM-O2", "Released").Dispose();
+            oTools.ExecuteParam("UPDATE MOM_MASTER SET STATUS = 1 WHERE MOM_REF_NO = 'T-MOM-O2'", new object[0], ref iRows, ref sErr);
+            string[] asItems = { "importFromExcelToolStripMenuItem", "importOpenPointsFromPreviousMOMToolStripMenuItem" };
+            using (frmMOM oForm = OpenMOM(oTools, "T-MOM-O2"))
+            {
+                Assert.DoesNotContain(asItems, s => UI.Get<ToolStripMenuItem>(oForm, s).Enabled);
+                UI.Call(oForm, "btnClear_Click", null, EventArgs.Empty);
+                UI.Call(oForm, "btnNew_Click", null, EventArgs.Empty);
+                Assert.All(asItems, s => Assert.True(UI.Get<ToolStripMenuItem>(oForm, s).Enabled));
+
+                UI.Call(oForm, "btnClear_Click", null, EventArgs.Empty);
+                UI.Get<TextBox>(oForm, "txtMOMRefNo").Text = "T-MOM-O1";
+                UI.Call(oForm, "txtMOMRefNo_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.All(asItems, s => Assert.True(UI.Get<ToolStripMenuItem>(oForm, s).Enabled));
+                bool bOpened = false;
+                UI.On<frmImportFromExcel>(f => { bOpened = true; f.Close(); });
+                UI.Call(oForm, "importFromExcelToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.True(bOpened);
             }
         }
 

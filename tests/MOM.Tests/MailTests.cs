@@ -104,6 +104,27 @@ namespace MOM.Tests
         }
 
         [Fact]
+        public void TheComposerRefusesAnEmptyToAndOneWithoutAnAddress()
+        {
+            Shared.Tools oTools = UI.Session("JSMITH");
+            int iMomId = NewMom(oTools, new[] { "JSMITH", "MBROWN" });
+            ClearMail();
+            foreach (string sTo in new[] { " ; ", "TNOMAIL" })
+            {
+                UI.On<Mail.frmNewMail>(f => { UI.Get<TextBox>(f, "txtTo").Text = sTo; UI.Call(f, "btnSend_Click", null, EventArgs.Empty); f.Close(); });
+                using (frmMOM oMOM = new frmMOM(ref oTools, iMomId))
+                {
+                    oMOM.Show();
+                    UI.Call(oMOM, "nbiSendForApproval_LinkClicked", null, null);
+                }
+            }
+            Assert.Empty(Mails());
+            Assert.Contains(WMsg.MsgManager.GetMessage("M_2014"), UI.Messages);
+            Assert.Contains(UI.Messages, s => s.EndsWith("has no recipient with an e-mail address and was not sent."));
+            Assert.DoesNotContain(WMsg.MsgManager.GetMessage("M_2013"), UI.Messages);
+        }
+
+        [Fact]
         public void TheChairpersonCommentMailsTheConvener()
         {
             Shared.Tools oTools = UI.Session("MBROWN");
