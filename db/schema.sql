@@ -369,6 +369,14 @@ CREATE TABLE ws_user_default_views (
   PRIMARY KEY (login_name, type)
 );
 
+-- WS_FOLDERS: a user's workspace folders (WF_RUN_ROUTING_HISTORY.FOLDER_ID), listed by the shell.
+CREATE TABLE ws_folders (
+  folder_id              integer NOT NULL,
+  login_name             varchar(50),
+  folder_name            varchar(100),
+  PRIMARY KEY (folder_id)
+);
+
 -- FILE_INDEX: files in the vault (VaultFolder setting). Must not get DOC_ID_ASSO, ASSO_INT_REV_NO
 -- or LINK_* columns (joined with DOC_INFO_ASSO unqualified).
 CREATE TABLE file_index (

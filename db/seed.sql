@@ -58,6 +58,11 @@ INSERT INTO action_point_master (action_point_desc) VALUES
 INSERT INTO ngen_template_master (template_id, module_id, template_name, prefix, next_no, no_width) VALUES
   (1, 4, 'MOM reference', 'MOM-', 1, 4);
 
+-- Workspace folders, one each for JSMITH and AKUMAR.
+INSERT INTO ws_folders (folder_id, login_name, folder_name) VALUES
+  (1, 'JSMITH', 'Follow-up'),
+  (2, 'AKUMAR', 'Vendor items');
+
 -- Orders, their boards, a task.
 INSERT INTO order_mstr (order_id, order_no, description, status) VALUES
   (1, 'ORD-001', 'Pump station', 0),

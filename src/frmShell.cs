@@ -1,5 +1,6 @@
-// Stands in for the host shell of the larger system: the main window with its navigation bar, the main area and the MOM entries.
+// Stands in for the host shell of the larger system: the main window with its navigation bar, its workspace folders, the main area and the MOM entries.
 using System;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraNavBar;
@@ -11,6 +12,7 @@ namespace MOM
         public Shared.Tools oTools;
         public NavBarControl navBar = new NavBarControl();
         public Panel pnlMain = new Panel();
+        public ListBox lstFolders = new ListBox();
         public ToolStripMenuItem mnuMOM = new ToolStripMenuItem("&MOM");
         public ToolStripMenuItem mnuWorkspace = new ToolStripMenuItem("&Workspace");
         public ToolStripMenuItem mnuMinutes = new ToolStripMenuItem("&Minutes of Meeting");
@@ -46,6 +48,22 @@ namespace MOM
             navBar.Width = 200;
             pnlMain.Dock = DockStyle.Fill;
 
+            // The login's workspace folders beside the workspace; Inbox (-1) lists every item.
+            DataTable dtFolders = null;
+            string sErr = string.Empty;
+            if (oTools.GetDataParam("SELECT -1 AS FOLDER_ID, 'Inbox' AS FOLDER_NAME UNION ALL SELECT FOLDER_ID, FOLDER_NAME FROM WS_FOLDERS "
+                + "WHERE LOGIN_NAME = @p0 ORDER BY FOLDER_ID", new object[] { oTools.LoginName }, ref dtFolders, ref sErr) != 1)
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            lstFolders.DisplayMember = "FOLDER_NAME";
+            lstFolders.ValueMember = "FOLDER_ID";
+            lstFolders.DataSource = dtFolders;
+            lstFolders.Dock = DockStyle.Left;
+            lstFolders.Width = 150;
+            lstFolders.AllowDrop = true;
+            lstFolders.SelectedIndexChanged += new EventHandler(lstFolders_SelectedIndexChanged);
+            lstFolders.DragOver += new DragEventHandler(lstFolders_DragOver);
+            lstFolders.DragDrop += new DragEventHandler(lstFolders_DragDrop);
+
             mnuMOM.DropDownItems.AddRange(new ToolStripItem[] { mnuWorkspace, mnuMinutes, mnuForObject });
             mnuWorkspace.Click += new EventHandler(mnuWorkspace_Click);
             mnuMinutes.Click += new EventHandler(mnuMinutes_Click);
@@ -56,6 +74,7 @@ namespace MOM
             oStatus.Items.Add(lblStatus);
 
             Controls.Add(pnlMain);
+            Controls.Add(lstFolders);
             Controls.Add(navBar);
             Controls.Add(oMenu);
             Controls.Add(oStatus);
@@ -78,6 +97,7 @@ namespace MOM
         {
             if (oWorkspace == null || oWorkspace.IsDisposed)
             {
+                lstFolders.SelectedIndex = 0;
                 oWorkspace = new frmMOMWorkspace(ref oTools, ref navBar);
                 oWorkspace.AddMenuItem();
                 oWorkspace.TopLevel = false;
@@ -87,6 +107,46 @@ namespace MOM
             }
             oWorkspace.Show();
             oWorkspace.BringToFront();
+        }
+
+        /// <summary>Lists the chosen folder's items in the workspace (Inbox: every item).</summary>
+        private void lstFolders_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (oWorkspace == null || oWorkspace.IsDisposed)
+                return;
+            oWorkspace.SelectedFolderId = Convert.ToInt32(lstFolders.SelectedValue);
+            oWorkspace.DisplayMOMWorkspaceDetails();
+        }
+
+        /// <summary>The id of the folder under the drag (-1: Inbox or no folder).</summary>
+        private int FolderAt(DragEventArgs e)
+        {
+            int iIndex = lstFolders.IndexFromPoint(lstFolders.PointToClient(new Point(e.X, e.Y)));
+            return iIndex < 0 ? -1 : Convert.ToInt32(((DataRowView)lstFolders.Items[iIndex])["FOLDER_ID"]);
+        }
+
+        /// <summary>A workspace row (what the workspace drags) may be dropped on a folder.</summary>
+        private void lstFolders_DragOver(object sender, DragEventArgs e)
+        {
+            e.Effect = e.Data.GetDataPresent(typeof(DataRow)) && FolderAt(e) > 0 ? DragDropEffects.Move : DragDropEffects.None;
+        }
+
+        /// <summary>Takes the workspace's selected rows and files their routing steps under the folder.</summary>
+        private void lstFolders_DragDrop(object sender, DragEventArgs e)
+        {
+            int iFolderId = FolderAt(e);
+            string sObjectType = "MOM";
+            DataTable dtRows = null;
+            string sErr = string.Empty;
+            int iRows = 0;
+            oWorkspace.drag_drop_multi_Folder(ref iFolderId, ref sObjectType, ref dtRows);
+            foreach (DataRow oRow in dtRows.Rows)
+                if (oTools.ExecuteParam("UPDATE WF_RUN_ROUTING_HISTORY SET FOLDER_ID = @p0 WHERE RUN_ID = @p1 AND ROUTING_ID = @p2 AND ROUTING_SUB_ID = @p3",
+                    new object[] { iFolderId, oRow["RUN_ID"], oRow["ROUTING_ID"], oRow["ROUTING_SUB_ID"] }, ref iRows, ref sErr) != 1)
+                {
+                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
         }
 
         private void mnuMinutes_Click(object sender, EventArgs e)

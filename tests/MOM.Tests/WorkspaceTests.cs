@@ -292,21 +292,28 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J9_DragToAFolderHandsTheSelectedRowsToTheHostAndRemovesThem()
+        public void J9_DroppingARowOnAShellFolderFilesItThereAndTheFolderListsIt()
         {
             int[] aiItems;
             int iMomId = Released("T-WS-9", out aiItems);
             frmShell oShell;
-            frmMOMWorkspace oWs = Workspace("LCHEN", out oShell);
+            frmMOMWorkspace oWs = Workspace("AKUMAR", out oShell);
             using (oShell)
             {
-                Select(oWs, aiItems[1]);
-                int iFolder = 7;
-                string sType = "MOM";
-                DataTable oDt = null;
-                oWs.drag_drop_multi_Folder(ref iFolder, ref sType, ref oDt);
-                Assert.Equal(aiItems[1], Convert.ToInt32(oDt.Rows.Cast<DataRow>().Single()["OBJECT_ID"]));
+                int iAll = Grid(oWs).RowCount;
+                DataRow oRow = Select(oWs, aiItems[1]);
+                object[] aoStep = { oRow["RUN_ID"], oRow["ROUTING_SUB_ID"] };
+                System.Drawing.Point oAt = oShell.lstFolders.PointToScreen(oShell.lstFolders.GetItemRectangle(1).Location);
+                UI.Call(oShell, "lstFolders_DragDrop", oShell.lstFolders, new DragEventArgs(new DataObject(oRow), 0, oAt.X + 2, oAt.Y + 2, DragDropEffects.Move, DragDropEffects.Move));
                 Assert.Equal(new[] { aiItems[0] }, Items(oWs, iMomId));
+                Assert.Equal(2, Scalar(oShell.oTools, "select FOLDER_ID from WF_RUN_ROUTING_HISTORY where RUN_ID = @p0 and ROUTING_SUB_ID = @p1", aoStep));
+
+                oShell.lstFolders.SelectedIndex = 1;
+                Assert.Equal(1, Grid(oWs).RowCount);
+                Assert.Equal(new[] { aiItems[1] }, Items(oWs, iMomId));
+                oShell.lstFolders.SelectedIndex = 0;
+                Assert.Equal(iAll, Grid(oWs).RowCount);
+                Assert.Equal(aiItems, Items(oWs, iMomId));
             }
         }
 
