@@ -1693,8 +1693,9 @@ namespace MOM
 				// the CONVENOR alias of the third branch. Permanent rows take the board's convener
 				// and chairman when those are set, and the MOM's own values otherwise. Invitee
 				// rows do so only while MOMSTATUS is 0 and use the MOM's values after that. The
-				// second branch adds the board chairman as a permanent member, using values from
-				// the MOM's permanent muster rows; UNION drops exact duplicates.
+				// second branch takes the board chairman's own permanent muster row with the
+				// board's values; UNION drops it as a duplicate of the first branch's row when
+				// the board names its convener.
 				sSQL[0]=@"*,select  MOM_MUSTER.MOM_ID, USER_MSTR.USER_NAME,USER_MSTR.LOGIN_NAME , MOM_MUSTER.USER_TYPE, 
                             MOM_MASTER.STATUS AS MOMSTATUS,MOM_MUSTER.IS_ADDED_FROM_BOARD,'O' AS ROW_STATUS, MOM_MASTER.BOARD_CODE,
                             --BOARD_MSTR.CONVENOR,
@@ -1715,7 +1716,7 @@ namespace MOM
                             MOM_MUSTER.IS_ADDED_FROM_BOARD,'O' AS ROW_STATUS, MOM_MASTER.BOARD_CODE,BOARD_MSTR.CONVENOR,BOARD_MSTR.CHAIRMAN,MOM_MUSTER.STATUS FROM  MOM_MUSTER
                             INNER JOIN MOM_MASTER ON MOM_MUSTER.MOM_ID = MOM_MASTER.MOM_ID 
                             LEFT OUTER JOIN BOARD_MSTR ON MOM_MASTER.BOARD_CODE = BOARD_MSTR.BOARD_CODE  
-                            INNER JOIN USER_MSTR ON BOARD_MSTR.CHAIRMAN = USER_MSTR.LOGIN_NAME WHERE MOM_MUSTER.MOM_ID =" + iMOM_ID + @" and USER_TYPE =0
+                            INNER JOIN USER_MSTR ON BOARD_MSTR.CHAIRMAN = USER_MSTR.LOGIN_NAME WHERE MOM_MUSTER.MOM_ID =" + iMOM_ID + @" and USER_TYPE =0 and MOM_MUSTER.LOGIN_NAME = BOARD_MSTR.CHAIRMAN
                             union
                             SELECT MOM_MUSTER.MOM_ID, USER_MSTR.USER_NAME, MOM_MUSTER.LOGIN_NAME, MOM_MUSTER.USER_TYPE, MOM_MASTER.STATUS AS MOMSTATUS,
                             MOM_MUSTER.IS_ADDED_FROM_BOARD, 'O' AS ROW_STATUS, MOM_MASTER.BOARD_CODE,
@@ -2669,7 +2670,7 @@ private void btnCirculate_Click(object sender, EventArgs e)
                     throw new Exception("Failed to get server date.");
                 }
                 sUpdSQL[0] = "Update MOM_MASTER set IS_CIRCULATED =  N'" + iIsCirc + "' " +
-                    ", CIRCULATED_BY =' " + oTools.CompileSQL(oTools.LoginName.ToString()) + "' , CIRCULATED_ON=  N'" + sCircDate + "' where MOM_ID=" + iMOM_ID + "";
+                    ", CIRCULATED_BY ='" + oTools.CompileSQL(oTools.LoginName.ToString()) + "' , CIRCULATED_ON=  N'" + sCircDate + "' where MOM_ID=" + iMOM_ID + "";
                 iRetVal = oTools.ExecuteSQL(oTools.Native, sUpdSQL, ref sArrOutput, ref sErr);
                 if (iRetVal == 1)
                 {

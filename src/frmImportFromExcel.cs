@@ -911,7 +911,7 @@ namespace MOM
             // Actionee, following the order built in frmBulkImport_Load. Each stored link is
             // 1-based and minus 1 gives the zero-based DataTable column. For example, link 3 reads
             // column index 2.
-            if (xtlWrench.Nodes[0]["LINK"] != null)
+            if (xtlWrench.Nodes[0]["LINK"].ToString() != "")
             {
                 try
                 {
@@ -934,7 +934,7 @@ namespace MOM
                 goto lbl;
             }
 
-            if (xtlWrench.Nodes[1]["LINK"] != null)
+            if (xtlWrench.Nodes[1]["LINK"].ToString() != "")
             {
                 try
                 {
@@ -957,7 +957,7 @@ namespace MOM
                 goto lbl;
             }
 
-            if (xtlWrench.Nodes[2]["LINK"] != null)
+            if (xtlWrench.Nodes[2]["LINK"].ToString() != "")
             {
                 try
                 {
@@ -981,7 +981,7 @@ namespace MOM
             }
 
 
-            if (xtlWrench.Nodes[3]["LINK"] != null)
+            if (xtlWrench.Nodes[3]["LINK"].ToString() != "")
             {
                 try
                 {
@@ -1007,7 +1007,7 @@ namespace MOM
 
             // There is no else branch here. An unmapped Remark keeps index 0, so remarks are then
             // read from the first sheet column.
-            if (xtlWrench.Nodes[4]["LINK"] != null)
+            if (xtlWrench.Nodes[4]["LINK"].ToString() != "")
             {
                 try
                 {
@@ -1027,7 +1027,7 @@ namespace MOM
                 }
             }
 
-            if (xtlWrench.Nodes[5]["LINK"] != null)
+            if (xtlWrench.Nodes[5]["LINK"].ToString() != "")
             {
                 try
                 {
@@ -1053,7 +1053,7 @@ namespace MOM
 
 
 
-            if (xtlWrench.Nodes[6]["LINK"] != null)
+            if (xtlWrench.Nodes[6]["LINK"].ToString() != "")
             {
                 try
                 {
@@ -1078,7 +1078,7 @@ namespace MOM
                 goto lbl;
             }
 
-            if (xtlWrench.Nodes[7]["LINK"] != null)
+            if (xtlWrench.Nodes[7]["LINK"].ToString() != "")
             {
                 try
                 {

@@ -614,6 +614,7 @@ namespace MOM
 
 			sUserName = oTools.LoginName;
 			ArrayList alSql = new System.Collections.ArrayList();
+			ArrayList alActionees = new ArrayList();
 			string sSqlItem = "";
 			string sSqlStatus = "";
 
@@ -766,11 +767,11 @@ namespace MOM
 											{
 												try
 												{
-													// This uses a fixed en-US pattern with a 12-hour hh,
+													// This uses a fixed en-US pattern with a 24-hour HH,
 													// so the SQL text does not depend on the user's
 													// culture. For example, 14:30 on 5 March 2024
-													// becomes "2024/03/05 02:30".
-													sCompDate = Convert.ToDateTime(oDsOPenPoints.Tables[0].Rows[i]["COMP_DATE"]).ToString("yyyy/MM/dd hh:mm", CultureInfo.CreateSpecificCulture("en-US"));
+													// becomes "2024/03/05 14:30".
+													sCompDate = Convert.ToDateTime(oDsOPenPoints.Tables[0].Rows[i]["COMP_DATE"]).ToString("yyyy/MM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US"));
 												}
 												catch (Exception err)
 												{
@@ -805,6 +806,7 @@ namespace MOM
 											// batch through ExecuteSQL.
 											sSqlStatus = "Update MOM_DETAILS Set STATUS = 2 Where ITEM_ID  = " + oDsOPenPoints.Tables[0].Rows[i]["ITEM_ID"];
 											alSql.Add(sSqlStatus);
+											alActionees.Add(new object[] { iPresentMOM, iNewItemId, oDsOPenPoints.Tables[0].Rows[i]["MOM_ID"], oDsOPenPoints.Tables[0].Rows[i]["ITEM_ID"] });
 											iNewItemId = iNewItemId + 1;
 										}
 										else if ((Convert.ToInt32(oDsOPenPoints.Tables[0].Rows[i]["ITEM_TYPE"]) == 0))
@@ -835,7 +837,7 @@ namespace MOM
 							{
 
 								m_iRet = oTools.ExecuteSQL(oTools.Native, sSql, ref sMsg, ref msMsg);
-								if ((m_iRet != 1))
+								if ((m_iRet != 1) || CarryActionees(alActionees, ref msMsg) != 1)
 								{
 									goto err;
 								}
@@ -1076,7 +1078,7 @@ namespace MOM
 											{
 												try
 												{
-													sCompDate = Convert.ToDateTime(oDvItems[iCounter]["COMP_DATE"]).ToString("yyyy/MM/dd hh:mm", CultureInfo.CreateSpecificCulture("en-US"));
+													sCompDate = Convert.ToDateTime(oDvItems[iCounter]["COMP_DATE"]).ToString("yyyy/MM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US"));
 												}
 												catch (Exception err)
 												{
@@ -1105,6 +1107,7 @@ namespace MOM
 											alSql.Add(sSqlItem);
 											sSqlStatus = "Update MOM_DETAILS Set STATUS = 2 Where ITEM_ID  = " + oDvItems[iCounter]["ITEM_ID"];
 											alSql.Add(sSqlStatus);
+											alActionees.Add(new object[] { iPresentMOM, iNewItemId, oDvItems[iCounter]["MOM_ID"], oDvItems[iCounter]["ITEM_ID"] });
 											iNewItemId = iNewItemId + 1;
 
 										}
@@ -1144,7 +1147,7 @@ namespace MOM
 							alSql.CopyTo(sSql);
 
 							m_iRet = oTools.ExecuteSQL(oTools.Native, sSql, ref sActInfMsg, ref msMsg);
-							if ((m_iRet != 1))
+							if ((m_iRet != 1) || CarryActionees(alActionees, ref msMsg) != 1)
 							{
 								goto err;
 							}
@@ -1543,6 +1546,23 @@ namespace MOM
 			return iRet;
 
 		}
+		/// <summary>
+		/// Gives each carried action item, listed as {present MOM, new ITEM_ID, source MOM, source
+		/// ITEM_ID}, the source item's actionees as open actionees (STATUS 0) in the present
+		/// minutes. Returns 1, or -1 with rsErr set.
+		/// </summary>
+		private int CarryActionees(ArrayList valItems, ref string rsErr)
+		{
+			int iRows = 0;
+			foreach (object[] aoItem in valItems)
+			{
+				if (oTools.ExecuteParam("INSERT INTO MOM_AI_ACTIONEE (MOM_ID, ITEM_ID, ACTIONEE, STATUS) SELECT @p0, @p1, ACTIONEE, 0 FROM MOM_AI_ACTIONEE WHERE MOM_ID = @p2 AND ITEM_ID = @p3",
+					aoItem, ref iRows, ref rsErr) != 1)
+					return -1;
+			}
+			return 1;
+		}
+
 		/// <summary>
 		/// Returns 1 with roDs holding the board's convenor column, or -1 with rsErr set.
 		/// </summary>

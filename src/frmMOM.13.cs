@@ -504,10 +504,7 @@ namespace MOM
                     if (oMom == null)
                         oMom = new MOMTools(ref oTools);
 
-                    // Sized from Tables[1] but indexed by rows of oDsMOMItems. More open routing
-                    // rows than items would overflow it, and fewer would leave null entries in the
-                    // batch.
-                    string[] sarrMomData = new string[oDsActionItems.Tables[1].Rows.Count];
+                    string[] sarrMomData = new string[oDsMOMItems.Tables[0].Rows.Count];
                     int iRetval = -1;
                     string[] arrsFileManNo = new string[oDsActionItems.Tables[0].Rows.Count];
 

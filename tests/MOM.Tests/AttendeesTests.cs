@@ -10,8 +10,9 @@ using Xunit;
 namespace MOM.Tests
 {
     /// <summary>
-    /// Attendees, circulation comments, chairperson comment, escalations, hold and action taken,
-    /// each through frmMOM's handlers on a MOM of board BRD1 (convener JSMITH, chairman MBROWN).
+    /// Attendees, circulation, circulation comments, chairperson comment, escalations, hold and
+    /// action taken, each through frmMOM's handlers on a MOM of board BRD1 (convener JSMITH,
+    /// chairman MBROWN).
     /// </summary>
     public class AttendeesTests
     {
@@ -90,6 +91,7 @@ namespace MOM.Tests
             int iItemId;
             string sRef = Ref("J15");
             int iMomId = NewMom(oTools, sRef, 1, out iItemId, "AKUMAR");
+            string sShown = null;
             using (frmMOM oMom = OpenMom(oTools, sRef))
             {
                 UI.On<frmAttendees>(f =>
@@ -107,10 +109,42 @@ namespace MOM.Tests
                     UI.Call(f, "btnUpdate_Click", null, EventArgs.Empty);
                 });
                 UI.Call(oMom, "nbiAttendees_LinkClicked", null, null);
+                // Reopened, each list shows every login once with its stored status.
+                UI.On<frmAttendees>(f =>
+                {
+                    sShown = string.Join(" ", new[] { "xtlPermanent", "xtlInvitees" }.SelectMany(s => UI.Get<TreeList>(f, s).Nodes)
+                        .Select(n => n["LOGIN_NAME"].ToString().Trim() + ":" + n["USER_TYPE"] + ":" + n["STATUS"]).OrderBy(s => s));
+                    f.Close();
+                });
+                UI.Call(oMom, "nbiAttendees_LinkClicked", null, null);
             }
             DataTable oDt = UI.Rows(oTools, "SELECT LOGIN_NAME, USER_TYPE, STATUS FROM MOM_MUSTER WHERE MOM_ID = @p0 ORDER BY LOGIN_NAME", iMomId);
-            Assert.Equal("AKUMAR:0:1 JSMITH:0:0 LCHEN:0:0 MBROWN:0:0 PNOVAK:1:1 TNOMAIL:1:0",
-                string.Join(" ", oDt.Rows.Cast<DataRow>().Select(r => r["LOGIN_NAME"] + ":" + r["USER_TYPE"] + ":" + r["STATUS"])));
+            string sStored = string.Join(" ", oDt.Rows.Cast<DataRow>().Select(r => r["LOGIN_NAME"] + ":" + r["USER_TYPE"] + ":" + r["STATUS"]));
+            Assert.Equal("AKUMAR:0:1 JSMITH:0:0 LCHEN:0:0 MBROWN:0:0 PNOVAK:1:1 TNOMAIL:1:0", sStored);
+            Assert.Equal(sStored, sShown);
+        }
+
+        [Fact]
+        public void CirculatingRecordsTheCirculatorsLogin()
+        {
+            Shared.Tools oTools = UI.Session("JSMITH");
+            int iItemId;
+            string sRef = Ref("J16"), sShown;
+            int iMomId = NewMom(oTools, sRef, 0, out iItemId);
+            using (frmMOM oMom = OpenMom(oTools, sRef))
+            {
+                UI.On<frmAttendees>(f =>
+                {
+                    // MBROWN is ticked present, the recipient.
+                    Click(UI.Get<TreeList>(f, "xtlPermanent"), "MBROWN");
+                    UI.Call(f, "ricPermanant_CheckStateChanged", null, EventArgs.Empty);
+                    UI.Call(f, "btnCirculate_Click", null, EventArgs.Empty);
+                });
+                UI.Call(oMom, "nbiCirculateMOM_LinkClicked", null, null);
+                sShown = UI.Get<TextBox>(oMom, "txtCirculatedBy").Text;
+            }
+            Assert.Equal("JSMITH", Convert.ToString(oTools.GetScalarParam("SELECT CIRCULATED_BY FROM MOM_MASTER WHERE MOM_ID = @p0", new object[] { iMomId })));
+            Assert.Equal("JSMITH", sShown);
         }
 
         [Fact]

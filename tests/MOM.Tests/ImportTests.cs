@@ -114,14 +114,14 @@ namespace MOM.Tests
         // ---------------------------------------------------------------- J31
 
         [Fact]
-        public void ImportFromAnotherMOMCopiesTheTickedPointsAndClosesTheSourceItem()
+        public void ImportFromAnotherMOMCopiesTheTickedPointsAndClosesTheSourceItems()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             int iSource = NewMOM(oTools, "T-IMP-31A", 1);
-            int iClose = AddItem(oTools, iSource, "Pump specification", "AKUMAR");
-            int iKeep = AddItem(oTools, iSource, "Valve list", "LCHEN", "AKUMAR");
+            int iPump = AddItem(oTools, iSource, "Pump specification", "AKUMAR");
+            int iValve = AddItem(oTools, iSource, "Valve list", "LCHEN", "AKUMAR");
             string sErr = "";
-            foreach (int iItem in new[] { iClose, iKeep })
+            foreach (int iItem in new[] { iPump, iValve })
             {
                 DataSet oDsActionees = new DataSet();
                 oDsActionees.Tables.Add(UI.Rows(oTools, "SELECT ACTIONEE AS LOGIN_NAME FROM MOM_AI_ACTIONEE WHERE ITEM_ID = @p0", iItem));
@@ -143,7 +143,7 @@ namespace MOM.Tests
                 foreach (DataRow oRow in oDt.Rows)
                 {
                     oRow["ICHK"] = 1;
-                    oRow["CLOSE_ACTION_ITEM"] = Convert.ToInt32(oRow["ITEM_ID"]) == iClose ? 1 : 0;
+                    oRow["CLOSE_ACTION_ITEM"] = 1;
                 }
                 UI.Call(f, "bnImport_Click", null, EventArgs.Empty);
             });
@@ -153,11 +153,9 @@ namespace MOM.Tests
 
             DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_DESCRIPTION, D.STATUS, STRING_AGG(A.ACTIONEE, ',' ORDER BY A.ACTIONEE) AS ACTIONEES FROM MOM_DETAILS D JOIN MOM_AI_ACTIONEE A ON A.ITEM_ID = D.ITEM_ID AND A.MOM_ID = D.MOM_ID WHERE D.MOM_ID = @p0 GROUP BY D.ITEM_DESCRIPTION, D.STATUS ORDER BY 1", iTarget);
             Assert.Equal(new[] { "Pump specification|0|AKUMAR", "Valve list|0|AKUMAR,LCHEN" }, oNew.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2]).ToArray());
-            DataTable oSource = UI.Rows(oTools, "SELECT ITEM_ID, STATUS, ACTION_TAKEN FROM MOM_DETAILS WHERE MOM_ID = @p0 ORDER BY ITEM_ID", iSource);
-            Assert.Equal(1, Convert.ToInt32(oSource.Rows[0]["STATUS"]));
-            Assert.Contains("T-IMP-31B", Convert.ToString(oSource.Rows[0]["ACTION_TAKEN"]));
-            Assert.Equal(0, Convert.ToInt32(oSource.Rows[1]["STATUS"]));
-            Assert.Equal(0, Scalar(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY H JOIN WF_RUN R ON R.RUN_ID = H.RUN_ID WHERE R.OBJECT_ID = @p0 AND H.STATUS = 0", iClose));
+            // Both source items close, with more open routings (the importer's among them) than actionees imported.
+            Assert.Equal(2, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 1 AND ACTION_TAKEN LIKE '%T-IMP-31B%'", iSource));
+            Assert.Equal(0, Scalar(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY H JOIN WF_RUN R ON R.RUN_ID = H.RUN_ID WHERE R.OBJECT_ID IN (@p0, @p1) AND H.STATUS = 0", iPump, iValve));
         }
 
         // ---------------------------------------------------------------- J32
@@ -167,7 +165,8 @@ namespace MOM.Tests
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             int iPrevious = NewMOM(oTools, "T-IMP-32A", 1, "PROJECT", 1);
-            int iOpen = AddItem(oTools, iPrevious, "Open point", "AKUMAR");
+            int iOpen = AddItem(oTools, iPrevious, "Open point", "AKUMAR", "JSMITH");
+            Exec(oTools, "UPDATE MOM_DETAILS SET COMP_DATE = '2024-04-01 23:59' WHERE ITEM_ID = @p0", iOpen);
             int iInfo = AddItem(oTools, iPrevious, "Information point");
             int iCurrent = NewMOM(oTools, "T-IMP-32B", 0, "PROJECT", 1);
             frmMOM oMom = OpenMOM(ref oTools, iCurrent);
@@ -181,10 +180,13 @@ namespace MOM.Tests
                 if (!f.IsDisposed) f.Close();
             });
             UI.Call(oMom, "mnuPrevious_Click", null, EventArgs.Empty);
+            DataTable oShown = ((DataView)UI.Get<GridControl>(oMom, "gridMOM").DataSource).Table;
             oMom.Close();
 
-            DataTable oNew = UI.Rows(oTools, "SELECT ITEM_DESCRIPTION, OTHER_MOM_REF, STATUS FROM MOM_DETAILS WHERE MOM_ID = @p0 ORDER BY ITEM_DESCRIPTION", iCurrent);
-            Assert.Equal(new[] { "Information point|" + iPrevious + "|0", "Open point|" + iPrevious + "|0" }, oNew.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2]).ToArray());
+            // JSMITH, the importer and an actionee, sees the carried action item in the new MOM.
+            Assert.Contains(oShown.Rows.Cast<DataRow>(), r => r["ITEM_DESCRIPTION"].ToString() == "Open point");
+            DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_DESCRIPTION, D.OTHER_MOM_REF, D.STATUS, to_char(D.COMP_DATE, 'HH24:MI'), (SELECT STRING_AGG(ACTIONEE || ':' || STATUS, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.MOM_ID = D.MOM_ID AND A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY 1", iCurrent);
+            Assert.Equal(new[] { "Information point|" + iPrevious + "|0||", "Open point|" + iPrevious + "|0|23:59|AKUMAR:0,JSMITH:0" }, oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
             Assert.Equal(2, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 2", iPrevious));
         }
 
@@ -249,7 +251,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void ExcelImportWritesNothingWhenARowHasAnUnknownActionType()
+        public void ExcelImportAsksForAnUnmappedColumnAndWritesNothingForAnUnknownActionType()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             int iMomId = NewMOM(oTools, "T-IMP-33B", 0);
@@ -265,8 +267,11 @@ namespace MOM.Tests
                 UI.Call(f, "btnLoadFile_Click", null, EventArgs.Empty);
                 string[] asLinks = { "1", "3", "4", "5", "6", "2", "7", "8" };
                 DataTable oWrench = UI.Get<DataSet>(f, "oDsWrench").Tables["Wrench"];
+                // First with Action Required left unmapped, then with every column mapped.
                 for (int i = 0; i < asLinks.Length; i++)
-                    oWrench.Rows[i]["LINK"] = asLinks[i];
+                    oWrench.Rows[i]["LINK"] = i == 6 ? "" : asLinks[i];
+                UI.Call(f, "btnImport_Click", null, EventArgs.Empty);
+                oWrench.Rows[6]["LINK"] = asLinks[6];
                 UI.Call(f, "btnImport_Click", null, EventArgs.Empty);
                 f.Close();
             });
@@ -274,6 +279,7 @@ namespace MOM.Tests
             UI.Call(oMom, "mnuExcel_Click", null, EventArgs.Empty);
             oMom.Close();
 
+            Assert.Equal("Please map the Action Required column.", UI.Messages[0]);
             Assert.Contains(UI.Messages, m => m.StartsWith("Invalid action type"));
             Assert.Equal(0, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId));
         }
