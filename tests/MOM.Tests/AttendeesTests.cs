@@ -10,9 +10,8 @@ using Xunit;
 namespace MOM.Tests
 {
     /// <summary>
-    /// Attendees, circulation, circulation comments, chairperson comment, escalations, hold and
-    /// action taken, each through frmMOM's handlers on a MOM of board BRD1 (convener JSMITH,
-    /// chairman MBROWN).
+    /// Attendees, circulation comments, chairperson comment, escalations, hold and action taken,
+    /// each through frmMOM's handlers on a MOM of board BRD1 (convener JSMITH, chairman MBROWN).
     /// </summary>
     public class AttendeesTests
     {
@@ -122,29 +121,6 @@ namespace MOM.Tests
             string sStored = string.Join(" ", oDt.Rows.Cast<DataRow>().Select(r => r["LOGIN_NAME"] + ":" + r["USER_TYPE"] + ":" + r["STATUS"]));
             Assert.Equal("AKUMAR:0:1 JSMITH:0:0 LCHEN:0:0 MBROWN:0:0 PNOVAK:1:1 TNOMAIL:1:0", sStored);
             Assert.Equal(sStored, sShown);
-        }
-
-        [Fact]
-        public void CirculatingRecordsTheCirculatorsLogin()
-        {
-            Shared.Tools oTools = UI.Session("JSMITH");
-            int iItemId;
-            string sRef = Ref("J16"), sShown;
-            int iMomId = NewMom(oTools, sRef, 0, out iItemId);
-            using (frmMOM oMom = OpenMom(oTools, sRef))
-            {
-                UI.On<frmAttendees>(f =>
-                {
-                    // MBROWN is ticked present, the recipient.
-                    Click(UI.Get<TreeList>(f, "xtlPermanent"), "MBROWN");
-                    UI.Call(f, "ricPermanant_CheckStateChanged", null, EventArgs.Empty);
-                    UI.Call(f, "btnCirculate_Click", null, EventArgs.Empty);
-                });
-                UI.Call(oMom, "nbiCirculateMOM_LinkClicked", null, null);
-                sShown = UI.Get<TextBox>(oMom, "txtCirculatedBy").Text;
-            }
-            Assert.Equal("JSMITH", Convert.ToString(oTools.GetScalarParam("SELECT CIRCULATED_BY FROM MOM_MASTER WHERE MOM_ID = @p0", new object[] { iMomId })));
-            Assert.Equal("JSMITH", sShown);
         }
 
         [Fact]

@@ -81,7 +81,7 @@ namespace MOM.Tests
             Assert.Equal("akumar@example.com,jsmith@example.com,mbrown@example.com", aoMails[0].To);
             Assert.Equal("MOM - " + RefNo(oTools, iMomId) + " is circulated.", aoMails[0].Subject);
             Assert.Equal(new[] { "DOC-001.pdf" }, aoMails[0].Files);
-            Assert.Equal(1, Convert.ToInt32(oTools.GetScalarParam("SELECT IS_CIRCULATED FROM MOM_MASTER WHERE MOM_ID = @p0", new object[] { iMomId })));
+            Assert.Equal("1 JSMITH", oTools.GetScalarParam("SELECT IS_CIRCULATED || ' ' || CIRCULATED_BY FROM MOM_MASTER WHERE MOM_ID = @p0", new object[] { iMomId }));
         }
 
         [Fact]
