@@ -27,21 +27,14 @@ namespace MOM.Tests
             string sErr = "";
             int iMomId = Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A", new object[0]));
             riItemId = Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(ITEM_ID), 0) + 1 FROM MOM_DETAILS", new object[0]));
-            Exec(oTools, "INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_ID, OBJECT_REVNO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, MEETING_DATE, STATUS, VENUE, CONVENER, CHAIRMAN, START_TIME, END_TIME, DURATION, IS_CIRCULATED) " +
+            UI.Exec(oTools, "INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_ID, OBJECT_REVNO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, MEETING_DATE, STATUS, VENUE, CONVENER, CHAIRMAN, START_TIME, END_TIME, DURATION, IS_CIRCULATED) " +
                 "VALUES (@p0, @p1, 0, 0, 'OTHERS', 'BRD1', now(), 'Subject', 'JSMITH', current_date, 0, 'Room 1', 'JSMITH', 'MBROWN', '', '', '', 0)", iMomId, sRef);
-            Exec(oTools, "INSERT INTO MOM_MUSTER (MOM_ID, LOGIN_NAME, USER_TYPE, STATUS, IS_ADDED_FROM_BOARD, COMMENTS) SELECT @p0, LOGIN_NAME, USER_TYPE, 0, 1, '' FROM BOARD_DEFAULT_USERS WHERE BOARD_CODE = 'BRD1'", iMomId);
-            Exec(oTools, "INSERT INTO MOM_DETAILS (MOM_ID, ITEM_ID, ITEM_TYPE, ITEM_DESCRIPTION, COMP_DATE, STATUS, ITEM_HEADER, ACT_REQ, ACTION_RULE, CREATED_ON, CREATED_BY) " +
+            UI.Exec(oTools, "INSERT INTO MOM_MUSTER (MOM_ID, LOGIN_NAME, USER_TYPE, STATUS, IS_ADDED_FROM_BOARD, COMMENTS) SELECT @p0, LOGIN_NAME, USER_TYPE, 0, 1, '' FROM BOARD_DEFAULT_USERS WHERE BOARD_CODE = 'BRD1'", iMomId);
+            UI.Exec(oTools, "INSERT INTO MOM_DETAILS (MOM_ID, ITEM_ID, ITEM_TYPE, ITEM_DESCRIPTION, COMP_DATE, STATUS, ITEM_HEADER, ACT_REQ, ACTION_RULE, CREATED_ON, CREATED_BY) " +
                 "VALUES (@p0, @p1, @p2, 'Point', '2024-04-01', 0, '1', 'Do it', 0, '2024-03-01', 'JSMITH')", iMomId, riItemId, iItemType);
             foreach (string sActionee in asActionees)
-                Exec(oTools, "INSERT INTO MOM_AI_ACTIONEE (MOM_ID, ITEM_ID, ACTIONEE, STATUS) VALUES (@p0, @p1, @p2, 0)", iMomId, riItemId, sActionee);
+                UI.Exec(oTools, "INSERT INTO MOM_AI_ACTIONEE (MOM_ID, ITEM_ID, ACTIONEE, STATUS) VALUES (@p0, @p1, @p2, 0)", iMomId, riItemId, sActionee);
             return iMomId;
-        }
-
-        private static void Exec(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            int iRows = 0;
-            string sErr = "";
-            Assert.True(oTools.ExecuteParam(sSql, aoValues, ref iRows, ref sErr) == 1, sErr);
         }
 
         /// <summary>frmMOM as the shell opens it, with the MOM typed in the reference box and Enter.</summary>
@@ -130,8 +123,8 @@ namespace MOM.Tests
             int iItemId;
             string sRef = Ref("J17");
             int iMomId = NewMom(oTools, sRef, 0, out iItemId);
-            Exec(oTools, "UPDATE MOM_MUSTER SET COMMENTS = 'Noted' WHERE MOM_ID = @p0 AND LOGIN_NAME = 'MBROWN'", iMomId);
-            Exec(oTools, "UPDATE MOM_MASTER SET IS_CIRCULATED = 1, CIRCULATED_BY = 'JSMITH', CIRCULATED_ON = now() WHERE MOM_ID = @p0", iMomId);
+            UI.Exec(oTools, "UPDATE MOM_MUSTER SET COMMENTS = 'Noted' WHERE MOM_ID = @p0 AND LOGIN_NAME = 'MBROWN'", iMomId);
+            UI.Exec(oTools, "UPDATE MOM_MASTER SET IS_CIRCULATED = 1, CIRCULATED_BY = 'JSMITH', CIRCULATED_ON = now() WHERE MOM_ID = @p0", iMomId);
             bool bOtherReadOnly = false, bOwnReadOnly = true, bViewSave = true, bViewReadOnly = false;
             using (frmMOM oMom = OpenMom(oTools, sRef))
             {

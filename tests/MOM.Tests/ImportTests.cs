@@ -19,23 +19,11 @@ namespace MOM.Tests
 
         // ---------------------------------------------------------------- data
 
-        private static int Scalar(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            return Convert.ToInt32(oTools.GetScalarParam(sSql, aoValues));
-        }
-
-        private static void Exec(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            int iRows = 0;
-            string sErr = "";
-            Assert.True(oTools.ExecuteParam(sSql, aoValues, ref iRows, ref sErr) == 1, sErr);
-        }
-
         /// <summary>A MOM of BRD1 (convener JSMITH, chairman MBROWN) held on 2024-03-01.</summary>
         private static int NewMOM(Shared.Tools oTools, string sRefNo, int iStatus, string sObjectType = "OTHERS", int iObjectId = 0)
         {
-            int iMomId = Scalar(oTools, "SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A");
-            Exec(oTools, "INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_ID, OBJECT_REVNO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, MEETING_DATE, STATUS, VENUE, CONVENER, CHAIRMAN, START_TIME, END_TIME, DURATION, IS_CIRCULATED) " +
+            int iMomId = UI.Scalar(oTools, "SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A");
+            UI.Exec(oTools, "INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_ID, OBJECT_REVNO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, MEETING_DATE, STATUS, VENUE, CONVENER, CHAIRMAN, START_TIME, END_TIME, DURATION, IS_CIRCULATED) " +
                 "VALUES (@p0, @p1, @p2, 0, @p3, 'BRD1', '2024-03-01 09:00', 'Subject ' || @p1, 'JSMITH', '2024-03-01', @p4, 'Room 1', 'JSMITH', 'MBROWN', '', '', '', 0)",
                 iMomId, sRefNo, iObjectId, sObjectType, iStatus);
             return iMomId;
@@ -44,12 +32,12 @@ namespace MOM.Tests
         /// <summary>An open point (action item when actionees are given, else information); its ITEM_ID.</summary>
         private static int AddItem(Shared.Tools oTools, int iMomId, string sDesc, params string[] asActionees)
         {
-            int iItemId = Scalar(oTools, "SELECT COALESCE(MAX(ITEM_ID), 0) + 1 FROM MOM_DETAILS");
-            Exec(oTools, "INSERT INTO MOM_DETAILS (MOM_ID, ITEM_ID, ITEM_TYPE, ITEM_DESCRIPTION, COMP_DATE, ACTION_TYPE_ID, REMARKS, STATUS, ITEM_HEADER, ACT_REQ, ACTION_RULE, CREATED_ON, CREATED_BY) " +
+            int iItemId = UI.Scalar(oTools, "SELECT COALESCE(MAX(ITEM_ID), 0) + 1 FROM MOM_DETAILS");
+            UI.Exec(oTools, "INSERT INTO MOM_DETAILS (MOM_ID, ITEM_ID, ITEM_TYPE, ITEM_DESCRIPTION, COMP_DATE, ACTION_TYPE_ID, REMARKS, STATUS, ITEM_HEADER, ACT_REQ, ACTION_RULE, CREATED_ON, CREATED_BY) " +
                 "VALUES (@p0, @p1, @p2, @p3, '2024-04-01', 1, '', 0, 'H1', 'Do it', 0, '2024-03-01', 'JSMITH')",
                 iMomId, iItemId, asActionees.Length > 0 ? 1 : 0, sDesc);
             foreach (string sLogin in asActionees)
-                Exec(oTools, "INSERT INTO MOM_AI_ACTIONEE (MOM_ID, ITEM_ID, ACTIONEE, STATUS) VALUES (@p0, @p1, @p2, 0)", iMomId, iItemId, sLogin);
+                UI.Exec(oTools, "INSERT INTO MOM_AI_ACTIONEE (MOM_ID, ITEM_ID, ACTIONEE, STATUS) VALUES (@p0, @p1, @p2, 0)", iMomId, iItemId, sLogin);
             return iItemId;
         }
 
@@ -154,8 +142,8 @@ namespace MOM.Tests
             DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_DESCRIPTION, D.STATUS, STRING_AGG(A.ACTIONEE, ',' ORDER BY A.ACTIONEE) AS ACTIONEES FROM MOM_DETAILS D JOIN MOM_AI_ACTIONEE A ON A.ITEM_ID = D.ITEM_ID AND A.MOM_ID = D.MOM_ID WHERE D.MOM_ID = @p0 GROUP BY D.ITEM_DESCRIPTION, D.STATUS ORDER BY 1", iTarget);
             Assert.Equal(new[] { "Pump specification|0|AKUMAR", "Valve list|0|AKUMAR,LCHEN" }, oNew.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2]).ToArray());
             // Both source items close, with more open routings (the importer's among them) than actionees imported.
-            Assert.Equal(2, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 1 AND ACTION_TAKEN LIKE '%T-IMP-31B%'", iSource));
-            Assert.Equal(0, Scalar(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY H JOIN WF_RUN R ON R.RUN_ID = H.RUN_ID WHERE R.OBJECT_ID IN (@p0, @p1) AND H.STATUS = 0", iPump, iValve));
+            Assert.Equal(2, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 1 AND ACTION_TAKEN LIKE '%T-IMP-31B%'", iSource));
+            Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY H JOIN WF_RUN R ON R.RUN_ID = H.RUN_ID WHERE R.OBJECT_ID IN (@p0, @p1) AND H.STATUS = 0", iPump, iValve));
         }
 
         // ---------------------------------------------------------------- J32
@@ -166,7 +154,7 @@ namespace MOM.Tests
             Shared.Tools oTools = UI.Session("JSMITH");
             int iPrevious = NewMOM(oTools, "T-IMP-32A", 1, "PROJECT", 1);
             int iOpen = AddItem(oTools, iPrevious, "Open point", "AKUMAR", "JSMITH");
-            Exec(oTools, "UPDATE MOM_DETAILS SET COMP_DATE = '2024-04-01 23:59' WHERE ITEM_ID = @p0", iOpen);
+            UI.Exec(oTools, "UPDATE MOM_DETAILS SET COMP_DATE = '2024-04-01 23:59' WHERE ITEM_ID = @p0", iOpen);
             int iInfo = AddItem(oTools, iPrevious, "Information point");
             int iCurrent = NewMOM(oTools, "T-IMP-32B", 0, "PROJECT", 1);
             frmMOM oMom = OpenMOM(ref oTools, iCurrent);
@@ -187,7 +175,7 @@ namespace MOM.Tests
             Assert.Contains(oShown.Rows.Cast<DataRow>(), r => r["ITEM_DESCRIPTION"].ToString() == "Open point");
             DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_DESCRIPTION, D.OTHER_MOM_REF, D.STATUS, to_char(D.COMP_DATE, 'HH24:MI'), (SELECT STRING_AGG(ACTIONEE || ':' || STATUS, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.MOM_ID = D.MOM_ID AND A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY 1", iCurrent);
             Assert.Equal(new[] { "Information point|" + iPrevious + "|0||", "Open point|" + iPrevious + "|0|23:59|AKUMAR:0,JSMITH:0" }, oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
-            Assert.Equal(2, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 2", iPrevious));
+            Assert.Equal(2, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 2", iPrevious));
         }
 
         [Fact]
@@ -211,8 +199,8 @@ namespace MOM.Tests
             oMom.Close();
 
             Assert.Contains("Only the convener of the board can import items from the previous MOM.", UI.Messages);
-            Assert.Equal(0, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iCurrent));
-            Assert.Equal(0, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS <> 0", iPrevious));
+            Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iCurrent));
+            Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS <> 0", iPrevious));
         }
 
         // ---------------------------------------------------------------- J33
@@ -281,7 +269,7 @@ namespace MOM.Tests
 
             Assert.Equal("Please map the Action Required column.", UI.Messages[0]);
             Assert.Contains(UI.Messages, m => m.StartsWith("Invalid action type"));
-            Assert.Equal(0, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId));
+            Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId));
         }
 
         // ---------------------------------------------------------------- J34, J35
@@ -374,7 +362,7 @@ namespace MOM.Tests
             oMom.Close();
 
             Assert.Contains("Invalid template for 'bulk import'.", UI.Messages);
-            Assert.Equal(0, Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId));
+            Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId));
         }
 
         // ---------------------------------------------------------------- J36

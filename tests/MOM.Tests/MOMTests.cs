@@ -207,11 +207,9 @@ namespace MOM.Tests
         public void TheImportOptionsFollowTheMOMShown()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
-            int iRows = 0;
-            string sErr = string.Empty;
             NewMOM(oTools, "T-MOM-O1", "Draft").Dispose();
             NewMOM(oTools, "T-MOM-O2", "Released").Dispose();
-            oTools.ExecuteParam("UPDATE MOM_MASTER SET STATUS = 1 WHERE MOM_REF_NO = 'T-MOM-O2'", new object[0], ref iRows, ref sErr);
+            UI.Exec(oTools, "UPDATE MOM_MASTER SET STATUS = 1 WHERE MOM_REF_NO = 'T-MOM-O2'");
             string[] asItems = { "importFromExcelToolStripMenuItem", "importOpenPointsFromPreviousMOMToolStripMenuItem" };
             using (frmMOM oForm = OpenMOM(oTools, "T-MOM-O2"))
             {

@@ -78,6 +78,20 @@ namespace MOM.Tests
             return oDt;
         }
 
+        /// <summary>Runs a parameterised statement (@p0, @p1 ...); the test fails on an SQL error.</summary>
+        public static void Exec(Shared.Tools oTools, string sSql, params object[] aoValues)
+        {
+            int iRows = 0;
+            string sErr = string.Empty;
+            Xunit.Assert.True(oTools.ExecuteParam(sSql, aoValues, ref iRows, ref sErr) == 1, sErr);
+        }
+
+        /// <summary>The first value of a parameterised query, as an int.</summary>
+        public static int Scalar(Shared.Tools oTools, string sSql, params object[] aoValues)
+        {
+            return Convert.ToInt32(oTools.GetScalarParam(sSql, aoValues));
+        }
+
         public static object Call(object oTarget, string sMethod, params object[] aoArgs)
         {
             MethodInfo oMethod = oTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

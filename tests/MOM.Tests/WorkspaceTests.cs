@@ -21,14 +21,14 @@ namespace MOM.Tests
             int iMomId = Convert.ToInt32(oTools.GetScalarParam("select coalesce(max(MOM_ID), 0) + 1 from MOM_MASTER", null));
             int iItem = Convert.ToInt32(oTools.GetScalarParam("select coalesce(max(ITEM_ID), 0) + 1 from MOM_DETAILS", null));
             aiItems = new[] { iItem, iItem + 1 };
-            Exec(oTools, "insert into MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, CREATED_BY, REMARKS, MEETING_DATE, STATUS, CONVENER, CHAIRMAN, IS_CIRCULATED, START_TIME, END_TIME, OBJECT_ID, OBJECT_REVNO) "
+            UI.Exec(oTools, "insert into MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, CREATED_BY, REMARKS, MEETING_DATE, STATUS, CONVENER, CHAIRMAN, IS_CIRCULATED, START_TIME, END_TIME, OBJECT_ID, OBJECT_REVNO) "
                 + "values (@p0, @p1, 'OTHERS', 'BRD1', localtimestamp, 'JSMITH', 'Workspace test', localtimestamp, 3, 'JSMITH', 'MBROWN', 1, '', '', 0, 0)", iMomId, sRef);
-            Exec(oTools, "insert into MOM_MUSTER select @p0, LOGIN_NAME, 0, 1, 1, 'Agreed' from BOARD_DEFAULT_USERS where BOARD_CODE = 'BRD1'", iMomId);
+            UI.Exec(oTools, "insert into MOM_MUSTER select @p0, LOGIN_NAME, 0, 1, 1, 'Agreed' from BOARD_DEFAULT_USERS where BOARD_CODE = 'BRD1'", iMomId);
             foreach (int i in aiItems)
             {
-                Exec(oTools, "insert into MOM_DETAILS (MOM_ID, ITEM_ID, ITEM_TYPE, ITEM_DESCRIPTION, COMP_DATE, STATUS, ITEM_HEADER, ACT_REQ, CREATED_ON, CREATED_BY, ACTION_RULE) "
+                UI.Exec(oTools, "insert into MOM_DETAILS (MOM_ID, ITEM_ID, ITEM_TYPE, ITEM_DESCRIPTION, COMP_DATE, STATUS, ITEM_HEADER, ACT_REQ, CREATED_ON, CREATED_BY, ACTION_RULE) "
                     + "values (@p0, @p1, 1, 'Point ' || @p1, localtimestamp + interval '7 days', 0, 'H' || @p1, 'Do it', localtimestamp, 'JSMITH', 0)", iMomId, i);
-                Exec(oTools, "insert into MOM_AI_ACTIONEE (MOM_ID, ITEM_ID, ACTIONEE, STATUS) values (@p0, @p1, 'AKUMAR', 0), (@p0, @p1, 'LCHEN', 0)", iMomId, i);
+                UI.Exec(oTools, "insert into MOM_AI_ACTIONEE (MOM_ID, ITEM_ID, ACTIONEE, STATUS) values (@p0, @p1, 'AKUMAR', 0), (@p0, @p1, 'LCHEN', 0)", iMomId, i);
             }
             using (frmMOM oMOM = new frmMOM(ref oTools, iMomId))
             {
@@ -37,13 +37,6 @@ namespace MOM.Tests
                 UI.Call(oMOM, "nbiRelease_LinkClicked", null, null);
             }
             return iMomId;
-        }
-
-        private static void Exec(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            int iRows = 0;
-            string sErr = string.Empty;
-            Assert.True(oTools.ExecuteParam(sSql, aoValues, ref iRows, ref sErr) == 1, sErr);
         }
 
         /// <summary>The workspace as the shell opens it (MOM menu, Workspace) for the login.</summary>
@@ -95,11 +88,6 @@ namespace MOM.Tests
             return oShell.navBar.Items.Cast<DevExpress.XtraNavBar.NavBarItem>().First(o => o.Name == sName);
         }
 
-        private static int Scalar(Shared.Tools oTools, string sSql, params object[] aoValues)
-        {
-            return Convert.ToInt32(oTools.GetScalarParam(sSql, aoValues));
-        }
-
         /// <summary>"login:STATUS" of every routing step of the item, by login.</summary>
         private static string Steps(Shared.Tools oTools, int iItemId)
         {
@@ -113,7 +101,7 @@ namespace MOM.Tests
             int[] aiItems;
             int iMomId = Released("T-WS-1", out aiItems);
             Shared.Tools oTools = UI.Session("JSMITH");
-            Assert.Equal(1, Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iMomId));
+            Assert.Equal(1, UI.Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iMomId));
             Assert.Equal("AKUMAR:0 LCHEN:0", Steps(oTools, aiItems[0]));
             Assert.Equal("AKUMAR:0 LCHEN:0", Steps(oTools, aiItems[1]));
 
@@ -146,7 +134,7 @@ namespace MOM.Tests
                 DataRow oRow = Select(oWs, aiItems[1]);
                 Nav(oShell, "nbiMOMShowDetails").PerformClick();
                 Assert.Equal("T-WS-2", sShown);
-                Assert.Equal(1, Scalar(oShell.oTools, "select IS_READ from WF_RUN_ROUTING_HISTORY where RUN_ID = @p0 and ROUTING_SUB_ID = @p1", oRow["RUN_ID"], oRow["ROUTING_SUB_ID"]));
+                Assert.Equal(1, UI.Scalar(oShell.oTools, "select IS_READ from WF_RUN_ROUTING_HISTORY where RUN_ID = @p0 and ROUTING_SUB_ID = @p1", oRow["RUN_ID"], oRow["ROUTING_SUB_ID"]));
                 Assert.Equal("Read", Row(oWs, aiItems[1])["READ_UNREAD"]);
             }
         }
@@ -184,7 +172,7 @@ namespace MOM.Tests
                 Nav(oShell, "nbiAIClose").PerformClick();
                 Assert.Equal(new[] { aiItems[1] }, Items(oWs, iMomId));
                 Assert.Equal("MOM workspace: " + (iBefore - 1) + " pending", UI.Get<ToolStripStatusLabel>(oShell, "lblStatus").Text);
-                Assert.Equal(1, Scalar(oShell.oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
+                Assert.Equal(1, UI.Scalar(oShell.oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
                 Assert.Equal("AKUMAR:1 LCHEN:2", Steps(oShell.oTools, aiItems[0]));
             }
             oWs = Workspace("LCHEN", out oShell);
@@ -236,7 +224,7 @@ namespace MOM.Tests
                 Assert.Equal("Resume", Nav(oShell, "nbiHoldWS").Caption);
 
                 Nav(oShell, "nbiHoldWS").PerformClick();
-                Assert.Equal(0, Scalar(oShell.oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
+                Assert.Equal(0, UI.Scalar(oShell.oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
                 Assert.Equal("Hold", Nav(oShell, "nbiHoldWS").Caption);
             }
         }
@@ -253,11 +241,11 @@ namespace MOM.Tests
                 DataRow oRow = Select(oWs, aiItems[0]);
                 string sSql = "select IS_READ from WF_RUN_ROUTING_HISTORY where RUN_ID = @p0 and ROUTING_SUB_ID = @p1";
                 UI.Call(oWs, "tsmMarkAsRead_Click", null, EventArgs.Empty);
-                Assert.Equal(1, Scalar(oShell.oTools, sSql, oRow["RUN_ID"], oRow["ROUTING_SUB_ID"]));
+                Assert.Equal(1, UI.Scalar(oShell.oTools, sSql, oRow["RUN_ID"], oRow["ROUTING_SUB_ID"]));
                 Assert.Equal("Read", Row(oWs, aiItems[0])["READ_UNREAD"]);
                 Assert.Equal("Unread", Row(oWs, aiItems[1])["READ_UNREAD"]);
                 UI.Call(oWs, "cmuMarkAsUnread_Click", null, EventArgs.Empty);
-                Assert.Equal(0, Scalar(oShell.oTools, sSql, oRow["RUN_ID"], oRow["ROUTING_SUB_ID"]));
+                Assert.Equal(0, UI.Scalar(oShell.oTools, sSql, oRow["RUN_ID"], oRow["ROUTING_SUB_ID"]));
                 Assert.Equal("Unread", Row(oWs, aiItems[0])["READ_UNREAD"]);
             }
         }
@@ -280,7 +268,7 @@ namespace MOM.Tests
                     UI.Call(f, "btnOK_Click", null, EventArgs.Empty);
                 });
                 UI.Call(oWs, "tsmCustomViews_Click", null, EventArgs.Empty);
-                Assert.Equal(1, Scalar(oShell.oTools, "select count(*) from WS_VIEWS where VIEW_NAME = 'T-WS no remarks' and LOGIN_NAME = 'AKUMAR' and TYPE = 5"));
+                Assert.Equal(1, UI.Scalar(oShell.oTools, "select count(*) from WS_VIEWS where VIEW_NAME = 'T-WS no remarks' and LOGIN_NAME = 'AKUMAR' and TYPE = 5"));
 
                 UI.Call(oWs, "tsmNormal_Click", null, EventArgs.Empty);
                 Assert.True(oRemarks.Visible);
@@ -306,7 +294,7 @@ namespace MOM.Tests
                 System.Drawing.Point oAt = oShell.lstFolders.PointToScreen(oShell.lstFolders.GetItemRectangle(1).Location);
                 UI.Call(oShell, "lstFolders_DragDrop", oShell.lstFolders, new DragEventArgs(new DataObject(oRow), 0, oAt.X + 2, oAt.Y + 2, DragDropEffects.Move, DragDropEffects.Move));
                 Assert.Equal(new[] { aiItems[0] }, Items(oWs, iMomId));
-                Assert.Equal(2, Scalar(oShell.oTools, "select FOLDER_ID from WF_RUN_ROUTING_HISTORY where RUN_ID = @p0 and ROUTING_SUB_ID = @p1", aoStep));
+                Assert.Equal(2, UI.Scalar(oShell.oTools, "select FOLDER_ID from WF_RUN_ROUTING_HISTORY where RUN_ID = @p0 and ROUTING_SUB_ID = @p1", aoStep));
 
                 oShell.lstFolders.SelectedIndex = 1;
                 Assert.Equal(1, Grid(oWs).RowCount);
@@ -328,7 +316,7 @@ namespace MOM.Tests
                 oMOM.Show();
                 UI.Call(oMOM, "nbiCloseMOM_LinkClicked", null, null);
             }
-            Assert.Equal(2, Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iMomId));
+            Assert.Equal(2, UI.Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iMomId));
             Assert.Equal("AKUMAR:2 LCHEN:2", Steps(oTools, aiItems[0]));
             Assert.Equal("AKUMAR:2 LCHEN:2", Steps(oTools, aiItems[1]));
             frmShell oShell;
@@ -344,12 +332,12 @@ namespace MOM.Tests
             int iRefused = Released("T-WS-R1", out aiItems, "AKUMAR");
             Assert.Contains("Only the convener or the chairperson of the board can approve this MOM.", UI.Messages);
             Shared.Tools oTools = UI.Session("JSMITH");
-            Assert.Equal(3, Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iRefused));
+            Assert.Equal(3, UI.Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iRefused));
             Assert.Equal("", Steps(oTools, aiItems[0]));
 
             int iNotConfirmed = Released("T-WS-R2", out aiItems, "JSMITH", DialogResult.No);
             Assert.Contains("Do you want to approve and release this MOM?", UI.Messages);
-            Assert.Equal(3, Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iNotConfirmed));
+            Assert.Equal(3, UI.Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iNotConfirmed));
             Assert.Equal("", Steps(oTools, aiItems[0]) + Steps(oTools, aiItems[1]));
         }
 
@@ -384,7 +372,7 @@ namespace MOM.Tests
                 Select(oWs, aiItems[0]);
                 Nav(oShell, "nbiHoldWS").PerformClick();
                 Assert.Contains("Please enter the reason for holding the action.", UI.Messages);
-                Assert.Equal(0, Scalar(oShell.oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
+                Assert.Equal(0, UI.Scalar(oShell.oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
                 Assert.Equal("Hold", Nav(oShell, "nbiHoldWS").Caption);
             }
         }
@@ -403,7 +391,7 @@ namespace MOM.Tests
             });
             string sErr = string.Empty;
             Assert.Equal(1, new MOMTools(ref oTools).UpdateActionItem(aiItems[0], iMomId, "T-WS-C", ref sErr));
-            Assert.Equal(1, Scalar(oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
+            Assert.Equal(1, UI.Scalar(oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
             Assert.Equal("AKUMAR:2 LCHEN:2", Steps(oTools, aiItems[0]));
             Assert.Equal("AKUMAR:0 LCHEN:0", Steps(oTools, aiItems[1]));
         }
@@ -420,7 +408,7 @@ namespace MOM.Tests
                 UI.Call(oMOM, "nbiCloseMOM_LinkClicked", null, null);
             }
             Assert.Contains("Only the convener of the board can close the MOM.", UI.Messages);
-            Assert.Equal(1, Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iMomId));
+            Assert.Equal(1, UI.Scalar(oTools, "select STATUS from MOM_MASTER where MOM_ID = @p0", iMomId));
             Assert.Equal("AKUMAR:0 LCHEN:0", Steps(oTools, aiItems[0]));
         }
     }
