@@ -1101,7 +1101,7 @@ namespace MOM
             else
             {
                 MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_3313"), 1200022, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-
+                goto lbl;
             }
 
             // Every non-empty login name is loaded, upper-cased, so that actionee names from the

@@ -255,11 +255,14 @@ namespace MOM.Tests
                 UI.Call(f, "btnLoadFile_Click", null, EventArgs.Empty);
                 string[] asLinks = { "1", "3", "4", "5", "6", "2", "7", "8" };
                 DataTable oWrench = UI.Get<DataSet>(f, "oDsWrench").Tables["Wrench"];
-                // First with Action Required left unmapped, then with every column mapped.
+                // First with Action Required left unmapped, then Actionee, then with every column mapped.
                 for (int i = 0; i < asLinks.Length; i++)
                     oWrench.Rows[i]["LINK"] = i == 6 ? "" : asLinks[i];
                 UI.Call(f, "btnImport_Click", null, EventArgs.Empty);
                 oWrench.Rows[6]["LINK"] = asLinks[6];
+                oWrench.Rows[7]["LINK"] = "";
+                UI.Call(f, "btnImport_Click", null, EventArgs.Empty);
+                oWrench.Rows[7]["LINK"] = asLinks[7];
                 UI.Call(f, "btnImport_Click", null, EventArgs.Empty);
                 f.Close();
             });
@@ -267,8 +270,8 @@ namespace MOM.Tests
             UI.Call(oMom, "mnuExcel_Click", null, EventArgs.Empty);
             oMom.Close();
 
-            Assert.Equal("Please map the Action Required column.", UI.Messages[0]);
-            Assert.Contains(UI.Messages, m => m.StartsWith("Invalid action type"));
+            Assert.Equal(new[] { "Please map the Action Required column.", "The Actionee column is not mapped." }, UI.Messages.Take(2));
+            Assert.StartsWith("Invalid action type", UI.Messages[2]);
             Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId));
         }
 
