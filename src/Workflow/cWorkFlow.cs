@@ -48,21 +48,23 @@ namespace Workflow
         /// <summary>Closes every pending routing of the meeting's runs.</summary>
         public int CloseMOM(int viMomId, string vsModule, string vsAction, ref string rsErr)
         {
-            int iRows = 0;
-            return oTools.ExecuteParam("update WF_RUN_ROUTING_HISTORY set STATUS = 2, COMPLETED_ON = localtimestamp, ROUTING_COMMENTS = @p2 " +
-                "where STATUS = 0 and RUN_ID in (select RUN_ID from WF_RUN where PARENT_OBJECT_ID = @p0 and OBJECT_TYPE = @p1); " +
-                "update WF_RUN set STATUS = 2 where STATUS = 0 and PARENT_OBJECT_ID = @p0 and OBJECT_TYPE = @p1",
-                new object[] { viMomId, vsModule, vsAction }, ref iRows, ref rsErr);
+            return CloseRuns("PARENT_OBJECT_ID", viMomId, 2, vsModule, vsAction, ref rsErr);
         }
 
         /// <summary>Closes every pending routing of the object's runs (an action item closed for everyone).</summary>
         public int CloseObject(int viObjectId, string vsModule, string vsAction, ref string rsErr)
         {
+            return CloseRuns("OBJECT_ID", viObjectId, 1, vsModule, vsAction, ref rsErr);
+        }
+
+        /// <summary>Completes the pending routings of the runs whose vsKeyColumn is viKey, then gives those runs viRunStatus.</summary>
+        private int CloseRuns(string vsKeyColumn, int viKey, int viRunStatus, string vsModule, string vsAction, ref string rsErr)
+        {
             int iRows = 0;
             return oTools.ExecuteParam("update WF_RUN_ROUTING_HISTORY set STATUS = 2, COMPLETED_ON = localtimestamp, ROUTING_COMMENTS = @p2 " +
-                "where STATUS = 0 and RUN_ID in (select RUN_ID from WF_RUN where OBJECT_ID = @p0 and OBJECT_TYPE = @p1); " +
-                "update WF_RUN set STATUS = 1 where STATUS = 0 and OBJECT_ID = @p0 and OBJECT_TYPE = @p1",
-                new object[] { viObjectId, vsModule, vsAction }, ref iRows, ref rsErr);
+                "where STATUS = 0 and RUN_ID in (select RUN_ID from WF_RUN where " + vsKeyColumn + " = @p0 and OBJECT_TYPE = @p1); " +
+                "update WF_RUN set STATUS = @p3 where STATUS = 0 and " + vsKeyColumn + " = @p0 and OBJECT_TYPE = @p1",
+                new object[] { viKey, vsModule, vsAction, viRunStatus }, ref iRows, ref rsErr);
         }
 
         /// <summary>The login's pending routing of the object; 1 when there is one.</summary>
