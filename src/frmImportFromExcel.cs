@@ -788,7 +788,7 @@ namespace MOM
             int iLinkIndexItemDesc = 0;
             int iLinkDateComp = 0;
             int iLinkActionType = 0;
-            int iLinkRemarks = 0;
+            int iLinkRemarks = -1;
             int iLinkItemHeader = 0;
             int iLinkActReq = 0;
             int iItemId = 0;
@@ -1005,8 +1005,8 @@ namespace MOM
             }
 
 
-            // There is no else branch here. An unmapped Remark keeps index 0, so remarks are then
-            // read from the first sheet column.
+            // There is no else branch here. An unmapped Remark keeps index -1, so no sheet column
+            // is read for it and every remark is empty.
             if (xtlWrench.Nodes[4]["LINK"].ToString() != "")
             {
                 try
@@ -1251,9 +1251,13 @@ namespace MOM
                             goto lbl;
                         }
 
-                        if (oDsExcel.Tables[0].Rows[index][iLinkRemarks].ToString().Trim() != "")
+                        if (iLinkRemarks >= 0 && oDsExcel.Tables[0].Rows[index][iLinkRemarks].ToString().Trim() != "")
                         {
                             sRemark = oDsExcel.Tables[0].Rows[index][iLinkRemarks].ToString();
+                        }
+                        else
+                        {
+                            sRemark = "";
                         }
 
                         if (oDsExcel.Tables[0].Rows[index][iLinkItemHeader].ToString().Trim() != "")
@@ -1393,7 +1397,7 @@ namespace MOM
                             MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_3702"), 1200040, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information); //Date of completion is not empty
                             goto lbl;
                         }
-                        if (oDsExcel.Tables[0].Rows[index][iLinkRemarks].ToString().Trim() != "")
+                        if (iLinkRemarks >= 0 && oDsExcel.Tables[0].Rows[index][iLinkRemarks].ToString().Trim() != "")
                         {
                             MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_3128"), 1200041, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             goto lbl;

@@ -214,27 +214,33 @@ namespace MOM.Tests
             WriteSheet(sPath,
                 new[] { "Type", "Header", "Description", "Due", "Kind", "Note", "Needed", "Who" },
                 new[] { "ACTION ITEM", "H1", "Order the pumps", "2024-05-01", "Procurement", "urgent", "Send the order", "AKUMAR,LCHEN" },
-                new[] { "INFORMATION", "H2", "Budget approved", null, null, null, null, null });
+                new[] { "ACTION ITEM", "H2", "Fix the valve", "2024-05-01", "Procurement", null, "Call the vendor", "LCHEN" },
+                new[] { "INFORMATION", "H3", "Budget approved", null, null, null, null, null });
             frmMOM oMom = OpenMOM(ref oTools, iMomId);
 
-            UI.On<frmImportFromExcel>(f =>
+            // First with every column mapped, then again with Remark left unmapped.
+            foreach (string sRemarkLink in new[] { "6", "" })
             {
-                ChooseFile(sPath);
-                UI.Call(f, "btnOpenExcel_Click", null, EventArgs.Empty);
-                UI.Call(f, "btnLoadFile_Click", null, EventArgs.Empty);
-                // Item Type, Item Description, Date Of Completion, Action Type, Remark, Item Header, Action Required, Actionee.
-                string[] asLinks = { "1", "3", "4", "5", "6", "2", "7", "8" };
-                DataTable oWrench = UI.Get<DataSet>(f, "oDsWrench").Tables["Wrench"];
-                for (int i = 0; i < asLinks.Length; i++)
-                    oWrench.Rows[i]["LINK"] = asLinks[i];
-                UI.Call(f, "btnImport_Click", null, EventArgs.Empty);
-                if (!f.IsDisposed) f.Close();
-            });
-            UI.Call(oMom, "mnuExcel_Click", null, EventArgs.Empty);
+                UI.On<frmImportFromExcel>(f =>
+                {
+                    ChooseFile(sPath);
+                    UI.Call(f, "btnOpenExcel_Click", null, EventArgs.Empty);
+                    UI.Call(f, "btnLoadFile_Click", null, EventArgs.Empty);
+                    // Item Type, Item Description, Date Of Completion, Action Type, Remark, Item Header, Action Required, Actionee.
+                    string[] asLinks = { "1", "3", "4", "5", sRemarkLink, "2", "7", "8" };
+                    DataTable oWrench = UI.Get<DataSet>(f, "oDsWrench").Tables["Wrench"];
+                    for (int i = 0; i < asLinks.Length; i++)
+                        oWrench.Rows[i]["LINK"] = asLinks[i];
+                    UI.Call(f, "btnImport_Click", null, EventArgs.Empty);
+                    if (!f.IsDisposed) f.Close();
+                });
+                UI.Call(oMom, "mnuExcel_Click", null, EventArgs.Empty);
+            }
             oMom.Close();
 
-            DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_TYPE, D.STATUS, D.ITEM_HEADER, D.ITEM_DESCRIPTION, D.ACTION_TYPE_ID, D.ACT_REQ, (SELECT STRING_AGG(ACTIONEE, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY D.ITEM_HEADER", iMomId);
-            Assert.Equal(new[] { "1|0|H1|Order the pumps|3|Send the order|AKUMAR,LCHEN", "0|0|H2|Budget approved|||" },
+            DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_TYPE, D.STATUS, D.ITEM_HEADER, D.ITEM_DESCRIPTION, D.ACTION_TYPE_ID, D.ACT_REQ, D.REMARKS, (SELECT STRING_AGG(ACTIONEE, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY D.ITEM_ID", iMomId);
+            string[] asRows = { "1|0|H1|Order the pumps|3|Send the order|urgent|AKUMAR,LCHEN", "1|0|H2|Fix the valve|3|Call the vendor||LCHEN", "0|0|H3|Budget approved||||" };
+            Assert.Equal(asRows.Concat(asRows.Select(s => s.Replace("urgent", ""))),
                 oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
         }
 
