@@ -684,7 +684,7 @@ namespace MOM
             {
                 int iSelectedRow = gvImport.GetSelectedRows()[0];
 
-                oDsActionItems.Tables[0].Rows[iSelectedRow].Delete();
+                gvImport.GetDataRow(iSelectedRow).Delete();
 
                 oDsActionItems.AcceptChanges();
                 gvImport.RefreshData();
@@ -747,7 +747,7 @@ namespace MOM
                     bitemTypeCheck = false;
                     spActioneeCompare = string.Empty;
                     ActioneeList.Clear();
-                    if (drRow.Table.Columns.Contains("ITEM_TYPE") && drRow["ITEM_TYPE"].ToString() != string.Empty)
+                    if (drRow.Table.Columns.Contains("ITEM_TYPE") && (drRow["ITEM_TYPE"].ToString().Trim().ToUpper() == "ACTION ITEM" || drRow["ITEM_TYPE"].ToString().Trim().ToUpper() == "INFORMATION"))
                     {
                         bitemTypeCheck = true;
                     }

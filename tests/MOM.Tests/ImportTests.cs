@@ -314,7 +314,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void BulkImportAddsTheGoodRowsAndRefusesARowWithoutActionee()
+        public void BulkImportAddsTheGoodRowsAndRefusesARowWithoutActioneeOrWithAnUnknownItemType()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             int iMomId = NewMOM(oTools, "T-IMP-35", 0);
@@ -327,7 +327,8 @@ namespace MOM.Tests
                 string[][] aasRows = {
                     new[] { "Action Item", "A1", "2024-05-01", "Design", "Closure by All", "Pump drawing", "Draw it", "", "AKUMAR", "LCHEN" },
                     new[] { "Information", "I1", "", "", "", "Budget approved", "", "", "", "" },
-                    new[] { "Action Item", "A2", "2024-05-01", "Review", "", "Nobody's point", "Review it", "", "", "" } };
+                    new[] { "Action Item", "A2", "2024-05-01", "Review", "", "Nobody's point", "Review it", "", "", "" },
+                    new[] { "Decision", "D1", "", "", "", "Vendor chosen", "", "", "", "" } };
                 for (int r = 0; r < aasRows.Length; r++)
                 {
                     IRow oRow = oSheet.CreateRow(r + 1);
