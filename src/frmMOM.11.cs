@@ -158,7 +158,7 @@ namespace MOM
                             }
                             catch { }
                             strErrMsg = Ex.Message;
-
+                            bStop = true;
                         }
                         #endregion
                     }
