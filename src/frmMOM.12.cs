@@ -71,8 +71,8 @@ namespace MOM
                 }
                 else
                 {
-                    // An exception from the security check is logged and the edit carries on. Only
-                    // a false result from the check stops it.
+                    // An exception from the security check is logged and stops the edit, as does
+                    // a false result from the check.
                     try
                     {
                         bool bCheck = true;
@@ -100,6 +100,7 @@ namespace MOM
 
                         sErrorMsg = ex.Message;
                         sErrorMsg = "";
+                        throw;
                     }
                 }
 
