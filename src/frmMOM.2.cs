@@ -323,6 +323,8 @@ namespace MOM
 				
 				if(Ds.Tables[0].Rows.Count==0)					
 					return;
+
+				txtBoard.Text = Ds.Tables[0].Rows[0]["BOARD_CODE"].ToString();
 			}  
 			catch(Exception oException)
 			{
