@@ -550,6 +550,12 @@ namespace MOM
                         }
 
                     }
+                    else if (!oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Approve, ref sError))
+                    {
+                        MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_1158") + sError, 1200212, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        sError = string.Empty; iRecAffected = -1;
+                        goto ExitLine;
+                    }
                 }
                 else
                 {
