@@ -452,6 +452,8 @@ namespace MOM
                 catch
                 {
                 }
+                if (trans == 1)
+                    trans = 0;
                 return -1;
             }
             finally
@@ -463,6 +465,11 @@ namespace MOM
                     {
                         System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                         iRetVal = oTools.DBTransaction("C", ref sErrMsg);
+                        if (iRetVal != 1)
+                        {
+                            iApprovalID = -1;
+                            valueFromDBTransaction = -1;
+                        }
 
                         if (valueFromDBTransaction == 1)
                         {
