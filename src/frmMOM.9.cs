@@ -938,7 +938,7 @@ namespace MOM
             // gcClosedBy
             // 
             resources.ApplyResources(this.gcClosedBy, "gcClosedBy");
-            this.gcClosedBy.ColumnEdit = this.rpiDate;
+            this.gcClosedBy.ColumnEdit = this.repositoryItemMemoExEdit1;
             this.gcClosedBy.FieldName = "CLOSED_BY";
             this.gcClosedBy.Name = "gcClosedBy";
             this.gcClosedBy.OptionsColumn.AllowEdit = false;
