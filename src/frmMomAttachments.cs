@@ -191,10 +191,10 @@ namespace MOM
                     goto ErrHandler;
                 }
 
-                // The convener check ignores case and applies only when the minutes have a board
-                // code. With no board code, any user passes. If the lookup returns no rows,
-                // Rows[0] throws and the outer catch shows the exception text.
-                if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper() && sBoardCode != string.Empty) {
+                // The convener check ignores case. With no board code, the convener comes from
+                // the minutes. If the lookup returns no rows, Rows[0] throws and the outer catch
+                // shows the exception text.
+                if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper()) {
                     System.Windows.Forms.MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2276"), 1200081, true), this.oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     goto ErrHandler;
                 }
@@ -326,7 +326,7 @@ namespace MOM
                 goto ErrHandler;
             }
 
-            if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper() && boardCode != string.Empty) {
+            if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper()) {
                 System.Windows.Forms.MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2280"), 1200088, true), this.oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 goto ErrHandler;
             }

@@ -159,20 +159,23 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void OnlyTheConvenerAddsDocumentsToAMOM()
+        public void OnlyTheConvenerAddsDocumentsToAMOMWithOrWithoutABoard()
         {
             Shared.Tools oTools = UI.Session("LCHEN");
             int iItemId = 0;
             int iMomId = NewMOM(oTools, "T-VAULT-4", ref iItemId);
+            int iNoBoardId = NewMOM(oTools, "T-VAULT-4B", ref iItemId);
+            UI.Exec(oTools, "UPDATE MOM_MASTER SET BOARD_CODE = '' WHERE MOM_ID = @p0", iNoBoardId);
             UI.Pick(r => true);
-            using (frmMomAttachments oForm = new frmMomAttachments(ref oTools, iMomId))
-            {
-                oForm.Show();
-                UI.Call(oForm, "mnuAdd_Click", null, EventArgs.Empty);
-            }
+            foreach (int iId in new[] { iMomId, iNoBoardId })
+                using (frmMomAttachments oForm = new frmMomAttachments(ref oTools, iId))
+                {
+                    oForm.Show();
+                    UI.Call(oForm, "mnuAdd_Click", null, EventArgs.Empty);
+                }
 
-            Assert.Equal(new[] { "Only the convener of the board can add attachments." }, UI.Messages);
-            Assert.Empty(UI.Rows(oTools, "SELECT IDOC_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0", iMomId).Rows);
+            Assert.Equal(new[] { "Only the convener of the board can add attachments.", "Only the convener of the board can add attachments." }, UI.Messages);
+            Assert.Empty(UI.Rows(oTools, "SELECT IDOC_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID IN (@p0, @p1)", iMomId, iNoBoardId).Rows);
         }
     }
 }
