@@ -193,6 +193,7 @@ namespace MOM
                 else
                 {
                     MessageBox.Show("Failed to update your comments.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
                 Action = sAction;
                 DialogResult = DialogResult.OK;
@@ -465,6 +466,8 @@ namespace MOM
             try
             {
                 UpdateActionItem();
+                if (DialogResult != DialogResult.OK)
+                    return;
                 iTaskId = ICirId ;
                 iCircSeqNO = IMOMId ;
                 ivReturn = oWf.GetRunId_RoutingId_RoutingsubId(iTaskId, "MOM", ref iRoutingId, ref iRoutingSubId, ref iRunId, ref sErr);

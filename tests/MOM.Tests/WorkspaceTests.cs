@@ -378,19 +378,26 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void TheConvenerClosingAPointFromTheMOMEndsTheActioneesSteps()
+        public void TheConvenerClosingAPointFromTheMOMEndsTheActioneesStepsAndAFailedSaveClosesNothing()
         {
             int[] aiItems;
             int iMomId = Released("T-WS-C", out aiItems);
-            Shared.Tools oTools = UI.Session("JSMITH");
-            UI.On<frmUpdateActionItem>(f =>
-            {
-                UI.Get<TextBox>(f, "txtComments").Text = "Done in the meeting";
-                UI.Call(f, "txtComments_KeyUp", null, new KeyEventArgs(Keys.D));
-                UI.Call(f, "btnSaveandclose_Click", null, EventArgs.Empty);
-            });
             string sErr = string.Empty;
-            Assert.Equal(1, new MOMTools(ref oTools).UpdateActionItem(aiItems[0], iMomId, "T-WS-C", ref sErr));
+            Shared.Tools oTools = null;
+            foreach (string sLogin in new[] { "MBROWN", "JSMITH" })
+            {
+                oTools = UI.Session(sLogin);
+                UI.On<frmUpdateActionItem>(f =>
+                {
+                    UI.Get<TextBox>(f, "txtComments").Text = "Done in the meeting";
+                    UI.Call(f, "txtComments_KeyUp", null, new KeyEventArgs(Keys.D));
+                    UI.Call(f, "btnSaveandclose_Click", null, EventArgs.Empty);
+                    if (!f.IsDisposed) f.Close();
+                });
+                Assert.Equal(1, new MOMTools(ref oTools).UpdateActionItem(aiItems[0], iMomId, "T-WS-C", ref sErr));
+                if (sLogin == "MBROWN")
+                    Assert.Equal("Failed to update your comments. 0", UI.Messages.Single() + " " + UI.Scalar(oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
+            }
             Assert.Equal(1, UI.Scalar(oTools, "select STATUS from MOM_DETAILS where ITEM_ID = @p0", aiItems[0]));
             Assert.Equal("AKUMAR:2 LCHEN:2", Steps(oTools, aiItems[0]));
             Assert.Equal("AKUMAR:0 LCHEN:0", Steps(oTools, aiItems[1]));
