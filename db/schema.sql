@@ -120,7 +120,7 @@ CREATE TABLE mom_master (
   PRIMARY KEY (mom_id)
 );
 
--- MOM_MASTER_DEL: copy of a deleted MOM_MASTER row (frmMOM.6).
+-- MOM_MASTER_DEL: copy of a deleted MOM_MASTER row (frmMOM.CloseAndRemove).
 CREATE TABLE mom_master_del (
   mom_id                 integer NOT NULL,
   mom_ref_no             varchar(50),

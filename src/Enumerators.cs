@@ -6,7 +6,7 @@ namespace MOM
     /// </summary>
     public class Enumerators
     {
-        /// <summary>Who opened frmMOM (frmMOM.CalledByObject); frmMOM.11.cs tests 1.</summary>
+        /// <summary>Who opened frmMOM (frmMOM.CalledByObject); frmMOM.DeleteItemAndButtons.cs tests 1.</summary>
         public enum CallingObject { Dashboard = 1 }
 
         /// <summary>Message ids handed to Tools.GetMessage(text, id, true) by frmShowMOM.</summary>

@@ -1,4 +1,4 @@
-// Stands in for the larger system's Excel automation class (Excel_Interface, home uncertain): frmMOM.13.cs only constructs it.
+// Stands in for the larger system's Excel automation class (Excel_Interface, home uncertain): frmMOM.MailsAndBulkItems.cs only constructs it.
 namespace AppLink
 {
     public class Excel_Interface

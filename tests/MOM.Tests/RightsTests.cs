@@ -44,14 +44,14 @@ namespace MOM.Tests
             string sFirst = "", sSecond = "", sErr = "";
             int iTemplateId = 0;
             DataSet oSchema = null;
-            // As frmMOM.4.cs:205 asks for a MOM number.
+            // As frmMOM.CreateAndApprove.cs:205 asks for a MOM number.
             Assert.Equal(1, oGen.Generate(1, "TEMPLATE", Type.Missing, ref sFirst, ref sErr, new DataSet(), true, ref oSchema, ref iTemplateId));
             Assert.Equal(1, oGen.Generate(1, "TEMPLATE", Type.Missing, ref sSecond, ref sErr, new DataSet(), true, ref oSchema, ref iTemplateId));
             Assert.Matches("^MOM-[0-9]{4}$", sFirst);
             Assert.Equal(Convert.ToInt32(sFirst.Substring(4)) + 1, Convert.ToInt32(sSecond.Substring(4)));
             Assert.Equal(1, iTemplateId);
 
-            // Saved with MOM 9001, then the MOM is deleted (frmMOM.4.cs:381, frmMOM.6.cs:522).
+            // Saved with MOM 9001, then the MOM is deleted (frmMOM.CreateAndApprove.cs:381, frmMOM.CloseAndRemove.cs:522).
             Assert.Equal(1, oGen.Update_ObjectInfo(1, sFirst, 9001, NucleusEnumerators.Nucleus_Objects.MOM));
             Assert.Equal(1, oGen.Update_ObjectInfo(1, sSecond, 9002, NucleusEnumerators.Nucleus_Objects.MOM));
             Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success,

@@ -15,7 +15,7 @@ namespace MOM.Tests
             return Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM MOM_MASTER", null));
         }
 
-        /// <summary>An INSERT as frmMOM.4.cs builds it.</summary>
+        /// <summary>An INSERT as frmMOM.CreateAndApprove.cs builds it.</summary>
         private static string InsertMOM(int iId, string sRefNo)
         {
             return "Insert into MOM_MASTER( MOM_ID,MOM_REF_NO,OBJECT_ID,OBJECT_TYPE,BOARD_CODE,REMARKS,CREATED_BY,STATUS)  Values(" + iId + ", N'" + sRefNo + "',0, N'OTHERS', N'', N'x', N'JSMITH', 0)";
@@ -57,7 +57,7 @@ namespace MOM.Tests
             Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, asSql, ref asResults, ref sErr));
             Assert.Equal(new[] { "1", null, "1", "2", "0" }, asResults);
 
-            // A number glued to the next keyword (frmMOM.3.cs:58); the literal keeps its text.
+            // A number glued to the next keyword (frmMOM.Open.cs:58); the literal keeps its text.
             DataSet oDs = null;
             string[] asSel = { "*,select distinct MOM_ID, REMARKS from MOM_MASTER where MOM_ID =  " + iId + "union select distinct MOM_ID, REMARKS from MOM_MASTER where MOM_ID = " + (iId + 1) + " order by MOM_ID desc" };
             Assert.Equal(1, oTools.GetData(oTools.Native, asSel, ref oDs, ref sErr));
@@ -74,7 +74,7 @@ namespace MOM.Tests
             Assert.Equal(-1, oTools.GetData(oTools.Native, new[] { "*,select NO_SUCH_COLUMN from MOM_MASTER" }, ref oDs, ref sErr));
             Assert.Contains("no_such_column", sErr);
 
-            // frmMOM.5.cs: B, the batch, R when it fails.
+            // frmMOM.ReleaseAndAttendees.cs: B, the batch, R when it fails.
             int iId = NextMOMId(oTools);
             string[] asResults = new string[2];
             sErr = "";
