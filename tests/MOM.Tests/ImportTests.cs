@@ -11,7 +11,7 @@ using Xunit;
 
 namespace MOM.Tests
 {
-    /// <summary>J31-J36: points imported from another MOM, the previous MOM and Excel; the bulk template; the export.</summary>
+    /// <summary>Points imported from another MOM, the previous MOM and Excel; the bulk template; the export.</summary>
     public class ImportTests
     {
         private static readonly string sDir = Path.Combine(Path.GetTempPath(), "mom-import-tests");
@@ -99,7 +99,7 @@ namespace MOM.Tests
             oFileTimer.Start();
         }
 
-        // ---------------------------------------------------------------- J31
+        // ---------------------------------------------------------------- another MOM
 
         [Fact]
         public void ImportFromAnotherMOMCopiesTheTickedPointsAndClosesTheSourceItems()
@@ -146,7 +146,7 @@ namespace MOM.Tests
             Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY H JOIN WF_RUN R ON R.RUN_ID = H.RUN_ID WHERE R.OBJECT_ID IN (@p0, @p1) AND H.STATUS = 0", iPump, iValve));
         }
 
-        // ---------------------------------------------------------------- J32
+        // ---------------------------------------------------------------- the previous MOM
 
         [Fact]
         public void CarryForwardTakesTheOpenPointsOfThePreviousReleasedMOMOfTheSameObjectAndBoard()
@@ -203,7 +203,7 @@ namespace MOM.Tests
             Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS <> 0", iPrevious));
         }
 
-        // ---------------------------------------------------------------- J33
+        // ---------------------------------------------------------------- Excel
 
         [Fact]
         public void ExcelImportMapsTheSheetColumnsToThePointFields()
@@ -281,7 +281,7 @@ namespace MOM.Tests
             Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId));
         }
 
-        // ---------------------------------------------------------------- J34, J35
+        // ---------------------------------------------------------------- bulk template and bulk import
 
         /// <summary>The template of nbiGenerateTemplate, saved under the name.</summary>
         private static string GenerateTemplate(frmMOM oMom, string sName)
@@ -375,7 +375,7 @@ namespace MOM.Tests
             Assert.Equal(0, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0", iMomId));
         }
 
-        // ---------------------------------------------------------------- J36
+        // ---------------------------------------------------------------- export
 
         [Fact]
         public void ExportWritesThePointsGridToAnXlsFile()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MOM.Tests
 {
-    /// <summary>frmMOM's jobs as the shell opens it (MOM > Minutes of Meeting): J11-J14, J20, J22-J24.</summary>
+    /// <summary>frmMOM's jobs as the shell opens it (MOM > Minutes of Meeting).</summary>
     public class MOMTests : IDisposable
     {
         public void Dispose()
@@ -38,7 +38,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J11_CreateMOMForBoardWithGeneratedConsecutiveNumbers()
+        public void CreateMOMForBoardWithGeneratedConsecutiveNumbers()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             string sFirst, sSecond;
@@ -68,7 +68,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J12_OpenMOMByTypedReferenceNumber()
+        public void OpenMOMByTypedReferenceNumber()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             NewMOM(oTools, "T-MOM-12", "J12 subject").Dispose();
@@ -82,7 +82,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J13_EditMOMHeader()
+        public void EditMOMHeader()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             NewMOM(oTools, "T-MOM-13", "J13 before").Dispose();
@@ -108,7 +108,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J14_DeleteMOMArchivesItAndMarksItsNumberDeleted()
+        public void DeleteMOMArchivesItAndMarksItsNumberDeleted()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             string sRefNo;
@@ -148,7 +148,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J23_J24_AddEditAndDeletePoints()
+        public void AddEditAndDeletePoints()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             using (frmMOM oForm = NewMOM(oTools, "T-MOM-23", "J23 subject"))
@@ -188,7 +188,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J20_J22_ApproveThenCloseMOM()
+        public void ApproveThenCloseMOM()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             using (frmMOM oForm = NewMOM(oTools, "T-MOM-20", "J20 subject"))

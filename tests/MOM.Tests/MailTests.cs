@@ -7,7 +7,7 @@ using Xunit;
 
 namespace MOM.Tests
 {
-    /// <summary>The mails of J16, J18-J21, read back from the pickup folder (MailPickupFolder).</summary>
+    /// <summary>The mails of circulation, approval requests, comments, approval and release, read back from the pickup folder (MailPickupFolder).</summary>
     public class MailTests
     {
         private static int iNext;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MOM.Tests
 {
-    /// <summary>J10: the minutes held for an object, as another module lists them (ManageMOM.Show → frmShowMOM).</summary>
+    /// <summary>The minutes held for an object, as another module lists them (ManageMOM.Show → frmShowMOM).</summary>
     public class ObjectMinutesTests
     {
         /// <summary>A MOM as frmMOM's CreateNewMOM stores it (OBJECT_TYPE is the "meeting for" text); its MOM_ID.</summary>

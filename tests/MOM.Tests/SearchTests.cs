@@ -7,7 +7,7 @@ using Xunit;
 
 namespace MOM.Tests
 {
-    /// <summary>Finding a MOM (J12), the board (J37) and reference-object and user pickers of a new MOM, the action-point link form (J38).</summary>
+    /// <summary>Finding a MOM, the board and reference-object and user pickers of a new MOM, the action-point link form.</summary>
     public class SearchTests
     {
         /// <summary>A created OTHERS meeting of the board; its reference is "T-SEARCH-&lt;id&gt;".</summary>

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MOM.Tests
 {
-    /// <summary>The document vault: files on an action item (J29), documents on a MOM (J30).</summary>
+    /// <summary>The document vault: files on an action item, documents on a MOM.</summary>
     public class VaultTests
     {
         /// <summary>

@@ -96,7 +96,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J21_J1_ReleaseRoutesEachItemToBothActioneesWhoSeeThemInTheirWorkspace()
+        public void ReleaseRoutesEachItemToBothActioneesWhoSeeThemInTheirWorkspace()
         {
             int[] aiItems;
             int iMomId = Released("T-WS-1", out aiItems);
@@ -121,7 +121,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J2_ShowMOMOpensTheMeetingFromTheRowAndMarksItRead()
+        public void ShowMOMOpensTheMeetingFromTheRowAndMarksItRead()
         {
             int[] aiItems;
             int iMomId = Released("T-WS-2", out aiItems);
@@ -140,7 +140,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J3_ItemDetailsShowsThePointReadOnly()
+        public void ItemDetailsShowsThePointReadOnly()
         {
             int[] aiItems;
             Released("T-WS-3", out aiItems);
@@ -159,7 +159,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J4_CloseClosesThePointAndEndsEveryActioneesStep()
+        public void CloseClosesThePointAndEndsEveryActioneesStep()
         {
             int[] aiItems;
             int iMomId = Released("T-WS-4", out aiItems);
@@ -181,7 +181,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J5_ActionTakenRecordsTheActioneesComment()
+        public void ActionTakenRecordsTheActioneesComment()
         {
             int[] aiItems;
             Released("T-WS-5", out aiItems);
@@ -204,7 +204,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J6_HoldAsksTheCommentAndResumeReopens()
+        public void HoldAsksTheCommentAndResumeReopens()
         {
             int[] aiItems;
             Released("T-WS-6", out aiItems);
@@ -230,7 +230,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J7_MarkAsUnreadAndReadUpdateTheStepAndTheRow()
+        public void MarkAsUnreadAndReadUpdateTheStepAndTheRow()
         {
             int[] aiItems;
             Released("T-WS-7", out aiItems);
@@ -251,7 +251,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J8_ASavedViewIsStoredAndRestored()
+        public void ASavedViewIsStoredAndRestored()
         {
             int[] aiItems;
             Released("T-WS-8", out aiItems);
@@ -280,7 +280,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J9_DroppingARowOnAShellFolderFilesItThereAndTheFolderListsIt()
+        public void DroppingARowOnAShellFolderFilesItThereAndTheFolderListsIt()
         {
             int[] aiItems;
             int iMomId = Released("T-WS-9", out aiItems);
@@ -306,7 +306,7 @@ namespace MOM.Tests
         }
 
         [Fact]
-        public void J22_ClosingTheMOMEndsTheOpenItemsRoutings()
+        public void ClosingTheMOMEndsTheOpenItemsRoutings()
         {
             int[] aiItems;
             int iMomId = Released("T-WS-22", out aiItems);
