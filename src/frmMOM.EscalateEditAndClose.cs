@@ -37,8 +37,8 @@ namespace MOM
             
             string[] sSql = new string[1];
             string[] sSql1 = new string[1];
-            MOMTools tomMOM = new MOMTools(ref oTools);
-            WSecurity.Tools tom = new WSecurity.Tools(ref oTools);
+            MOMTools oMOMTools = new MOMTools(ref oTools);
+            WSecurity.Tools oSecurityTools = new WSecurity.Tools(ref oTools);
             
 
 
@@ -187,7 +187,7 @@ namespace MOM
 
                 // In escalation, only a result of 2 is reported to the user. A result of -1 exits
                 // silently, and every other value continues.
-                iNFound = tomMOM.CheckStatus(iMOMid, ref sMsg);
+                iNFound = oMOMTools.CheckStatus(iMOMid, ref sMsg);
                 if (iNFound == -1)
                 {
                     goto ExitPath;
@@ -216,7 +216,7 @@ namespace MOM
                 DataSet dsChairMan = null;
                 try
                 {
-                    iNFound = tomMOM.CheckConvener(sBoardCodeOld, ref dsStatus, ref sMsg);
+                    iNFound = oMOMTools.CheckConvener(sBoardCodeOld, ref dsStatus, ref sMsg);
                     if (iNFound == 1)
                     {
                         iIsConvener = 1;
@@ -229,7 +229,7 @@ namespace MOM
                     // The result is reset so that a leftover value from the convener lookup cannot
                     // be read as the chairman result.
                     iNFound = -1;
-                    iNFound = tomMOM.CheckChairman(sBoardCodeOld, ref dsChairMan, ref sMsg);
+                    iNFound = oMOMTools.CheckChairman(sBoardCodeOld, ref dsChairMan, ref sMsg);
 
                     if (iNFound == 1)
 
@@ -333,8 +333,8 @@ namespace MOM
             DataSet datPONo = null;
             DataTable datTblMOM;
 
-            MOMTools tomMOM = new MOMTools(ref oTools);
-            CSecurity tom = new WSecurity.CSecurity(ref oTools); 
+            MOMTools oMOMTools = new MOMTools(ref oTools);
+            CSecurity oSecurity = new WSecurity.CSecurity(ref oTools); 
 
             string[] sSql3 = new string[1];
 
@@ -504,7 +504,7 @@ namespace MOM
                         try
                         {
                             bool bHasPermission = true;
-                            bHasPermission = tom.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOMMODIFY, -1, oTools.LoginName, CSecurity.SecurityAccess.Update, ref sMsg);
+                            bHasPermission = oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOMMODIFY, -1, oTools.LoginName, CSecurity.SecurityAccess.Update, ref sMsg);
                             if (!bHasPermission)
                             {
                                 // The rights message is shown here and sMsg is then cleared, so
@@ -539,7 +539,7 @@ namespace MOM
                 try
                 {
                     bool bHasPermission = true;
-                    bHasPermission = tom.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOMMODIFY, -1, oTools.LoginName, CSecurity.SecurityAccess.Update, ref sMsg);
+                    bHasPermission = oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOMMODIFY, -1, oTools.LoginName, CSecurity.SecurityAccess.Update, ref sMsg);
                     if (!bHasPermission)
                     {
                         MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_1271") + sMsg,1200452,true), oTools.ApplicationName, MessageBoxButtons.OK,
@@ -564,7 +564,7 @@ namespace MOM
             {
                 // Editing is refused for results 1, 2 and 3, each with its own message. Only the
                 // remaining values, apart from -1, reach the grid step.
-                iNFound = tomMOM.CheckStatus(iMOMId, ref sMsg);
+                iNFound = oMOMTools.CheckStatus(iMOMId, ref sMsg);
                 if (iNFound == -1)
                 {
                     goto ExitPath;
@@ -665,9 +665,9 @@ namespace MOM
             
 
             Workflow.cWorkFlow twfw = new Workflow.cWorkFlow(ref oTools);
-            CSecurity tom = new WSecurity.CSecurity(ref oTools);
+            CSecurity oSecurity = new WSecurity.CSecurity(ref oTools);
 
-            MOMTools tomMOM = new MOMTools(ref oTools);
+            MOMTools oMOMTools = new MOMTools(ref oTools);
            
             // Closing needs a reference number. Focus returns to the box so the user can type one
             // in.
@@ -811,7 +811,7 @@ namespace MOM
                     {
                         try
                         {
-                            bool bHasPermission = tom.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOMMODIFY, -1,
+                            bool bHasPermission = oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOMMODIFY, -1,
                                                                               oTools.LoginName, CSecurity.SecurityAccess.Insert, ref sMsg);
                             if (!bHasPermission)
                             {
@@ -847,7 +847,7 @@ namespace MOM
                 {
                     // A result of -1 stops without a prompt. A result of 2 or 0 blocks closing
                     // with its own message, and any other value lets the close continue.
-                    iNFound = tomMOM.CheckStatus(iMOMId, ref sMsg);
+                    iNFound = oMOMTools.CheckStatus(iMOMId, ref sMsg);
                     if (iNFound == -1)
                     {
                         goto ExitPath;

@@ -426,7 +426,7 @@ namespace MOM
 					this.btnRemove.Enabled = false;
 			
 				string sMsg = "";
-				string SConvener = "";
+				string sBoardCode = "";
 				string[] sSQL1 = new string[1];
 				string[] sSQLs = new string[1];
 				string[] sSQm = new string[1];
@@ -445,7 +445,7 @@ namespace MOM
 					{
 						if(data != null && data.Tables.Count > 0 && data.Tables[0].Rows.Count > 0)
 						{
-							SConvener = data.Tables[0].Rows[0]["BOARD_CODE"].ToString();
+							sBoardCode = data.Tables[0].Rows[0]["BOARD_CODE"].ToString();
 						}
 					}
 				}
@@ -464,7 +464,7 @@ namespace MOM
 				{
 					// GetConvener reads BOARD_MSTR when the board code is set, or MOM_MASTER
 					// otherwise.
-					iReturn = this.GetConvener(oTools.CompileSQL(SConvener),ref roDS,ref sMsg);
+					iReturn = this.GetConvener(oTools.CompileSQL(sBoardCode),ref roDS,ref sMsg);
 				
 					if(iReturn !=1)
 					{
@@ -484,7 +484,7 @@ namespace MOM
 			
 				// Without a convenor match, New and Edit stay disabled. Remove keeps the state set
 				// earlier, and the remove routine repeats the convenor check itself.
-				if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && SConvener != string.Empty)
+				if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && sBoardCode != string.Empty)
 				{					
 					
 					btnEdit.Enabled=false;
@@ -495,7 +495,7 @@ namespace MOM
 				{
 					try
 					{
-						if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && SConvener != string.Empty)
+						if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && sBoardCode != string.Empty)
 						{
 						
 							bool bAssert = true;
@@ -906,7 +906,7 @@ namespace MOM
 			int iInterval = 1;
 			int iReturn = -1;
 			string sErrMsg = "";
-			string SConvener = "";
+			string sBoardCode = "";
 			string[] sSQLs = new string[1];
 			string sQuery = "";
 			string[] sSQL1 = new string[1];
@@ -928,7 +928,7 @@ namespace MOM
 				{
 					if(data != null && data.Tables.Count > 0 && data.Tables[0].Rows.Count > 0)
 					{
-						SConvener = data.Tables[0].Rows[0]["BOARD_CODE"].ToString();
+						sBoardCode = data.Tables[0].Rows[0]["BOARD_CODE"].ToString();
 					}
 				}
 			}
@@ -945,7 +945,7 @@ namespace MOM
 			
 			try
 			{
-				iReturn = this.GetConvener(oTools.CompileSQL(SConvener),ref roDS,ref sErrMsg);
+				iReturn = this.GetConvener(oTools.CompileSQL(sBoardCode),ref roDS,ref sErrMsg);
 				
 				if(iReturn !=1)
 				{
@@ -967,14 +967,14 @@ namespace MOM
 				// Where the board has a code, only its convenor may add. The comparison trims the
 				// stored name and ignores case, so " jdoe " matches JDOE. With an empty board code
 				// this test always passes.
-				if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && SConvener != string.Empty)
+				if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && sBoardCode != string.Empty)
 				{
 					MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2277"), 1200097,true),oTools.ApplicationName,MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					goto ROW_ERROR;
 				}
 				try
 				{
-					if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && SConvener != string.Empty)
+					if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && sBoardCode != string.Empty)
 					{
 						
 						bool bAssert = true;
@@ -1136,7 +1136,7 @@ namespace MOM
 			string sErrMsg = "";
 			string [] sSQL, sResult = new string[1];
 			string sLogin="";
-			string SConvener = "";
+			string sBoardCode = "";
 			
 			sSQL = new string[1];
 			string[] sSQL1 = new string[1];
@@ -1154,7 +1154,7 @@ namespace MOM
 				{
 					if(data != null && data.Tables.Count > 0 && data.Tables[0].Rows.Count > 0)
 					{
-						SConvener = data.Tables[0].Rows[0]["BOARD_CODE"].ToString();
+						sBoardCode = data.Tables[0].Rows[0]["BOARD_CODE"].ToString();
 					}
 				}
 			}
@@ -1170,7 +1170,7 @@ namespace MOM
 			
 			try
 			{
-				iReturn = this.GetConvener(oTools.CompileSQL(SConvener),ref roDS,ref sErrMsg);
+				iReturn = this.GetConvener(oTools.CompileSQL(sBoardCode),ref roDS,ref sErrMsg);
 				
 				if(iReturn !=1)
 				{
@@ -1191,7 +1191,7 @@ namespace MOM
 
 			if (roDS.Tables[0].Rows.Count > 0)
 			{
-				if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && SConvener != string.Empty)
+				if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && sBoardCode != string.Empty)
 				{
 					MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2278"), 1200103,true),oTools.ApplicationName,MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					goto ROW_ERROR;
@@ -1200,7 +1200,7 @@ namespace MOM
 				{
 					try
 					{
-						if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && SConvener != string.Empty)
+						if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && sBoardCode != string.Empty)
 						{
 						
 							bool bAssert = true;
@@ -1365,7 +1365,7 @@ namespace MOM
 			string sErrMsg = "";
 			string [] sSQL  = new string[1];
 			string [] sResult = new string[1];
-			string SConvener = "";
+			string sBoardCode = "";
 			
 			
 			DataSet roDS = null;
@@ -1382,7 +1382,7 @@ namespace MOM
 				{
 					if(data != null && data.Tables.Count > 0 && data.Tables[0].Rows.Count > 0)
 					{
-						SConvener = data.Tables[0].Rows[0]["BOARD_CODE"].ToString();
+						sBoardCode = data.Tables[0].Rows[0]["BOARD_CODE"].ToString();
 					}
 				}
 			}
@@ -1399,7 +1399,7 @@ namespace MOM
 			
 			try
 			{
-				iReturn = this.GetConvener(oTools.CompileSQL(SConvener),ref roDS,ref sErrMsg);
+				iReturn = this.GetConvener(oTools.CompileSQL(sBoardCode),ref roDS,ref sErrMsg);
 				
 				if(iReturn !=1)
 				{
@@ -1421,7 +1421,7 @@ namespace MOM
 			if (roDS.Tables[0].Rows.Count > 0)
 			{
 
-				if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && SConvener != string.Empty)
+				if(roDS.Tables[0].Rows[0]["Convenor"].ToString().Trim().ToUpper() != oTools.LoginName.ToUpper() && sBoardCode != string.Empty)
 				{
 					MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_7683"), 1200110, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					goto ROW_ERROR;
