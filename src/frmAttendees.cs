@@ -1093,7 +1093,7 @@ namespace MOM
                 // anyone passes. The outer catch shows the thrown message.
                 if (this.sPurpose == "CIRCULATE")
                 {
-                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() &&  sChairman!=oTools.LoginName.ToString().ToUpper())
+                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() &&  sChairman!=oTools.LoginName.ToUpper())
                     {
                         sMsg = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_6593"), 1200250, true);
                         throw new Exception(sMsg);
@@ -1102,7 +1102,7 @@ namespace MOM
                 }
                 else
                 {
-                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper() && this.sBoard!=string.Empty)
+                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper() && this.sBoard!=string.Empty)
                     {
                         sMsg = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_6593"), 1200250, true);
                         throw new Exception(sMsg);
@@ -1115,7 +1115,7 @@ namespace MOM
                         bool bRetVal = false;
                         if (this.sPurpose == "CIRCULATE")
                         {
-                            if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper())
+                            if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper())
                             {
                                 bRetVal = oSe.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName,
                                     WSecurity.CSecurity.SecurityAccess.DoFunction, ref sMsg);
@@ -1132,7 +1132,7 @@ namespace MOM
                         }
                         else
                         {
-                            if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper() && this.sBoard!=string.Empty)
+                            if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper() && this.sBoard!=string.Empty)
                             {
                                 bRetVal = oSe.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName,
                                     WSecurity.CSecurity.SecurityAccess.DoFunction, ref sMsg);
@@ -1246,7 +1246,7 @@ namespace MOM
 			{
                 if (this.sPurpose == "CIRCULATE")
                 {
-                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper())
+                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper())
                     {
                         sMsg = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_6593"), 1200250, true);
                         throw new Exception(sMsg);
@@ -1255,7 +1255,7 @@ namespace MOM
                 }
                 else
                 {
-                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper() && this.sBoard!=string.Empty)
+                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper() && this.sBoard!=string.Empty)
                     {
                         sMsg = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_6593"), 1200250, true);
                         throw new Exception(sMsg);
@@ -1264,7 +1264,7 @@ namespace MOM
 					bool bRetVal = false;
                     if (this.sPurpose == "CIRCULATE")
                     {
-                        if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper())
+                        if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper())
                         {
                             bRetVal = oSe.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName,
                                 WSecurity.CSecurity.SecurityAccess.DoFunction, ref sMsg);
@@ -1279,7 +1279,7 @@ namespace MOM
                     }
                     else
                     {
-                        if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper() && this.sBoard!=string.Empty)
+                        if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper() && this.sBoard!=string.Empty)
                         {
                             bRetVal = oSe.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName,
                                 WSecurity.CSecurity.SecurityAccess.DoFunction, ref sMsg);
@@ -1403,7 +1403,7 @@ namespace MOM
 			{
                 if (this.sPurpose == "CIRCULATE")
                 {
-                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper())
+                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper())
                     {
                         sMsg = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_6594"), 1200250, true);
                         throw new Exception(sMsg);
@@ -1411,7 +1411,7 @@ namespace MOM
                 }
                 else
                 {
-                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper() && this.sBoard!=string.Empty)
+                    if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper() && this.sBoard!=string.Empty)
                     {
                         sMsg = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_6594"), 1200250, true);
                         throw new Exception(sMsg);
@@ -1420,7 +1420,7 @@ namespace MOM
 					bool bRetVal = true;
                     if (this.sPurpose == "CIRCULATE")
                     {
-                        if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper())
+                        if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper())
                         {
                             bRetVal = oSe.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName,
                                 WSecurity.CSecurity.SecurityAccess.DoFunction, ref sMsg);
@@ -1435,7 +1435,7 @@ namespace MOM
                     }
                     else
                     {
-                        if (this.sConvenor.ToUpper() != oTools.LoginName.ToString().ToUpper() && sChairman != oTools.LoginName.ToString().ToUpper() && this.sBoard!=string.Empty)
+                        if (this.sConvenor.ToUpper() != oTools.LoginName.ToUpper() && sChairman != oTools.LoginName.ToUpper() && this.sBoard!=string.Empty)
                         {
                             bRetVal = oSe.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName,
                                 WSecurity.CSecurity.SecurityAccess.DoFunction, ref sMsg);
@@ -2495,9 +2495,9 @@ private void btnCirculate_Click(object sender, EventArgs e)
         // A user who is neither chairman nor convener is refused when the MOM has a board. A
         // convener who is not the chairman goes on without the security check. The chairman, or
         // any user when there is no board, must pass SM_CheckSecurity.
-        if (this.sChairman != oTools.LoginName.ToString().ToUpper() && sBoard!=string.Empty)
+        if (this.sChairman != oTools.LoginName.ToUpper() && sBoard!=string.Empty)
         {
-            if (this.sConvenor != oTools.LoginName.ToString().ToUpper() && sBoard!=string.Empty)
+            if (this.sConvenor != oTools.LoginName.ToUpper() && sBoard!=string.Empty)
             {
                 MessageBox.Show(WMsg.MsgManager.GetMessage("M_2271"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -2670,7 +2670,7 @@ private void btnCirculate_Click(object sender, EventArgs e)
                     throw new Exception("Failed to get server date.");
                 }
                 sUpdSQL[0] = "Update MOM_MASTER set IS_CIRCULATED =  N'" + iIsCirc + "' " +
-                    ", CIRCULATED_BY ='" + oTools.CompileSQL(oTools.LoginName.ToString()) + "' , CIRCULATED_ON=  N'" + sCircDate + "' where MOM_ID=" + iMOM_ID + "";
+                    ", CIRCULATED_BY ='" + oTools.CompileSQL(oTools.LoginName) + "' , CIRCULATED_ON=  N'" + sCircDate + "' where MOM_ID=" + iMOM_ID + "";
                 iRetVal = oTools.ExecuteSQL(oTools.Native, sUpdSQL, ref sArrOutput, ref sErr);
                 if (iRetVal == 1)
                 {

@@ -183,7 +183,7 @@ namespace MOM
                                             + "',  N'" + oTools.CompileSQL(oRow["ITEM_DESCRIPTION"].ToString())
                                             + "',  N'" + (oTools.CompileSQL(oRow["HEADER"].ToString()).Length > 31 ? oTools.CompileSQL(oRow["HEADER"].ToString()).Substring(0, 31) : oTools.CompileSQL(oRow["HEADER"].ToString()))
                                             + "'," + iClosureRule
-                                            + ", N'" + oTools.CompileSQL(oTools.LoginName.ToString()) + "')";
+                                            + ", N'" + oTools.CompileSQL(oTools.LoginName) + "')";
 
 
                             for (int j = 0; j < oDsActionItems.Tables[0].Columns.Count; j++)

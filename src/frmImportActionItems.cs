@@ -373,7 +373,7 @@ namespace MOM
                 CWEIManager oCWEIManager = null;
                 object currentForm = null;
                 oCWEIManager = new CWEIManager(ref oTools);
-                currentForm = (object)this;
+                currentForm = this;
                 string sRetVal = string.Empty;
                 if (oCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name,
                     this.Name, ref currentForm, ref sRetVal) == 1) { }

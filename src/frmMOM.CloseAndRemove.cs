@@ -128,7 +128,7 @@ namespace MOM
 
                 // This reads Rows[0] directly, so a convenor result with no rows throws here and
                 // lands in the outer catch. The login is compared without regard to case.
-                if (oSetConv.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper() && sBOARD_CODE != string.Empty)
+                if (oSetConv.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToUpper() && sBOARD_CODE != string.Empty)
                 {
                     MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2265"), 1200256, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     goto TheEnd;
@@ -469,7 +469,7 @@ namespace MOM
                 }
                 // Like CloseMOM, this reads Rows[0] without checking the row count. An empty
                 // convenor table throws into the silent catch.
-                if (oSetCnvr.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper() && sBOARD_CODE != string.Empty)
+                if (oSetCnvr.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToUpper() && sBOARD_CODE != string.Empty)
                     {
                         MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2267"), 1200276, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         goto TheEnd;

@@ -193,7 +193,7 @@ namespace MOM
                     }
                 }
                 //Check mom number is entered or null
-                if (txtMOMRefNo.Text.ToString().Trim() == "")
+                if (txtMOMRefNo.Text.Trim() == "")
                 {
                     DataSet dsVar = new DataSet(); DataSet dsMapData = new DataSet(); DataSet dsSchema = new DataSet(); string[] strSQL = new string[1];
                     NumberGenerator.NumberGen ngenSerial = new NumberGenerator.NumberGen(ref this.oTools);
@@ -224,9 +224,9 @@ namespace MOM
                         }
                     }
                 }
-                if (txtMOMRefNo.Text.ToString().Trim() != "")
+                if (txtMOMRefNo.Text.Trim() != "")
                 {
-                    sMOMRefNo = txtMOMRefNo.Text.ToString().Trim();
+                    sMOMRefNo = txtMOMRefNo.Text.Trim();
                 }
                 else
                 {
@@ -284,7 +284,7 @@ namespace MOM
                 }
 
 
-                sMOMRefNo = txtMOMRefNo.Text.ToString().Trim();
+                sMOMRefNo = txtMOMRefNo.Text.Trim();
                 iRecAffected = GetMOMID(ref dsTransmittalInfo, ref sError);
                 if (iRecAffected != 1) { goto ExitLine; }
 

@@ -61,7 +61,7 @@ namespace MOM
 
             string[] sSql2 = new string[1];
 
-            if (txtBoard.Text.Trim().ToString() != "")
+            if (txtBoard.Text.Trim() != "")
             {
                 // A non-empty Tag holds the board code directly. Without a Tag, the code is looked
                 // up again from MOM_MASTER and the board description, and it is accepted only when
@@ -420,7 +420,7 @@ namespace MOM
             }
 
 
-            if (txtBoard.Text.Trim().ToString() != "")
+            if (txtBoard.Text.Trim() != "")
             {
                 // sCurrentBoard takes the board Tag as it stands, and the cast allows a null Tag.
                 // It is set only when the board box has text.
@@ -801,7 +801,7 @@ namespace MOM
                     {
                         goto ExitPath;
                     }
-                    if (datDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper())
+                    if (datDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToUpper())
                     {
                         MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2265"),1200462,true), oTools.ApplicationName, MessageBoxButtons.OK,
                                        MessageBoxIcon.Asterisk);

@@ -520,7 +520,7 @@ namespace MOM
                             int.TryParse(oDsMOMItems.Tables[0].Rows[i]["MOM_ID"].ToString(), out iMomId);
                             int.TryParse(oDsMOMItems.Tables[0].Rows[i]["OBJECT_ID"].ToString(), out iActtnId);
 
-                            sarrMomData[i] = "update MOM_DETAILS set STATUS = 1, ACTION_TAKEN = 'Automatically closed as its imported to the MOM: "+ oTools.CompileSQL(txtMOMRefNo.Text.ToString()) + ".'" 
+                            sarrMomData[i] = "update MOM_DETAILS set STATUS = 1, ACTION_TAKEN = 'Automatically closed as its imported to the MOM: "+ oTools.CompileSQL(txtMOMRefNo.Text) + ".'" 
                             + " where MOM_ID =  N'" + iMomId + "' and ITEM_ID =  N'" + iActtnId + "'";
                         }
                     }

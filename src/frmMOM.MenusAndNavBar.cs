@@ -60,7 +60,7 @@ namespace MOM
                 // When a board is set, only the convener or chairman may edit. With no board, the
                 // user needs full access to the MOM object instead, checked with -1 as the object
                 // id.
-                if (!(txtBoard.Text.ToString() == ""))
+                if (!(txtBoard.Text == ""))
                 {
                     if (!bIsCon_ChairMan)
                     {
@@ -77,7 +77,7 @@ namespace MOM
                     {
                         bool bCheck = true;
                         bCheck = oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM,
-                            Convert.ToInt32(-1),
+                            -1,
                             oTools.LoginName,
                             CSecurity.SecurityAccess.FullAccess, ref sErrorMsg);
                         if (!bCheck)
@@ -1041,7 +1041,7 @@ namespace MOM
                 }
                 // sCurrentBoard is taken from the board box's Tag, not its text. It is set only
                 // when a board name is shown.
-                if (txtBoard.Text.Trim().ToString() != "")
+                if (txtBoard.Text.Trim() != "")
                 {
                     sCurrentBoard = (string)(this.txtBoard.Tag);
                 }

@@ -75,7 +75,7 @@ namespace MOM
                 {
                     sCurrentBoard = txtBoard.Text.Trim();
                 }
-                if (txtBoard.Text.ToString() != "")
+                if (txtBoard.Text != "")
                 {
                     if (bIsCon_ChairMan == false)
                     {
@@ -519,12 +519,12 @@ namespace MOM
             int iIsValidOperation = 0;
             try
             {
-                if (txtMOMRefNo.Text.ToString().Trim() == "")
+                if (txtMOMRefNo.Text.Trim() == "")
                 {
                     MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_7668"), 1200244, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     goto L0;
                 }
-                sMOMRefNo = oTools.CompileSQL(txtMOMRefNo.Text.ToString().Trim());
+                sMOMRefNo = oTools.CompileSQL(txtMOMRefNo.Text.Trim());
 
                 if (cmbMeetingFor.SelectedIndex != 5)
                 {
@@ -595,7 +595,7 @@ namespace MOM
                 }
                 sConvener = oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper();
 
-                if (sPurpose == "ADD" && txtBoard.Text.ToString() != "")
+                if (sPurpose == "ADD" && txtBoard.Text != "")
                 {
                     if (bIsCon_ChairMan == false)
                     {
@@ -603,7 +603,7 @@ namespace MOM
                         goto L0;
                     }
                 }
-                else if (sPurpose == "CIRCULATE" && txtBoard.Text.ToString() != "")
+                else if (sPurpose == "CIRCULATE" && txtBoard.Text != "")
                 {
                     if (bIsCon_ChairMan == false)
                     {

@@ -68,8 +68,8 @@ namespace MOM
                     iRetValue = ValidateStartAndEndTime();
                     if (iRetValue != FAIL)
                     {
-                        sStartTime = norStartDateTime.Text.ToString();
-                        sEndTime = norEndTime.Text.ToString();
+                        sStartTime = norStartDateTime.Text;
+                        sEndTime = norEndTime.Text;
                         if (norDiffer.Text != string.Empty)
                         {
                             sDifference = norDiffer.Text;
@@ -270,7 +270,7 @@ namespace MOM
                 {
                     if (txtConvener.Text.Trim() != "")
                     {
-                        sConvener = oTools.CompileSQL(txtConvener.Text.ToString()).ToString();
+                        sConvener = oTools.CompileSQL(txtConvener.Text);
                     }
                     else
                     {
@@ -282,7 +282,7 @@ namespace MOM
                     }
                     if (txtChairman.Text.Trim() != "")
                     {
-                        sChairman = oTools.CompileSQL(txtChairman.Text.ToString()).ToString();
+                        sChairman = oTools.CompileSQL(txtChairman.Text);
                     }
                     else
                     {
@@ -629,7 +629,7 @@ namespace MOM
                 {
                     sBoardCode = dsMOMDtls.Tables[0].Rows[0]["BOARD_CODE"].ToString();
                 }
-                if (txtBoard.Text.Trim().ToString() != "")
+                if (txtBoard.Text.Trim() != "")
                 {
 
                     sCurrentBoard = (string)txtBoard.Tag;

@@ -194,12 +194,12 @@ namespace MOM
                 // The convener check ignores case. With no board code, the convener comes from
                 // the minutes. If the lookup returns no rows, Rows[0] throws and the outer catch
                 // shows the exception text.
-                if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper()) {
+                if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToUpper()) {
                     System.Windows.Forms.MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2276"), 1200081, true), this.oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     goto ErrHandler;
                 }
                 try {
-                    if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper() && sBoardCode != string.Empty) {
+                    if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToUpper() && sBoardCode != string.Empty) {
                         bool bHasConvenerRights = true;
                         bHasConvenerRights = oSecuirty.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref sErr);
                         if (bHasConvenerRights == false) {
@@ -326,12 +326,12 @@ namespace MOM
                 goto ErrHandler;
             }
 
-            if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper()) {
+            if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToUpper()) {
                 System.Windows.Forms.MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2280"), 1200088, true), this.oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 goto ErrHandler;
             }
 
-            if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToString().ToUpper() && boardCode != string.Empty) {
+            if (oDs.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToUpper() && boardCode != string.Empty) {
                 bool bHasConvenerRights = true;
                 bHasConvenerRights = oSecuirty.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.MOM, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref sMsg);
                 if (bHasConvenerRights == false) {

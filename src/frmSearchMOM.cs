@@ -737,7 +737,7 @@ namespace MOM
 			tsSearchCryteria.Items.Add("Approved By ");
 			tsSearchCryteria.Items.Add("Status");
 			tsSearchCryteria.SelectedIndex = tsSearchCryteria.Items.Count>0?0:-1;
-			if(tsbCmblookFor.SelectedText.ToString().Trim()!=string.Empty)
+			if(tsbCmblookFor.SelectedText.Trim()!=string.Empty)
 
 			{
 				tsbCmblookFor.SelectedText="";
@@ -1615,7 +1615,7 @@ namespace MOM
 					Search.CommomSearch oCommonSearch =new Search.CommomSearch(ref oTools);
 					oCommonSearch.FillSearchCombo(tsbCmblookFor, Search.CommomSearch.SearhModule.MOM);
 
-					if(tsbCmblookFor.SelectedText.ToString().Trim()!=string.Empty)
+					if(tsbCmblookFor.SelectedText.Trim()!=string.Empty)
 					{
 						tsbCmblookFor.SelectedText="";
 						tsbCmblookFor.Text="";
@@ -1625,7 +1625,7 @@ namespace MOM
 				else
 				{
 					tsbCmblookFor.Items.Clear();
-					if(tsbCmblookFor.SelectedText.ToString().Trim()!=string.Empty)
+					if(tsbCmblookFor.SelectedText.Trim()!=string.Empty)
 					{
 						tsbCmblookFor.SelectedText="";
 						tsbCmblookFor.Text="";

@@ -113,7 +113,7 @@ namespace MOM
                 string sErrorMsg = string.Empty;
 
                 CWEIManager oCWEIManager = new CWEIManager(ref oTools);
-                object sourceForm = (object)this;
+                object sourceForm = this;
 
                 iReturnValue = oCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref sourceForm, ref sErrorMsg);
             }
