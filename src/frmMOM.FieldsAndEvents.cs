@@ -446,7 +446,7 @@ namespace MOM
             try
             {
                 Search.CommomSearch oSearch = new Search.CommomSearch(ref oTools);
-                if (oSearch.Get_SelectUsers(ref oDs, ref sErr, true, null) == -1 || oDs == null || oDs.Tables.Count == 0)
+                if (oSearch.Get_SelectUsers(ref oDs, ref sErr, true, null) == FAIL || oDs == null || oDs.Tables.Count == 0)
                     return;
 
                 foreach (DataRow oRow in oDs.Tables[0].Rows)
@@ -1196,7 +1196,7 @@ namespace MOM
                     return;
                 int iItemId = Convert.ToInt32(oRow["ITEM_ID"]);
                 int iRetVal = new Workflow.cWorkFlow(ref oTools).GetRunId_RoutingId_RoutingsubId(iItemId, "MOM", ref iRoutingId, ref iRoutingSubId, ref iRunId, ref sErr);
-                new MOMTools(ref oTools).CloseActionItem(Convert.ToInt32(oRow["MOM_ID"]), iItemId, iRoutingId, iRoutingSubId, iRunId, (iRetVal != 1 || iRoutingId < 1) ? 1 : -1);
+                new MOMTools(ref oTools).CloseActionItem(Convert.ToInt32(oRow["MOM_ID"]), iItemId, iRoutingId, iRoutingSubId, iRunId, (iRetVal != SUCCESS || iRoutingId < 1) ? 1 : -1);
                 FillMOMItems();
             }
             catch (Exception ex)
