@@ -148,7 +148,7 @@ namespace Shared
             }
         }
 
-        /// <summary>Runs the statements one by one; rsResults[i] is the row count of statement i.</summary>
+        /// <summary>Runs the statements one by one; rsResults[i] is the row count of statement i ("0" for a null one, which is not run).</summary>
         public int ExecuteSQL(object voNative, string[] vsSql, ref string[] rsResults, ref string rsErr)
         {
             try
@@ -158,7 +158,10 @@ namespace Shared
                 for (int i = 0; i < vsSql.Length; i++)
                 {
                     if (vsSql[i] == null)
+                    {
+                        rsResults[i] = "0";
                         continue;
+                    }
                     using (NpgsqlCommand oCmd = Command(ToPostgres(vsSql[i]), null))
                         rsResults[i] = oCmd.ExecuteNonQuery().ToString();
                 }

@@ -345,6 +345,7 @@ namespace MOM.Tests
             {
                 sRefused = Convert.ToString(f.ActionItems.Tables[0].Select("HEADER = 'A2'")[0]["ERR_COMMENTS"]);
                 UI.Call(f, "btnImport_Click", null, EventArgs.Empty);
+                f.Close();
             });
             ChooseFile(sPath);
             UI.Call(oMom, "nbiBulkImport_LinkClicked", null, null);
@@ -352,6 +353,8 @@ namespace MOM.Tests
             oMom.Close();
 
             Assert.Contains("atleast one actionee", sRefused);
+            Assert.Contains("Some action items could not be imported. See the comments column for details.", UI.Messages);
+            Assert.DoesNotContain("The action items were imported successfully.", UI.Messages);
             DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_TYPE, D.STATUS, D.ITEM_HEADER, D.ACTION_TYPE_ID, D.ACTION_RULE, (SELECT STRING_AGG(ACTIONEE, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY D.ITEM_HEADER", iMomId);
             Assert.Equal(new[] { "1|0|A1|1|1|AKUMAR,LCHEN", "0|0|I1||0|" }, oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
         }

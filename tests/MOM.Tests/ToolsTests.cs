@@ -55,7 +55,7 @@ namespace MOM.Tests
             string[] asSql = { InsertMOM(iId, "T-TOOLS-1"), null, InsertMOM(iId + 1, "T-TOOLS-2"),
                 "update MOM_MASTER set MOM_MASTER.REMARKS = N'7union' where MOM_ID >= " + iId, "delete from MOM_MASTER where MOM_ID = -5" };
             Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, asSql, ref asResults, ref sErr));
-            Assert.Equal(new[] { "1", null, "1", "2", "0" }, asResults);
+            Assert.Equal(new[] { "1", "0", "1", "2", "0" }, asResults);
 
             // A number glued to the next keyword (frmMOM.Open.cs:58); the literal keeps its text.
             DataSet oDs = null;
