@@ -12,7 +12,7 @@ namespace MOM.Tests
     {
         private static int NextMOMId(Shared.Tools oTools)
         {
-            return Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM MOM_MASTER", null));
+            return Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A", null));
         }
 
         /// <summary>An INSERT as frmMOM.CreateAndApprove.cs builds it.</summary>
