@@ -25,7 +25,7 @@ namespace MOM.Tests
         {
             int iRows = 0;
             string sErr = "";
-            int iMomId = Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A", new object[0]));
+            int iMomId = UI.NextMOMId(oTools);
             riItemId = Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(ITEM_ID), 0) + 1 FROM MOM_DETAILS", new object[0]));
             UI.Exec(oTools, "INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_ID, OBJECT_REVNO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, MEETING_DATE, STATUS, VENUE, CONVENER, CHAIRMAN, START_TIME, END_TIME, DURATION, IS_CIRCULATED) " +
                 "VALUES (@p0, @p1, 0, 0, 'OTHERS', 'BRD1', now(), 'Subject', 'JSMITH', current_date, 0, 'Room 1', 'JSMITH', 'MBROWN', '', '', '', 0)", iMomId, sRef);

@@ -22,7 +22,7 @@ namespace MOM.Tests
         /// <summary>A MOM of BRD1 (convener JSMITH, chairman MBROWN) held on 2024-03-01.</summary>
         private static int NewMOM(Shared.Tools oTools, string sRefNo, int iStatus, string sObjectType = "OTHERS", int iObjectId = 0)
         {
-            int iMomId = UI.Scalar(oTools, "SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A");
+            int iMomId = UI.NextMOMId(oTools);
             UI.Exec(oTools, "INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_ID, OBJECT_REVNO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, MEETING_DATE, STATUS, VENUE, CONVENER, CHAIRMAN, START_TIME, END_TIME, DURATION, IS_CIRCULATED) " +
                 "VALUES (@p0, @p1, @p2, 0, @p3, 'BRD1', '2024-03-01 09:00', 'Subject ' || @p1, 'JSMITH', '2024-03-01', @p4, 'Room 1', 'JSMITH', 'MBROWN', '', '', '', 0)",
                 iMomId, sRefNo, iObjectId, sObjectType, iStatus);

@@ -17,7 +17,7 @@ namespace MOM.Tests
         {
             int iRows = 0;
             string sErr = string.Empty;
-            int iMomId = Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A", new object[0]));
+            int iMomId = UI.NextMOMId(oTools);
             Assert.Equal(1, oTools.ExecuteParam("INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_ID, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, MEETING_DATE, STATUS, CONVENER, CHAIRMAN, IS_CIRCULATED) "
                 + "VALUES (@p0, @p1, 0, 'OTHERS', 'BRD1', localtimestamp, 'Mail test', 'JSMITH', localtimestamp, 0, 'JSMITH', 'MBROWN', 0)",
                 new object[] { iMomId, "T-MAIL-" + iMomId + "-" + (++iNext) }, ref iRows, ref sErr));

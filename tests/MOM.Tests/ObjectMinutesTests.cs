@@ -19,9 +19,9 @@ namespace MOM.Tests
             int iRows = 0;
             oTools.ExecuteParam("DELETE FROM MOM_MASTER WHERE MOM_REF_NO = @p0", new object[] { sRefNo }, ref iRows, ref sErr);
             Assert.True(1 == oTools.GetDataParam("INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_ID, OBJECT_REVNO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, "
-                + "MEETING_DATE, STATUS, CONVENER, CHAIRMAN, IS_CIRCULATED) SELECT COALESCE(MAX(MOM_ID), 0) + 1, @p0, @p1, @p2, @p3, 'BRD1', localtimestamp, 'Subject ' || @p0, "
-                + "'JSMITH', localtimestamp, 0, 'JSMITH', 'MBROWN', 0 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A RETURNING MOM_ID",
-                new object[] { sRefNo, iObjectId, iRevNo, sType }, ref oDt, ref sErr), sErr);
+                + "MEETING_DATE, STATUS, CONVENER, CHAIRMAN, IS_CIRCULATED) SELECT @p4, @p0, @p1, @p2, @p3, 'BRD1', localtimestamp, 'Subject ' || @p0, "
+                + "'JSMITH', localtimestamp, 0, 'JSMITH', 'MBROWN', 0 RETURNING MOM_ID",
+                new object[] { sRefNo, iObjectId, iRevNo, sType, UI.NextMOMId(oTools) }, ref oDt, ref sErr), sErr);
             return Convert.ToInt32(oDt.Rows[0][0]);
         }
 

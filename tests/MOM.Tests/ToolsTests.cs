@@ -10,11 +10,6 @@ namespace MOM.Tests
     /// <summary>Shared.Tools and CAccessGateway as the forms call them: "*,select" arrays, statement batches, B/C/R.</summary>
     public class ToolsTests
     {
-        private static int NextMOMId(Shared.Tools oTools)
-        {
-            return Convert.ToInt32(oTools.GetScalarParam("SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A", null));
-        }
-
         /// <summary>An INSERT as frmMOM.CreateAndApprove.cs builds it.</summary>
         private static string InsertMOM(int iId, string sRefNo)
         {
@@ -49,7 +44,7 @@ namespace MOM.Tests
         public void ExecuteSQLCountsRowsPerStatementAndRunsTheFormsTSql()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
-            int iId = NextMOMId(oTools);
+            int iId = UI.NextMOMId(oTools);
             string sErr = "";
             string[] asResults = new string[1];
             string[] asSql = { InsertMOM(iId, "T-TOOLS-1"), null, InsertMOM(iId + 1, "T-TOOLS-2"),
@@ -75,7 +70,7 @@ namespace MOM.Tests
             Assert.Contains("no_such_column", sErr);
 
             // frmMOM.ReleaseAndAttendees.cs: B, the batch, R when it fails.
-            int iId = NextMOMId(oTools);
+            int iId = UI.NextMOMId(oTools);
             string[] asResults = new string[2];
             sErr = "";
             Assert.Equal(1, oTools.DBTransaction("B", ref sErr));
@@ -95,7 +90,7 @@ namespace MOM.Tests
         public void TheGatewayRunsOnTheSessionsConnectionAndTransaction()
         {
             Shared.Tools oTools = UI.Session("LCHEN");
-            int iId = NextMOMId(oTools);
+            int iId = UI.NextMOMId(oTools);
             string sErr = "", sValue = "";
             string[] asResults = new string[1];
             Assert.Equal(1, oTools.DBTransaction("B", ref sErr));

@@ -92,6 +92,12 @@ namespace MOM.Tests
             return Convert.ToInt32(oTools.GetScalarParam(sSql, aoValues));
         }
 
+        /// <summary>The id a new MOM takes: removed MOMs count too, as in frmMOM's own, since their rows stay under their id.</summary>
+        public static int NextMOMId(Shared.Tools oTools)
+        {
+            return Scalar(oTools, "SELECT COALESCE(MAX(MOM_ID), 0) + 1 FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A");
+        }
+
         public static object Call(object oTarget, string sMethod, params object[] aoArgs)
         {
             MethodInfo oMethod = oTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

@@ -21,8 +21,8 @@ namespace MOM.Tests
             DataTable oDt = null;
             string sErr = string.Empty;
             int iRows = 0;
-            Assert.Equal(1, oTools.GetDataParam("SELECT COALESCE(MAX(MOM_ID), 0) + 1 AS MOM_ID, (SELECT COALESCE(MAX(ITEM_ID), 0) + 1 FROM MOM_DETAILS) AS ITEM_ID FROM (SELECT MOM_ID FROM MOM_MASTER UNION ALL SELECT MOM_ID FROM MOM_MASTER_DEL) A", null, ref oDt, ref sErr));
-            int iMomId = Convert.ToInt32(oDt.Rows[0]["MOM_ID"]);
+            Assert.Equal(1, oTools.GetDataParam("SELECT COALESCE(MAX(ITEM_ID), 0) + 1 AS ITEM_ID FROM MOM_DETAILS", null, ref oDt, ref sErr));
+            int iMomId = UI.NextMOMId(oTools);
             riItemId = Convert.ToInt32(oDt.Rows[0]["ITEM_ID"]);
             Assert.Equal(1, oTools.ExecuteParam("INSERT INTO MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, REMARKS, CREATED_BY, MEETING_DATE, STATUS, CONVENER, CHAIRMAN, START_TIME, END_TIME, IS_CIRCULATED) "
                 + "VALUES (@p0, @p1, 'OTHERS', 'BRD1', '2030-01-05 10:00', 'Vault', 'JSMITH', '2030-01-05 10:00', 0, 'JSMITH', 'MBROWN', '', '', 0)", new object[] { iMomId, sRefNo }, ref iRows, ref sErr));

@@ -18,7 +18,7 @@ namespace MOM.Tests
         private static int Released(string sRef, out int[] aiItems, string sReleasedBy = "JSMITH", DialogResult eConfirm = DialogResult.Yes)
         {
             Shared.Tools oTools = UI.Session(sReleasedBy);
-            int iMomId = Convert.ToInt32(oTools.GetScalarParam("select coalesce(max(MOM_ID), 0) + 1 from (select MOM_ID from MOM_MASTER union all select MOM_ID from MOM_MASTER_DEL) A", null));
+            int iMomId = UI.NextMOMId(oTools);
             int iItem = Convert.ToInt32(oTools.GetScalarParam("select coalesce(max(ITEM_ID), 0) + 1 from MOM_DETAILS", null));
             aiItems = new[] { iItem, iItem + 1 };
             UI.Exec(oTools, "insert into MOM_MASTER (MOM_ID, MOM_REF_NO, OBJECT_TYPE, BOARD_CODE, CREATED_ON, CREATED_BY, REMARKS, MEETING_DATE, STATUS, CONVENER, CHAIRMAN, IS_CIRCULATED, START_TIME, END_TIME, OBJECT_ID, OBJECT_REVNO) "
