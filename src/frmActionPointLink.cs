@@ -76,9 +76,9 @@ namespace MOM
         }
 
         /// <summary>
-        /// The first branch empties only TextBox controls held directly in frm.Controls.
+        /// Empties the TextBox controls held in frm.Controls, and those of each panel in it.
         /// </summary>
-        public void ClearTextBox(Form frm)
+        public void ClearTextBox(Control frm)
         {
             foreach (Control ctl in frm.Controls)
             {
@@ -92,7 +92,7 @@ namespace MOM
                     {
                         if (ct is System.Windows.Forms.Panel)
                         {
-                            ClearTextBox(OwnerForm);
+                            ClearTextBox(ct);
                         }
                     }
                    

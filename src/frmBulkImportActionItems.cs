@@ -169,6 +169,7 @@ namespace MOM
 
                             spCreatedDate += " 00:00:00";
 
+                            iClosureRule = 0;
                             if (oRow["CLOSING_RULE"].ToString().Trim().ToUpper() == "CLOSURE BY ANY")
                                 iClosureRule = 0;
                             else if (oRow["CLOSING_RULE"].ToString().Trim().ToUpper() == "CLOSURE BY ALL")

@@ -359,9 +359,8 @@ namespace MOM
                 }
                 catch { }
                 msg = objException.Message;
+                goto lbl;
             }
-            // This line is also reached after the catch block. If GetData threw, oDsDetails may
-            // still be null here.
             DataTable dtSchemaTable = oDsDetails.Tables[0];
             // In-memory table behind xtlWrench. ID is the tree key, SL_NO is shown, and LINK holds
             // the chosen 1-based spreadsheet column number as text, or "" when nothing is mapped.
@@ -1293,9 +1292,9 @@ namespace MOM
                             ArrayList arrlst = new ArrayList();
                             ArrayList arrlst1 = null;
                             // Actionees are split on commas after trimming the whole cell and
-                            // upper-casing it. Spaces around each name are not removed, so "A, B"
-                            // gives " B", which matches no login name.
-                            string[] splitactionee = oDsExcel.Tables[0].Rows[index][iLinkActListText].ToString().Trim().ToUpper().Split(',');
+                            // upper-casing it. Spaces around each name are removed, so "A, B"
+                            // gives "A" and "B".
+                            string[] splitactionee = Array.ConvertAll(oDsExcel.Tables[0].Rows[index][iLinkActListText].ToString().Trim().ToUpper().Split(','), s => s.Trim());
                             foreach (string act in splitactionee)
                             {
                                 arrlst.Add(act);

@@ -610,8 +610,6 @@ namespace MOM
 			string sCompDate = "";
 			DataSet oDs = null;
 
-			rowCnt = (oDsOPenPoints.Tables[0].Rows.Count);
-
 			sUserName = oTools.LoginName;
 			ArrayList alSql = new System.Collections.ArrayList();
 			ArrayList alActionees = new ArrayList();
@@ -718,6 +716,7 @@ namespace MOM
 						{
 							goto err;
 						}
+						rowCnt = (oDsOPenPoints.Tables[0].Rows.Count);
 
 						if (oDsOPenPoints.Tables[0].Rows.Count > 0)
 						{
@@ -759,10 +758,9 @@ namespace MOM
 									{
 										if (Convert.ToInt32(oDsOPenPoints.Tables[0].Rows[i]["ITEM_TYPE"]) == 1)
 										{
-											// The || lets a DBNull date through, since its text is
-											// empty but it is DBNull. Convert.ToDateTime(DBNull)
-											// then throws, so sCompDate keeps the value from the
-											// previous row.
+											// A DBNull date is skipped, and the point is written
+											// with no date.
+											sCompDate = "";
 											if (Convert.ToString(oDsOPenPoints.Tables[0].Rows[i]["COMP_DATE"].ToString()).Trim() != "" || !(oDsOPenPoints.Tables[0].Rows[i]["COMP_DATE"] == System.DBNull.Value))
 											{
 												try
@@ -793,8 +791,8 @@ namespace MOM
 											// from.
 											sSqlItem = "Insert into MOM_DETAILS ( MOM_ID,ITEM_ID,ITEM_TYPE,ITEM_DESCRIPTION,COMP_DATE ,ACTION_TYPE_ID,REMARKS,ITEM_HEADER,ACT_REQ,OTHER_MOM_REF ) Values( " + iPresentMOM + "," + 
                         iNewItemId + "," + oDsOPenPoints.Tables[0].Rows[i]["ITEM_TYPE"] + ", N'" + 
-                        SqlText(oDsOPenPoints.Tables[0].Rows[i]["ITEM_DESCRIPTION"]) + "', N'" + 
-                        sCompDate + "', N'" + SqlText(oDsOPenPoints.Tables[0].Rows[i]["ACTION_TYPE_ID"]) + 
+                        SqlText(oDsOPenPoints.Tables[0].Rows[i]["ITEM_DESCRIPTION"]) + "', " + 
+                        (sCompDate == "" ? "null" : "N'" + sCompDate + "'") + ", N'" + SqlText(oDsOPenPoints.Tables[0].Rows[i]["ACTION_TYPE_ID"]) + 
                         "', N'" + SqlText(oDsOPenPoints.Tables[0].Rows[i]["REMARKS"]) + 
                         "', N'" + SqlText(oDsOPenPoints.Tables[0].Rows[i]["ITEM_HEADER"]) + 
                         "', N'" + SqlText(oDsOPenPoints.Tables[0].Rows[i]["ACT_REQ"]) + 
@@ -852,6 +850,7 @@ namespace MOM
 								{
 								}
 								msMsg = err.Message;
+								goto err;
 							}
 
 							MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_23"), 1200070), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1072,8 +1071,8 @@ namespace MOM
 										try
 										{
 											// A date that fails to parse here is logged but does
-											// not stop the loop. The insert then reuses the
-											// previous row's sCompDate, or an empty string.
+											// not stop the loop. The insert then has no date.
+											sCompDate = "";
 											if (Convert.ToString(oDvItems[iCounter]["COMP_DATE"].ToString()).Trim() != "" || !(oDvItems[iCounter]["COMP_DATE"] == System.DBNull.Value))
 											{
 												try
@@ -1098,7 +1097,7 @@ namespace MOM
 											sSqlItem = "Insert into MOM_DETAILS ( MOM_ID,ITEM_ID,ITEM_TYPE,ITEM_DESCRIPTION,COMP_DATE ,ACTION_TYPE_ID,REMARKS,ITEM_HEADER,ACT_REQ,OTHER_MOM_REF ) Values( " + iPresentMOM + "," + 
                                     iNewItemId + "," + oDvItems[iCounter]["ITEM_TYPE"] + 
                                     ", N'" + SqlText(oDvItems[iCounter]["ITEM_DESCRIPTION"]) + 
-                                    "', N'" + sCompDate + "', N'" + 
+                                    "', " + (sCompDate == "" ? "null" : "N'" + sCompDate + "'") + ", N'" + 
                                     SqlText(oDvItems[iCounter]["ACTION_TYPE_ID"]) + "', N'" + 
                                     SqlText(oDvItems[iCounter]["REMARKS"]) + "', N'" + 
                                     SqlText(oDvItems[iCounter]["ITEM_HEADER"]) + "', N'" + 

@@ -227,11 +227,10 @@ namespace MOM
                             releaseMOMToolStripMenuItem.Enabled = false;
                             goto TheEnd;
                         }
-                        // If the user answers No, or the update fails, the method stops. It never
-                        // falls through to the action-item path below.
-                        goto TheEnd;
                     }
-
+                    // If the user answers No, or the update fails, the method stops. It never
+                    // falls through to the action-item path below.
+                    goto TheEnd;
                 }
 
                 // This reaches only action items that are still open (STATUS 0) and also have a
@@ -468,7 +467,7 @@ namespace MOM
                     goto TheEnd;
                 }
                 // Like CloseMOM, this reads Rows[0] without checking the row count. An empty
-                // convenor table throws into the silent catch.
+                // convenor table throws into the catch, which shows the error.
                 if (oSetCnvr.Tables[0].Rows[0]["CONVENOR"].ToString().ToUpper() != oTools.LoginName.ToUpper() && sBOARD_CODE != string.Empty)
                     {
                         MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2267"), 1200276, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -502,9 +501,9 @@ namespace MOM
                 {
                     // The archive copy is made before the delete because the copy is an
                     // INSERT...SELECT from MOM_MASTER. Once the row is deleted, there would be
-                    // nothing left to copy. The result is not checked, and sErr is overwritten by
-                    // the next call.
+                    // nothing left to copy. If the copy fails, nothing is deleted and sErr is shown.
                     bool bRetVal = InsertDeleteDetails(iMOM_ID, ref sErr);
+                    if (!bRetVal) goto TheEnd;
 
                     sSQL[0] = "Delete from MOM_MASTER where MOM_ID = " + iMOM_ID;
                     // Only MOM_MASTER is deleted here. Any related rows are left to the database.
@@ -546,8 +545,11 @@ namespace MOM
                     goto TheEnd;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "MOM"); }
+                catch { }
+                sErr = ex.Message;
             }
         TheEnd:
             if (sErr != "")

@@ -713,7 +713,7 @@ namespace MOM
                         // The server time is used, not the local clock. It is fetched before any
                         // permission or status check, so a failure here aborts the close early.
                         iNFound = oTools.GetDate(ref sUpdates, ref sMsg);
-                        sUpdates = Convert.ToDateTime(sUpdates).ToString("yyyy/MM/dd hh:mm",
+                        sUpdates = Convert.ToDateTime(sUpdates).ToString("yyyy/MM/dd HH:mm",
                                                                  CultureInfo.CreateSpecificCulture("en-US"));
                     }
                     catch (Exception exp)
@@ -897,10 +897,9 @@ namespace MOM
                     catch { }
                     sMsg = exp.Message;
                 }
-                // The update stores the closing time as a text literal in "yyyy/MM/dd hh:mm" form
+                // The update stores the closing time as a text literal in "yyyy/MM/dd HH:mm" form
                 // under the en-US culture, so the value does not depend on the workstation's
-                // regional settings. The 12-hour "hh" pattern carries no AM/PM marker, so 14:05
-                // and 02:05 are written the same way.
+                // regional settings.
                 sSql3[0] = "Update MOM_MASTER Set STATUS = 2," +
                            "CLOSED_ON =  " + @" N'" + sUpdates + @"' " +
                            @"Where MOM_ID = " + iMOMId + "";

@@ -314,23 +314,23 @@ namespace MOM
                             // date format plus time, so the grid shows them in that form.
                             if (oDs.Tables[3].Columns.Contains("COMP_DATE") && oRow["COMP_DATE"] != null && oRow["COMP_DATE"].ToString() != string.Empty)
                                 oRow["COMP_DATE"] =
-                                    Convert.ToDateTime(oRow["COMP_DATE"].ToString()).ToString(oTools.sLocalDateFormat + " hh:mm:ss");
+                                    Convert.ToDateTime(oRow["COMP_DATE"].ToString()).ToString(oTools.sLocalDateFormat + " HH:mm:ss");
 
                             if (oDs.Tables[3].Columns.Contains("COMPLETED_ON") && oRow["COMPLETED_ON"] != null && oRow["COMPLETED_ON"].ToString() != string.Empty)
                                 oRow["COMPLETED_ON"] =
-                                    Convert.ToDateTime(oRow["COMPLETED_ON"].ToString()).ToString(oTools.sLocalDateFormat + " hh:mm:ss");
+                                    Convert.ToDateTime(oRow["COMPLETED_ON"].ToString()).ToString(oTools.sLocalDateFormat + " HH:mm:ss");
 
 
                             if (oDs.Tables[3].Columns.Contains("HELD_ON") && oRow["HELD_ON"] != null && oRow["HELD_ON"].ToString() != string.Empty)
                                 oRow["HELD_ON"] =
-                                    Convert.ToDateTime(oRow["HELD_ON"].ToString()).ToString(oTools.sLocalDateFormat + " hh:mm:ss");
+                                    Convert.ToDateTime(oRow["HELD_ON"].ToString()).ToString(oTools.sLocalDateFormat + " HH:mm:ss");
                             if (oDs.Tables[3].Columns.Contains("CLOSED_ON") && oRow["CLOSED_ON"] != null && oRow["CLOSED_ON"].ToString() != string.Empty)
                                 oRow["CLOSED_ON"] =
-                                    Convert.ToDateTime(oRow["CLOSED_ON"].ToString()).ToString(oTools.sLocalDateFormat + " hh:mm:ss");
+                                    Convert.ToDateTime(oRow["CLOSED_ON"].ToString()).ToString(oTools.sLocalDateFormat + " HH:mm:ss");
 
                             if (oDs.Tables[3].Columns.Contains("CREATED_ON") && oRow["CREATED_ON"] != null && oRow["CREATED_ON"].ToString() != string.Empty)
                                 oRow["CREATED_ON"] =
-                                    Convert.ToDateTime(oRow["CREATED_ON"].ToString()).ToString(oTools.sLocalDateFormat + " hh:mm:ss");
+                                    Convert.ToDateTime(oRow["CREATED_ON"].ToString()).ToString(oTools.sLocalDateFormat + " HH:mm:ss");
 
 
 
@@ -677,10 +677,10 @@ namespace MOM
 
 
                     txtChairman.Text = oDs.Tables[6].Rows[0]["CHAIRMAN_NAME"].ToString();
-                    txtChairman.Tag = oDs.Tables[6].Rows[0]["CHAIRMAN"].ToString();
+                    txtChairman.Tag = oDs.Tables[6].Rows[0]["MOM_CHAIRMAN"].ToString();
 
                     txtConvener.Text = oDs.Tables[6].Rows[0]["CONVENOR_NAME"].ToString();
-                    txtConvener.Tag = oDs.Tables[6].Rows[0]["CONVENER"].ToString();
+                    txtConvener.Tag = oDs.Tables[6].Rows[0]["MOM_CONVENOR"].ToString();
 
                     // Text that already held "\r\n" became "\r\r\n" after the replace above, and
                     // this step collapses it again. For example, "a\r\nb" becomes "a\r\r\nb" and
@@ -724,7 +724,7 @@ namespace MOM
         /// </summary>
         public void ClearAll()
         {
-            frmMOM ofrm1 = new frmMOM(ref oTools);
+            frmMOM ofrm1 = this;
 
             foreach (Control oControl in ofrm1.Controls)
             {

@@ -1055,7 +1055,7 @@ namespace MOM
 					return;
 				}
 				EDCR_STATUS eDCRStatus;
-				eDCRStatus=GetDCRstatus(int.Parse(dsDCRDetails.Tables[0].Rows[0]["CR_ID"].ToString()));
+				eDCRStatus=GetDCRstatus(dsDCRDetails.Tables[0].Rows[0]["STATUS"]);
 				if(eDCRStatus==EDCR_STATUS.UNKNOWN)
 				{
 					return;
@@ -1117,7 +1117,7 @@ namespace MOM
 					return;
 				}
 				EDCN_STATUS eDCNStatus;
-				eDCNStatus=GetDCNstatus(int.Parse(dsDCNDetails.Tables[0].Rows[0]["DCN_ID"].ToString()));
+				eDCNStatus=GetDCNstatus(dsDCNDetails.Tables[0].Rows[0]["STATUS"]);
 				if(eDCNStatus==EDCN_STATUS.UNKNOWN)
 				{
 					return ;

@@ -156,6 +156,7 @@ namespace MOM.Tests
             int iOpen = AddItem(oTools, iPrevious, "Open point", "AKUMAR", "JSMITH");
             UI.Exec(oTools, "UPDATE MOM_DETAILS SET COMP_DATE = '2024-04-01 23:59' WHERE ITEM_ID = @p0", iOpen);
             int iInfo = AddItem(oTools, iPrevious, "Information point");
+            UI.Exec(oTools, "UPDATE MOM_DETAILS SET COMP_DATE = NULL WHERE ITEM_ID = @p0", AddItem(oTools, iPrevious, "Undated point", "AKUMAR"));
             int iCurrent = NewMOM(oTools, "T-IMP-32B", 0, "PROJECT", 1);
             frmMOM oMom = OpenMOM(ref oTools, iCurrent);
 
@@ -172,10 +173,10 @@ namespace MOM.Tests
             oMom.Close();
 
             // JSMITH, the importer and an actionee, sees the carried action item in the new MOM.
-            Assert.Contains(oShown.Rows.Cast<DataRow>(), r => r["ITEM_DESCRIPTION"].ToString() == "Open point");
+            Assert.Contains(oShown.Rows.Cast<DataRow>(), r => r["ITEM_DESCRIPTION"].ToString() == "Open point" && Convert.ToDateTime(r["COMP_DATE"]).Hour == 23);
             DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_DESCRIPTION, D.OTHER_MOM_REF, D.STATUS, to_char(D.COMP_DATE, 'HH24:MI'), (SELECT STRING_AGG(ACTIONEE || ':' || STATUS, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.MOM_ID = D.MOM_ID AND A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY 1", iCurrent);
-            Assert.Equal(new[] { "Information point|" + iPrevious + "|0||", "Open point|" + iPrevious + "|0|23:59|AKUMAR:0,JSMITH:0" }, oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
-            Assert.Equal(2, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 2", iPrevious));
+            Assert.Equal(new[] { "Information point|" + iPrevious + "|0||", "Open point|" + iPrevious + "|0|23:59|AKUMAR:0,JSMITH:0", "Undated point|" + iPrevious + "|0||AKUMAR:0" }, oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
+            Assert.Equal(3, UI.Scalar(oTools, "SELECT COUNT(*) FROM MOM_DETAILS WHERE MOM_ID = @p0 AND STATUS = 2", iPrevious));
         }
 
         [Fact]
@@ -213,7 +214,7 @@ namespace MOM.Tests
             string sPath = NewFile("points33.xls");
             WriteSheet(sPath,
                 new[] { "Type", "Header", "Description", "Due", "Kind", "Note", "Needed", "Who" },
-                new[] { "ACTION ITEM", "H1", "Order the pumps", "2024-05-01", "Procurement", "urgent", "Send the order", "AKUMAR,LCHEN" },
+                new[] { "ACTION ITEM", "H1", "Order the pumps", "2024-05-01", "Procurement", "urgent", "Send the order", "AKUMAR, LCHEN" },
                 new[] { "ACTION ITEM", "H2", "Fix the valve", "2024-05-01", "Procurement", null, "Call the vendor", "LCHEN" },
                 new[] { "INFORMATION", "H3", "Budget approved", null, null, null, null, null });
             frmMOM oMom = OpenMOM(ref oTools, iMomId);
@@ -326,6 +327,7 @@ namespace MOM.Tests
                 ISheet oSheet = oBook.GetSheet("Sheet1");
                 string[][] aasRows = {
                     new[] { "Action Item", "A1", "2024-05-01", "Design", "Closure by All", "Pump drawing", "Draw it", "", "AKUMAR", "LCHEN" },
+                    new[] { "Action Item", "A3", "2024-05-01", "Review", "", "Valve list", "List them", "", "LCHEN", "" },
                     new[] { "Information", "I1", "", "", "", "Budget approved", "", "", "", "" },
                     new[] { "Action Item", "A2", "2024-05-01", "Review", "", "Nobody's point", "Review it", "", "", "" },
                     new[] { "Decision", "D1", "", "", "", "Vendor chosen", "", "", "", "" } };
@@ -356,7 +358,7 @@ namespace MOM.Tests
             Assert.Contains("Some action items could not be imported. See the comments column for details.", UI.Messages);
             Assert.DoesNotContain("The action items were imported successfully.", UI.Messages);
             DataTable oNew = UI.Rows(oTools, "SELECT D.ITEM_TYPE, D.STATUS, D.ITEM_HEADER, D.ACTION_TYPE_ID, D.ACTION_RULE, (SELECT STRING_AGG(ACTIONEE, ',' ORDER BY ACTIONEE) FROM MOM_AI_ACTIONEE A WHERE A.ITEM_ID = D.ITEM_ID) FROM MOM_DETAILS D WHERE D.MOM_ID = @p0 ORDER BY D.ITEM_HEADER", iMomId);
-            Assert.Equal(new[] { "1|0|A1|1|1|AKUMAR,LCHEN", "0|0|I1||0|" }, oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
+            Assert.Equal(new[] { "1|0|A1|1|1|AKUMAR,LCHEN", "1|0|A3|2|0|LCHEN", "0|0|I1||0|" }, oNew.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(Convert.ToString))).ToArray());
         }
 
         [Fact]

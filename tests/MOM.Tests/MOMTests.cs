@@ -72,8 +72,11 @@ namespace MOM.Tests
         {
             Shared.Tools oTools = UI.Session("JSMITH");
             NewMOM(oTools, "T-MOM-12", "J12 subject").Dispose();
+            // A draft shows the board's chairman, and keeps his login too, over the one stored.
+            UI.Exec(oTools, "UPDATE MOM_MASTER SET CHAIRMAN = 'AKUMAR' WHERE MOM_REF_NO = 'T-MOM-12'");
             using (frmMOM oForm = OpenMOM(oTools, "T-MOM-12"))
             {
+                Assert.Equal("MBROWN", UI.Get<TextBox>(oForm, "txtChairman").Tag);
                 Assert.Equal(new[] { "J12 subject", "BRD1", "John Smith", "Mary Brown", "CREATED", "OTHERS" },
                     new[] { "txtSubject", "txtBoard", "txtConvener", "txtChairman", "txtStatus" }.Select(s => UI.Get<TextBox>(oForm, s).Text)
                         .Concat(new[] { UI.Get<ComboBox>(oForm, "cmbMeetingFor").Text }));
@@ -120,6 +123,17 @@ namespace MOM.Tests
             Assert.Empty(UI.Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = @p0", sRefNo).Rows);
             Assert.Equal("J14 subject", UI.Rows(oTools, "SELECT REMARKS FROM MOM_MASTER_DEL WHERE MOM_REF_NO = @p0", sRefNo).Rows[0][0]);
             Assert.Equal(2, UI.Rows(oTools, "SELECT STATUS FROM NGEN_GENERATED_NUMBERS WHERE GENERATED_NO = @p0", sRefNo).Rows[0][0]);
+
+            // A MOM of a board no longer in the board list is kept, and the error is shown.
+            NewMOM(oTools, "T-MOM-14B", "J14 other").Dispose();
+            UI.Exec(oTools, "UPDATE MOM_MASTER SET BOARD_CODE = 'BRD9' WHERE MOM_REF_NO = 'T-MOM-14B'");
+            using (frmMOM oForm = OpenMOM(oTools, "T-MOM-14B"))
+            {
+                UI.Messages.Clear();
+                UI.Call(oForm, "btnRemove_Click", null, EventArgs.Empty);
+            }
+            Assert.NotEmpty(UI.Messages);
+            Assert.Single(UI.Rows(oTools, "SELECT * FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-14B'").Rows);
         }
 
         /// <summary>Selects the point with the description in the points grid, as a click on its row.</summary>
@@ -196,6 +210,11 @@ namespace MOM.Tests
                 UI.Call(oForm, "nbiApporveMOM_LinkClicked", null, null);
                 Assert.Equal(new object[] { 3, "JSMITH" }, UI.Rows(oTools, "SELECT STATUS, APPROVED_BY FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-20'").Rows[0].ItemArray);
                 Assert.Equal("APPROVED", UI.Get<TextBox>(oForm, "txtStatus").Text);
+
+                // No to the confirmation leaves it approved.
+                UI.Answer(DialogResult.No);
+                UI.Call(oForm, "nbiCloseMOM_LinkClicked", null, null);
+                Assert.Equal(3, UI.Scalar(oTools, "SELECT STATUS FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-20'"));
 
                 UI.Call(oForm, "nbiCloseMOM_LinkClicked", null, null);
                 Assert.Equal(new object[] { 2, "JSMITH", "MBROWN" }, UI.Rows(oTools, "SELECT STATUS, CLOSED_BY, CLOSED_CHAIRMAN FROM MOM_MASTER WHERE MOM_REF_NO = 'T-MOM-20'").Rows[0].ItemArray);

@@ -82,6 +82,35 @@ namespace MOM.Tests
         }
 
         [Fact]
+        public void TheSearchReferencePickerRefusesAnApprovedCRAndTakesAnOpenCN()
+        {
+            Shared.Tools oTools = UI.Session("JSMITH");
+            UI.Exec(oTools, "INSERT INTO CR_MST (CR_ID, CR_REF_NO, DESCRIPTION, STATUS) VALUES (7001, 'T-SEARCH-APPROVED', 'Approved', 2) ON CONFLICT DO NOTHING");
+            UI.Exec(oTools, "INSERT INTO DCN_MST (DCN_ID, DCN_REF_NO, DESCRIPTION, STATUS) VALUES (7002, 'T-SEARCH-OPEN', 'Open', 0) ON CONFLICT DO NOTHING");
+            string[] asRefs = new string[2];
+            UI.On<frmSearchMOM>(f =>
+            {
+                UI.Call(f, "tsbtnAdvanced_Click", null, EventArgs.Empty);
+                string[,] asPicks = { { "CR", "CR_ID", "7001" }, { "CN", "DCN_ID", "7002" } };
+                for (int i = 0; i < 2; i++)
+                {
+                    UI.Get<ComboBox>(f, "cmbmeetingfor").Text = asPicks[i, 0];
+                    UI.Pick(r => r[asPicks[i, 1]].ToString() == asPicks[i, 2]);
+                    UI.Call(f, "btnbrowse_Click", null, EventArgs.Empty);
+                    asRefs[i] = UI.Get<TextBox>(f, "txtobjref").Text;
+                }
+                f.Close();
+            });
+            using (frmMOM oMOM = new frmMOM(ref oTools))
+            {
+                oMOM.Show();
+                UI.Call(oMOM, "btnOPen_ButtonClick", null, EventArgs.Empty);
+            }
+            Assert.Equal(new[] { "", "T-SEARCH-OPEN" }, asRefs);
+            Assert.Equal(new[] { "The selected change request is already approved." }, UI.Messages);
+        }
+
+        [Fact]
         public void ASearchWithNoMatchListsNothingAndAnUnknownTypedReferenceIsReported()
         {
             Shared.Tools oTools = UI.Session("JSMITH");
@@ -232,6 +261,14 @@ namespace MOM.Tests
                 Assert.Equal("Review the document", UI.Get<TextBox>(oLink, "txtActionReq").Text);
                 Assert.Equal("LCHEN", UI.Get<TextBox>(oLink, "txtActionee").Text);
                 Assert.Empty(UI.Messages);
+
+                // Clear empties the text boxes of the owner form, those in its panels too.
+                Panel oPanel = new Panel();
+                TextBox oInPanel = new TextBox { Text = "x" };
+                oPanel.Controls.Add(oInPanel);
+                oLink.OwnerForm.Controls.AddRange(new Control[] { new Label(), oPanel });
+                UI.Call(oLink, "tslClear_Click", null, EventArgs.Empty);
+                Assert.Equal("", oInPanel.Text);
             }
         }
     }
