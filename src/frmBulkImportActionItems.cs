@@ -139,6 +139,7 @@ namespace MOM
                 {
 
                     spTargetDate = string.Empty;
+                    iClosureRule = 0;
 
                     if (oRow["ERR_COMMENTS"].ToString().Trim() == "")
                     {
@@ -169,7 +170,6 @@ namespace MOM
 
                             spCreatedDate += " 00:00:00";
 
-                            iClosureRule = 0;
                             if (oRow["CLOSING_RULE"].ToString().Trim().ToUpper() == "CLOSURE BY ANY")
                                 iClosureRule = 0;
                             else if (oRow["CLOSING_RULE"].ToString().Trim().ToUpper() == "CLOSURE BY ALL")
